@@ -1,0 +1,50 @@
+// The host: the part the Unity player plays in the real game, and nothing more. It names the
+// game's scenes, loads the start, runs the frame loop, and reads typed lines from standard input:
+//   <GameObject name> <method> [argument]   a click, delivered by SendMessage, then one frame
+//   wait <seconds>                          lets that much game time run
+//   quit
+// After each line it prints what is on screen (the text of every active label and sprite).
+using System;
+using System.Globalization;
+using UnityEngine;
+
+static class Program
+{
+    static void Main()
+    {
+        Player.RegisterScene("game", () => new GameObject("InitPanel").AddComponent<InitPanelLogic>());
+        Application.LoadLevel("game");
+        Player.Frame();
+        Show();
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            Console.WriteLine("> " + line);
+            string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (parts[0] == "quit") break;
+            if (parts[0] == "wait" && parts.Length > 1)
+                Player.Run(float.Parse(parts[1], CultureInfo.InvariantCulture));
+            else if (parts.Length < 2)
+                Console.WriteLine("Type: <object> <method> [argument], wait <seconds> or quit");
+            else
+            {
+                GameObject target = GameObject.Find(parts[0]);
+                if (target == null) Console.WriteLine("No active object named " + parts[0]);
+                else
+                {
+                    target.SendMessage(parts[1], parts.Length > 2 ? parts[2] : null);
+                    Player.Frame();
+                }
+            }
+            Show();
+        }
+    }
+
+    static void Show()
+    {
+        Console.WriteLine("--- screen ---");
+        foreach (string shown in Player.Render()) Console.WriteLine(shown);
+    }
+}

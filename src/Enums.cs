@@ -1,0 +1,100 @@
+using System;
+
+public enum ATLAS_TYPE { NONE, ADD1_ATLAS, ADD2_ATLAS }
+
+/// <summary>The name Panda stands for the panda obstacle; the names match the prefabs under Prefabs/BaoZhen.</summary>
+public enum BaoZhenType { None, BaiduBear, Candy, HelloKitty, Panda }
+
+public enum BOX_INDEX_TYPE { FIRST, SECOND, THIRD, FOURTH }
+
+public enum BOX_TYPE { FREE, STAR, GOLD, JEWEL }
+
+/// <summary>Values are the numbers in "id:count" award strings.</summary>
+public enum ChipType
+{
+    Coin, Gem, Au, Lantern, MeiXianChip,
+    IBDash, IBMoreHP, IBPlane, IBExCoin, IBExHP, IBExScore,
+    IPDash, IPHealHP, IPShield,
+    SonCloth_B, BHFatherCloth_S, MotherCloth_S, IronFaceManCloth_B, IronFaceManCloth_SS
+}
+
+/// <summary>Bit flags: a hero's unlocked suits are or-ed together.</summary>
+[Flags]
+public enum CLOTH_INDEX_TYPE { NONE = 0, FIRST = 1, SECOND = 2, THIRD = 4, FOURTH = 8, FIFTH = 16 }
+
+public enum CollectType
+{
+    RoleUpgradeSuccess, BuyNewClotheEvent, SuitUnlockSuccess, DollClick, PKSlotTicket, ShareSuccess, ChampionshipStart,
+    QuestionDone, SuitBoxUnlockSuccess, ItemUpgrade, QuestionWrong, QuestionTime, SuitIceUnlockSuccess, BoxUnlockOpen, EndlessStart
+}
+
+/// <summary>GEM is 0; the values index the currency icon and label lists.</summary>
+public enum CURRENCY_TYPE { GEM = 0, GOLD = 1 }
+
+public enum DAILY_BOX_STATE { READY, TIMING }
+
+public enum DB_ENV { DEV, PRD }
+
+public enum DRIVE_TYPE { ONCE, LOOP }
+
+public enum EFFECT_TYPE { EFFECT_POWERUP, EFFECT_LOTTORY }
+
+public enum GAME_MODE { LEVEL_MODE, ENDLESS_MODE, RANK_MODE, PK_MODE, QINZI_MODE }
+
+public enum GodnessGiftState { LOCKED, UNLOCKED }
+
+public enum HERO_STATE { NOTOWN, UNLOCK, ACTIVE }
+
+/// <summary>The ids PGIAPManager.DistributeIncentiveVideoAdv hands out: 1 is gold, 2 is gems.</summary>
+public enum IncentiveVideoAdvId { AdvGold1000 = 1, AdvGem5 = 2 }
+
+public enum LANGUAGE_TYPE { CHINESE, ENGLISH }
+
+public enum LanTernOptionItems { NewClothes, SpringFestivalGift, Entity }
+
+public enum LEVEL_IB_ITEM { EX_HP, EX_SCORE, EX_COIN }
+
+/// <summary>None plus the eight slot items; the reels and reward rows index by (int)item - 1.</summary>
+public enum LotteryItemType { None = 0, ScoreAdd, CoinAdd, Revive, Again, Item5, Item6, Item7 }
+
+public enum MACHINE_STATE { SLOT_BEGINNING, SLOT_SPIN, SLOT_SLOW, SLOT_DISPLAY }
+
+/// <summary>-1 (no value) means no box is active.</summary>
+public enum MagicBoxType { MBScore, MBCoin, MBHurt }
+
+public enum OptionItem { Gold, Candy }
+
+public enum PANEL_NAME
+{
+    MAIN_PANEL, PAUSE_PANEL, ITEMBEGIN_PANEL, POWERUPS_PANEL, CHARACTER_PANEL, CHOICELEVEL_PANEL, LEVELINFO_PANEL, OPENBOX_PANEL,
+    PKENTERANCEPANEL, PKLOTTERY_PANEL, RANKDETAIL_PANEL, FUNNYRANKDETAIL_PANEL, LANTERNSHOPPANEL, LANTERNSHOPRULE_PANEL, REGIST_PANEL, VIPSYSTEM_PANEL
+}
+
+public enum PAY_CHANNEL { PC_THREENET, PC_APPLE }
+
+public enum PG_COLLECT_OPC { }
+
+public enum ProgressType { None, BDash, BPaperPlane, PShield, CPJump, CPMagnet, CPPaperPlane, Dash, Titan, Lightning }
+
+public enum PROP_TYPE { DOUBLE_COIN, DOUBLE_SOUL, BOOST_AHEAD }
+
+public enum QinZiGameTarget { HIGHERSCORE, MORECOINS, MOREFRUIT, MOREMONSTER, MORENUMBER }
+
+public enum RoadShapeType { STRAIGHT, TURN }
+
+public enum RolePropertyType { HP }
+
+public enum SkillType { NULL }
+
+public enum SLOT_STATE { STAY, FAST, SLOW }
+
+[Flags]
+public enum STAR_TYPE { NONE = 0, STAR_1 = 1, STAR_2 = 2, STAR_3 = 4 }
+
+public enum StudyItemType { LANTERN }
+
+public enum TICKET_TYPE { Cu, Ag, Au }
+
+public enum TUTORIAL_STAGE { LV_1, LV_2, FINISH }
+
+public enum VipBuffType { }

@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+
+/// <summary>
+/// The game's extension helpers for strings, XML, dictionaries and widgets.
+/// </summary>
+public static class ExMethod
+{
+    private const int IntKey = 0x5D3A7C19;
+
+    /// <summary>
+    /// "GOLD:1000;GEM:20;" gives GOLD 1000 and GEM 20; empty parts are skipped.
+    /// </summary>
+    public static CurrencyTypeValuePair[] Conver2CurrencyTypeValuePairArr(this string _str)
+    {
+        List<CurrencyTypeValuePair> lst = new List<CurrencyTypeValuePair>();
+        foreach (string item in _str.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+        {
+            string[] pair = item.Split(':');
+            lst.Add(new CurrencyTypeValuePair(pair[0].Convert2EnumType<CURRENCY_TYPE>(), int.Parse(pair[1])));
+        }
+        return lst.ToArray();
+    }
+
+    /// <summary>
+    /// Takes the member's name or its number.
+    /// </summary>
+    public static T Convert2EnumType<T>(this string _str)
+    {
+        return (T)Enum.Parse(typeof(T), _str.Trim());
+    }
+
+    public static string GetAttributeValue(this XmlElement _element, string _name, string _defaultValue)
+    {
+        return _element.HasAttribute(_name) ? _element.GetAttribute(_name) : _defaultValue;
+    }
+
+    public static V GetValueByKey<K, V>(this IDictionary<K, V> _map, K _key, V _defaultValue = default(V))
+    {
+        V value;
+        return _map.TryGetValue(_key, out value) ? value : _defaultValue;
+    }
+
+    /// <summary>
+    /// Keeps a number in memory in a form that is not its plain value; IntDecry gives it back.
+    /// </summary>
+    public static int IntEncry(this int _value)
+    {
+        return _value ^ IntKey;
+    }
+
+    public static int IntDecry(this int _value)
+    {
+        return _value ^ IntKey;
+    }
+
+    public static void SetText(this UILabel _label, object _value)
+    {
+        _label.text = Convert.ToString(_value);
+    }
+}

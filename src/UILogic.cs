@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The UI root: its panels by name, the one on screen, and the panels to go back to. A panel is
+/// the child of the UI root named after its PANEL_NAME, or else is made from Resources/Panel.
+/// </summary>
+public class UILogic : MonoBehaviour
+{
+    public static UILogic m_pIns;
+
+    /// <summary>
+    /// Where the pop-up tips are put.
+    /// </summary>
+    public Transform PopPackageRootTrans;
+
+    private IDictionary<PANEL_NAME, GameObject> panelMap = new Dictionary<PANEL_NAME, GameObject>();
+
+    private Stack<PANEL_NAME> lastPanelStack = new Stack<PANEL_NAME>();
+
+    public PANEL_NAME CurPanelName { get; private set; }
+
+    void Awake()
+    {
+        m_pIns = this;
+    }
+
+    /// <summary>
+    /// Finds or makes the panel and wakes it, so its logic is there to be called.
+    /// </summary>
+    public void RegistPanel(PANEL_NAME _name)
+    {
+        if (panelMap.ContainsKey(_name))
+        {
+            return;
+        }
+        Transform panelTrans = transform.Find(_name.ToString());
+        GameObject panel = panelTrans != null ? panelTrans.gameObject : (GameObject)Instantiate(Resources.Load("Panel/" + _name, typeof(GameObject)));
+        panel.name = _name.ToString();
+        panel.transform.parent = transform;
+        panel.SetActive(true);
+        panelMap.Add(_name, panel);
+    }
+
+    /// <summary>
+    /// Hides the panel on screen and shows this one.
+    /// </summary>
+    public void BringIn(PANEL_NAME _name)
+    {
+        RegistPanel(_name);
+        if (CurPanelName != _name && panelMap.ContainsKey(CurPanelName))
+        {
+            panelMap[CurPanelName].SetActive(false);
+        }
+        CurPanelName = _name;
+        panelMap[_name].SetActive(true);
+    }
+
+    /// <summary>
+    /// Records a panel that BringLastPanelIn goes back to.
+    /// </summary>
+    public void PushPanel(PANEL_NAME _name)
+    {
+        lastPanelStack.Push(_name);
+    }
+
+    public void BringLastPanelIn()
+    {
+        if (lastPanelStack.Count > 0)
+        {
+            BringIn(lastPanelStack.Pop());
+        }
+    }
+}

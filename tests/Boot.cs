@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game as the host does. Start begins with no saved values; Restart keeps them, as a
+/// new start of the program on the same device, with every static of the game made anew.
+/// </summary>
+public static class Boot
+{
+    public static void Start()
+    {
+        PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
+        Restart();
+    }
+
+    public static void Restart()
+    {
+        Player.Reset();
+        ResetStatics();
+        Player.RegisterScene("game", () => new GameObject("InitPanel").AddComponent<InitPanelLogic>());
+        Application.LoadLevel("game");
+        Player.Frame();
+    }
+
+    /// <summary>A click from the host: the message to the named object, then one frame.</summary>
+    public static void Click(string objectName, string method, object argument = null)
+    {
+        GameObject target = GameObject.Find(objectName);
+        Assert.True(target != null, "no object " + objectName);
+        target.SendMessage(method, argument);
+        Player.Frame();
+    }
+
+    static void ResetStatics()
+    {
+        Assembly game = typeof(InitPanelLogic).Assembly;
+        foreach (Type type in game.GetTypes().Where(t => !t.ContainsGenericParameters))
+        {
+            Reset(type);
+            if (type.IsClass) Reset(typeof(Singleton<>).MakeGenericType(type));
+        }
+    }
+
+    static void Reset(Type type)
+    {
+        foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+        type.TypeInitializer?.Invoke(null, null);
+    }
+}
