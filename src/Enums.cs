@@ -43,7 +43,8 @@ public enum GAME_MODE { LEVEL_MODE, ENDLESS_MODE, RANK_MODE, PK_MODE, QINZI_MODE
 
 public enum GodnessGiftState { LOCKED, UNLOCKED }
 
-public enum HERO_STATE { NOTOWN, UNLOCK, ACTIVE }
+/// <summary>UNLOCK: the hero is not owned yet; ACTIVE: owned.</summary>
+public enum HERO_STATE { UNLOCK, ACTIVE }
 
 /// <summary>The ids PGIAPManager.DistributeIncentiveVideoAdv hands out: 1 is gold, 2 is gems.</summary>
 public enum IncentiveVideoAdvId { AdvGold1000 = 1, AdvGem5 = 2 }

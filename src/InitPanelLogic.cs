@@ -36,5 +36,7 @@ public class InitPanelLogic : MonoBehaviour
     private void buildManagers()
     {
         new GameObject("MagicBoxManager").AddComponent<MagicBoxManager>();
+        new GameObject("SoundController").AddComponent<SoundController>();
+        new GameObject("Hero").AddComponent<RoleRunLogic>();
     }
 }
