@@ -13,7 +13,10 @@ static class Program
     static void Main()
     {
         Player.RegisterScene("game", () => new GameObject("InitPanel").AddComponent<InitPanelLogic>());
-        Application.LoadLevel("game");
+        Player.RegisterScene("menu", () => new GameObject("MainMenu").AddComponent<UI_MainMenu>());
+        // The main menu loads the game scene in its first frame; the next frame starts the game.
+        Application.LoadLevel("menu");
+        Player.Frame();
         Player.Frame();
         Show();
         string line;

@@ -85,7 +85,7 @@ public enum RoadShapeType { STRAIGHT, TURN }
 
 public enum RolePropertyType { HP }
 
-public enum SkillType { NULL }
+public enum SkillType { NULL, HealHP, Revive }
 
 public enum SLOT_STATE { STAY, FAST, SLOW }
 

@@ -60,4 +60,26 @@ public static class ExMethod
     {
         _label.text = Convert.ToString(_value);
     }
+
+    /// <summary>
+    /// The suit's number from 1: FIRST is 1, SECOND 2, THIRD 3.
+    /// </summary>
+    public static int GetSuitIndex(CLOTH_INDEX_TYPE _suit)
+    {
+        int index = 1;
+        for (int flag = (int)_suit; flag > 1; flag >>= 1)
+        {
+            index++;
+        }
+        return index;
+    }
+
+    /// <summary>
+    /// The depth range the camera sees, from _near to _far.
+    /// </summary>
+    public static void SetViewArea(this Camera _camera, float _near, int _far)
+    {
+        _camera.nearClipPlane = _near;
+        _camera.farClipPlane = _far;
+    }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using GameLogicNew;
 using UnityEngine;
 
 /// <summary>
@@ -15,6 +17,7 @@ public class InitPanelLogic : MonoBehaviour
         m_pIns = this;
         buildUI();
         buildManagers();
+        buildHeroAndCharacterPanel();
     }
 
     void Start()
@@ -38,5 +41,59 @@ public class InitPanelLogic : MonoBehaviour
         new GameObject("MagicBoxManager").AddComponent<MagicBoxManager>();
         new GameObject("SoundController").AddComponent<SoundController>();
         new GameObject("Hero").AddComponent<RoleRunLogic>();
+    }
+
+    /// <summary>
+    /// The hero's model, animation, suit skills and camera, and the character panel with the
+    /// skill rows, sweep light and gears; the fireworks.
+    /// </summary>
+    private void buildHeroAndCharacterPanel()
+    {
+        GameObject hero = RoleRunLogic.m_pIns.gameObject;
+        hero.AddComponent<RoleControl>();
+        hero.AddComponent<SpeedManager>();
+        hero.AddComponent<SuitSkillLogic>();
+        hero.AddComponent<Animation>();
+        hero.AddComponent<BoxCollider>();
+        new GameObject("CameraController").AddComponent<CameraController>();
+        Transform panel = new GameObject(PANEL_NAME.CHARACTER_PANEL.ToString()).transform;
+        panel.parent = UILogic.m_pIns.transform;
+        panel.gameObject.AddComponent<CharacterPanelLogic>();
+
+        ModelLogic model = RoleRunLogic.m_pIns.ModelLogicObj = hero.AddComponent<ModelLogic>();
+        model.InitRoleModel(GameRunningData.m_pIns.CurHeroType.ToString());
+        AnimaController anima = hero.AddComponent<AnimaController>();
+        anima.CharacterAudioFromAnimas = new List<CharacterAudioFromAnima>();
+        foreach (AnimaStateType type in new[] { AnimaStateType.AnimaStateJump, AnimaStateType.AnimaStateHurt, AnimaStateType.AnimaStateDie })
+        {
+            anima.CharacterAudioFromAnimas.Add(new CharacterAudioFromAnima { AnimaStateType = type, AudioClip = SoundController.m_pIns.GetSoundClipByName(type.ToString()) });
+        }
+        anima.Init(model.CurHero);
+
+        // Three skill rows for the hero's level; a row past the skills shows nothing.
+        IList<SkillManager.SkillConfig> skills = SkillManager.m_pIns.SkillConfigLst;
+        int level = GameRunningData.m_pIns.LoadedHeroInfoMap[GameRunningData.m_pIns.CurHeroType].RoleRunningInfoObj.GetPropertyCurLevel(RolePropertyType.HP);
+        for (int i = 0; i < 3; i++)
+        {
+            SkillItem row = new GameObject("SkillItem" + i).AddComponent<SkillItem>();
+            row.transform.parent = panel;
+            SkillManager.SkillConfig skill = i < skills.Count ? skills[i] : null;
+            row.Init(skill == null ? SkillType.NULL : skill.Skill, skill == null ? 0 : skill.Num, skill == null ? 0 : skill.UnlockLevel, skill != null && level >= skill.UnlockLevel);
+        }
+
+        CharPanelSweepLight sweepLight = new GameObject("CharPanelSweepLight").AddComponent<CharPanelSweepLight>();
+        sweepLight.transform.parent = panel;
+        sweepLight.SweepLight = new GameObject[3];
+        for (int i = 0; i < sweepLight.SweepLight.Length; i++)
+        {
+            UISprite light = new GameObject("Light" + i).AddComponent<UISprite>();
+            light.spriteName = "SweepLight_" + (i + 1);
+            light.transform.parent = sweepLight.transform;
+            sweepLight.SweepLight[i] = light.gameObject;
+        }
+        new GameObject("UI_RotateGear").AddComponent<UI_RotateGear>().transform.parent = panel;
+
+        new GameObject("FireworkEffect4PK").AddComponent<FireworkEffect4PK>().transform.parent = UILogic.m_pIns.transform;
+        new GameObject("FireworkEffect4QZ").AddComponent<FireworkEffect4QZ>().transform.parent = UILogic.m_pIns.transform;
     }
 }

@@ -17,6 +17,21 @@ public class RoleRunLogic : MonoBehaviour
 
     public StatisticsInfo CurStatisticsInfo = new StatisticsInfo();
 
+    /// <summary>
+    /// The hero's model; set by the start.
+    /// </summary>
+    public ModelLogic ModelLogicObj;
+
+    /// <summary>
+    /// The hero's hit points in this run.
+    /// </summary>
+    public int CurHP;
+
+    public void HealHP(int _hp)
+    {
+        CurHP += _hp;
+    }
+
     void Awake()
     {
         m_pIns = this;

@@ -2,6 +2,7 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using GameLogicNew;
+using RoleLogicNew = GameLogicNew.RoleLogicNew;
 using LitJson;
 
 public class SuitResourceManager

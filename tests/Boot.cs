@@ -24,7 +24,9 @@ public static class Boot
         Player.Reset();
         ResetStatics();
         Player.RegisterScene("game", () => new GameObject("InitPanel").AddComponent<InitPanelLogic>());
-        Application.LoadLevel("game");
+        Player.RegisterScene("menu", () => new GameObject("MainMenu").AddComponent<UI_MainMenu>());
+        Application.LoadLevel("menu");
+        Player.Frame();
         Player.Frame();
     }
 

@@ -9,6 +9,8 @@ namespace UnityEngine
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float fieldOfView { get; set; } = 60f;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
     }
 
     public class Animation : Behaviour
@@ -25,6 +27,9 @@ namespace UnityEngine
             playEnd = Time.time + length;
             return true;
         }
+
+        /// <summary>Every clip plays for the same length.</summary>
+        public bool Play(string animation) { return Play(); }
     }
 
     public class AudioClip : Object { }
