@@ -6,6 +6,7 @@
 // After each line it prints what is on screen (the text of every active label and sprite).
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 
 static class Program
@@ -24,6 +25,9 @@ static class Program
             Console.WriteLine("> " + line);
             string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
             if (parts[0] == "quit") break;
+            // An object name may hold one space ("UI Root"): then its first two words name it.
+            if (parts.Length == 3 && GameObject.Find(parts[0]) == null && GameObject.Find(parts[0] + " " + parts[1]) != null)
+                parts = new[] { parts[0] + " " + parts[1] }.Concat(parts[2].Split(new[] { ' ' }, 2)).ToArray();
             if (parts[0] == "wait" && parts.Length > 1)
                 Player.Run(float.Parse(parts[1], CultureInfo.InvariantCulture));
             else if (parts.Length < 2)

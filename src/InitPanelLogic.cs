@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -15,6 +17,7 @@ public class InitPanelLogic : MonoBehaviour
         m_pIns = this;
         buildUI();
         buildManagers();
+        buildBarsBoxesAndRules();
     }
 
     void Start()
@@ -38,5 +41,57 @@ public class InitPanelLogic : MonoBehaviour
         new GameObject("MagicBoxManager").AddComponent<MagicBoxManager>();
         new GameObject("SoundController").AddComponent<SoundController>();
         new GameObject("Hero").AddComponent<RoleRunLogic>();
+    }
+
+    /// <summary>
+    /// The power-up bars (one a ProgressType, in a grid on a panel), the obstacle pool, the daily
+    /// free and star boxes with their timers, and the lantern shop rule panel.
+    /// </summary>
+    private void buildBarsBoxesAndRules()
+    {
+        Transform uiRoot = UILogic.m_pIns.transform;
+        GameObject progress = new GameObject("ProgressManager");
+        progress.transform.parent = uiRoot;
+        progress.SetActive(false);
+        ProgressManager progressManager = progress.AddComponent<ProgressManager>();
+        Transform progressPanel = new GameObject("ProgressPanel").transform;
+        progressPanel.parent = progress.transform;
+        progressManager.UIGridObj.transform.parent = progressPanel;
+        progressManager.AttachedItemLst = new List<ProgressItem>();
+        foreach (ProgressType type in Enum.GetValues(typeof(ProgressType)))
+        {
+            if (type == ProgressType.None)
+                continue;
+            ProgressItem item = new GameObject(type.ToString()).AddComponent<ProgressItem>();
+            item.transform.parent = progressManager.UIGridObj.transform;
+            item.PT = type;
+            item.Icon.spriteName = type.ToString();
+            item.SliderObj = item.ItemRoot.AddComponent<NGUISlider>();
+            item.SliderObj.Foreground.spriteName = "ProgressBar";
+            progressManager.AttachedItemLst.Add(item);
+        }
+        progress.SetActive(true);
+
+        new GameObject("BaoZhenManager").AddComponent<BaoZhenManager>();
+
+        GameObject dailyBoxes = new GameObject("DailyBoxes");
+        dailyBoxes.transform.parent = uiRoot;
+        BoxTimerFactory timerFactory = dailyBoxes.AddComponent<BoxTimerFactory>();
+        foreach (DailyBoxBase box in new DailyBoxBase[] { new DailyBoxFree(), new DailyBoxStar() })
+        {
+            TreatureBox view = new GameObject(box.GetType().Name).AddComponent<TreatureBox>();
+            view.transform.parent = dailyBoxes.transform;
+            box.Init(DateTime.Now, view, timerFactory);
+        }
+
+        GameObject rulePanel = new GameObject(PANEL_NAME.LANTERNSHOPRULE_PANEL.ToString());
+        rulePanel.transform.parent = uiRoot;
+        rulePanel.AddComponent<LanterShopRuleView>();
+        rulePanel.AddComponent<LanternShopRuleLogic>();
+        UILabel rule = new GameObject("Rule").AddComponent<UILabel>();
+        rule.transform.parent = rulePanel.transform.Find("uiGridObj");
+        rule.text = "Collect lanterns in runs and exchange them here for new clothes and gifts.";
+        UILogic.m_pIns.RegistPanel(PANEL_NAME.LANTERNSHOPRULE_PANEL);
+        rulePanel.SetActive(false);
     }
 }

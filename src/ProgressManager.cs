@@ -108,7 +108,8 @@ public class ProgressManager : BaseWin
             }
         }
 
-        AttachedItemLst.Add(item);
+        if (!AttachedItemLst.Contains(item))
+            AttachedItemLst.Add(item);
         UntachedItemLst.Remove(item);
         // Assigning transform.parent keeps the world scale, so the local scale is set back to one
         // under the grid.

@@ -103,6 +103,8 @@ namespace UnityEngine
             {
                 MethodInfo m = Player.FindMethod(comp.GetType(), methodName);
                 if (m == null) continue;
+                if (value != null) m = comp.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    .FirstOrDefault(o => o.Name == methodName && o.GetParameters().Length == 1 && Fits(value, o.GetParameters()[0].ParameterType)) ?? m;
                 received = true;
                 ParameterInfo[] ps = m.GetParameters();
                 object[] args = ps.Length == 0 ? null : new[] { Convert(value, ps[0].ParameterType) };
@@ -111,9 +113,18 @@ namespace UnityEngine
             if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
+        /// <summary>Whether the value converts to the type (to an enum only as one of its names or values), as the engine picks an overload by the value's type.</summary>
+        static bool Fits(object value, Type type)
+        {
+            try { object v = Convert(value, type); return v != null && (!type.IsEnum || Enum.IsDefined(type, v)); }
+            catch (Exception) { return false; }
+        }
+
+        /// <summary>The value as the parameter's type; a name given for a script is the object of that name.</summary>
         static object Convert(object value, Type type)
         {
             if (value == null || type.IsInstanceOfType(value)) return value;
+            if (typeof(Component).IsAssignableFrom(type)) return Find(value.ToString())?.GetComponent(type);
             if (type.IsEnum) return Enum.Parse(type, value.ToString());
             return System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
         }

@@ -158,7 +158,7 @@ namespace UnityEngine
             if (methods.TryGetValue((type, name), out MethodInfo found)) return found;
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
                 found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .Where(m => m.Name == name && m.GetParameters().Length <= 1).OrderBy(m => m.GetParameters().Length).FirstOrDefault();
+                    .Where(m => m.Name == name && m.GetParameters().Skip(1).All(p => p.IsOptional)).OrderBy(m => m.GetParameters().Length).FirstOrDefault();
             methods[(type, name)] = found;
             return found;
         }
@@ -168,7 +168,7 @@ namespace UnityEngine
             if (m == null || target.destroyed) return;
             try
             {
-                object result = m.Invoke(target, args ?? (m.GetParameters().Length == 1 ? new object[] { Type.Missing } : null));
+                object result = m.Invoke(target, m.GetParameters().Select((p, i) => args != null && i < args.Length ? args[i] : Type.Missing).ToArray());
                 if (result is IEnumerator routine && target is MonoBehaviour mb) StartCoroutine(mb, routine);
             }
             catch (TargetInvocationException e)
