@@ -164,7 +164,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    bool serialized = f.IsDefined(typeof(SerializeField)) || f.IsPublic && (f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsDefined(typeof(HideInInspector));
+                    bool serialized = f.IsDefined(typeof(SerializeField)) || f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsDefined(typeof(HideInInspector));
                     Type ft = f.FieldType;
                     if (!serialized || f.IsInitOnly || ft.Assembly != engine || !typeof(Object).IsAssignableFrom(ft) || ft.IsAbstract || f.GetValue(this) != null)
                         continue;
