@@ -55,8 +55,9 @@ public enum LanTernOptionItems { NewClothes, SpringFestivalGift, Entity }
 
 public enum LEVEL_IB_ITEM { EX_HP, EX_SCORE, EX_COIN }
 
-/// <summary>None plus the eight slot items; the reels and reward rows index by (int)item - 1.</summary>
-public enum LotteryItemType { None = 0, ScoreAdd, CoinAdd, Revive, Again, Item5, Item6, Item7 }
+/// <summary>None (a miss) plus the seven slot items, eight names as LotteryView's draw ranges
+/// assume; the reels and reward rows index by (int)item - 1. Gold, Gem and Shield are fixed prizes.</summary>
+public enum LotteryItemType { None = 0, ScoreAdd, CoinAdd, Revive, Again, Gold, Gem, Shield }
 
 public enum MACHINE_STATE { SLOT_BEGINNING, SLOT_SPIN, SLOT_SLOW, SLOT_DISPLAY }
 
@@ -68,7 +69,8 @@ public enum OptionItem { Gold, Candy }
 public enum PANEL_NAME
 {
     MAIN_PANEL, PAUSE_PANEL, ITEMBEGIN_PANEL, POWERUPS_PANEL, CHARACTER_PANEL, CHOICELEVEL_PANEL, LEVELINFO_PANEL, OPENBOX_PANEL,
-    PKENTERANCEPANEL, PKLOTTERY_PANEL, RANKDETAIL_PANEL, FUNNYRANKDETAIL_PANEL, LANTERNSHOPPANEL, LANTERNSHOPRULE_PANEL, REGIST_PANEL, VIPSYSTEM_PANEL
+    PKENTERANCEPANEL, PKLOTTERY_PANEL, RANKDETAIL_PANEL, FUNNYRANKDETAIL_PANEL, LANTERNSHOPPANEL, LANTERNSHOPRULE_PANEL, REGIST_PANEL, VIPSYSTEM_PANEL,
+    LOTTERY_PANEL, QINZI_PANEL
 }
 
 public enum PAY_CHANNEL { PC_THREENET, PC_APPLE }

@@ -37,6 +37,22 @@ public static class ExMethod
         return _element.HasAttribute(_name) ? _element.GetAttribute(_name) : _defaultValue;
     }
 
+    /// <summary>
+    /// The value of the lowest key above _key, the keys being thresholds: with {10: 0, 20: 1},
+    /// 9 gives 0 and 10 gives 1; -1 past the last threshold.
+    /// </summary>
+    public static int GetResultByKey(this IDictionary<int, int> _map, int _key)
+    {
+        foreach (int threshold in new SortedSet<int>(_map.Keys))
+        {
+            if (_key < threshold)
+            {
+                return _map[threshold];
+            }
+        }
+        return -1;
+    }
+
     public static V GetValueByKey<K, V>(this IDictionary<K, V> _map, K _key, V _defaultValue = default(V))
     {
         V value;

@@ -26,6 +26,41 @@ public class UILogic : MonoBehaviour
     }
 
     /// <summary>
+    /// The backdrop behind the full-screen panels, such as the slot machine.
+    /// </summary>
+    public UISprite BackGround;
+
+    /// <summary>
+    /// The run's item progress bars.
+    /// </summary>
+    public GameObject ItemProgress;
+
+    public void SetBackGround(bool _show)
+    {
+        BackGround.gameObject.SetActive(_show);
+    }
+
+    public void HideItemProgress()
+    {
+        ItemProgress.SetActive(false);
+    }
+
+    /// <summary>
+    /// Takes the extra panels, those registered but not brought in (the slot machine, the
+    /// wheel), off the screen; the panel brought in stays.
+    /// </summary>
+    public void ExPanel()
+    {
+        foreach (KeyValuePair<PANEL_NAME, GameObject> panel in panelMap)
+        {
+            if (panel.Key != CurPanelName)
+            {
+                panel.Value.SetActive(false);
+            }
+        }
+    }
+
+    /// <summary>
     /// Finds or makes the panel and wakes it, so its logic is there to be called.
     /// </summary>
     public void RegistPanel(PANEL_NAME _name)

@@ -51,6 +51,12 @@ public static class Boot
     {
         foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-        type.TypeInitializer?.Invoke(null, null);
+        // The type is initialized already, so TypeInitializer.Invoke would not run it again: call it.
+        if (type.TypeInitializer == null) return;
+        var init = new System.Reflection.Emit.DynamicMethod("init", null, Type.EmptyTypes, type.Module, true);
+        var il = init.GetILGenerator();
+        il.Emit(System.Reflection.Emit.OpCodes.Call, type.TypeInitializer);
+        il.Emit(System.Reflection.Emit.OpCodes.Ret);
+        ((Action)init.CreateDelegate(typeof(Action)))();
     }
 }
