@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using GameLogicNew.RoleLogicNew;
 
-public class CollectManager
+public class CollectManager : Singleton<CollectManager>
 {
     /// <summary>
     /// This is the collector that all OnSelfItem-style events go to. It is set only through Init.

@@ -73,7 +73,11 @@ public enum PANEL_NAME
 
 public enum PAY_CHANNEL { PC_THREENET, PC_APPLE }
 
-public enum PG_COLLECT_OPC { }
+/// <summary>The kinds of collection record.</summary>
+public enum PG_COLLECT_OPC { USER_ID_INIT, SELF_ITEM, SELF_ITEM_ONCE, USE_ITEM, IAP_SUCCESS, AD_EVENT }
+
+/// <summary>Values equal the pay items' indexes.</summary>
+public enum PayType { Item12 = 12, Item13 = 13, Item14 = 14 }
 
 public enum ProgressType { None, BDash, BPaperPlane, PShield, CPJump, CPMagnet, CPPaperPlane, Dash, Titan, Lightning }
 

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -15,6 +16,7 @@ public class InitPanelLogic : MonoBehaviour
         m_pIns = this;
         buildUI();
         buildManagers();
+        buildSuitCharacterPanel();
     }
 
     void Start()
@@ -25,6 +27,7 @@ public class InitPanelLogic : MonoBehaviour
         Debug.Log("Language: " + Config.LanguageType);
         // The buffs follow the active magic box from here on.
         MBSystem mbSystem = MBSystem.m_pIns;
+        startServerCalls();
     }
 
     private void buildUI()
@@ -38,5 +41,39 @@ public class InitPanelLogic : MonoBehaviour
         new GameObject("MagicBoxManager").AddComponent<MagicBoxManager>();
         new GameObject("SoundController").AddComponent<SoundController>();
         new GameObject("Hero").AddComponent<RoleRunLogic>();
+    }
+
+    /// <summary>
+    /// The suit panel, whose hero names the collection events read.
+    /// </summary>
+    private void buildSuitCharacterPanel()
+    {
+        new GameObject("SuitCharacterPanel").AddComponent<SuitCharacterPanel>();
+    }
+
+    /// <summary>
+    /// Hands CollectManager its collection client, registers the device when the account has no
+    /// UID, starts the start-up server requests, then syncs the server time and keeps it ticking.
+    /// </summary>
+    private void startServerCalls()
+    {
+        Singleton<CollectManager>.Instance.Init(PGCollectClient.Instance);
+        if (!UserAccount.Instance.IsDeviceRegisted)
+        {
+            Singleton<ServerLogic>.Instance.RegistDevice(null, (_err) => Debug.LogError("RegistDevice failed: " + _err));
+        }
+        new ServerLogicClient().Init();
+        ServerTimeManager serverTimeManager = Singleton<ServerTimeManager>.Instance;
+        ServerTime.RequestServerTime();
+        StartCoroutine(tickServerTime(serverTimeManager));
+    }
+
+    private IEnumerator tickServerTime(ServerTimeManager _serverTimeManager)
+    {
+        while (true)
+        {
+            _serverTimeManager.Tick();
+            yield return new WaitForSeconds(1f);
+        }
     }
 }

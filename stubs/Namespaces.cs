@@ -1,9 +1,8 @@
 // Stand-in: the SDK namespaces that the game imports but uses nothing from (DOTween, Easy Mobile,
-// TalkingData, Tappx, Prime31, ad and publisher SDKs, Unity's scene and event modules). They only
+// Tappx, Prime31, ad and publisher SDKs, Unity's scene and event modules). They only
 // need to exist for the using directives to build.
 namespace DG.Tweening { }
 namespace EasyMobile { }
-namespace TalkingData { }
 namespace Tappx { }
 namespace P31 { }
 namespace P31RestKit { }

@@ -1,0 +1,37 @@
+/// <summary>
+/// The time-limited Iron Face package: FaceIconGetNum is how many of it may still be got today; it
+/// goes back to FaceIconGetNumDaily on the first server-time sync of each server day.
+/// </summary>
+public class TimeLimitActivityColdDown
+{
+    private static TimeLimitActivityColdDown _instance = null;
+
+    public static TimeLimitActivityColdDown instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = new TimeLimitActivityColdDown();
+            }
+            return _instance;
+        }
+    }
+
+    public const int FaceIconGetNumDaily = 1;
+
+    public int FaceIconGetNum
+    {
+        get { return LocalInfoLogic.m_pIns.GetInt("FaceIconGetNum", FaceIconGetNumDaily); }
+    }
+
+    public void RefreshFaceIconGetNum()
+    {
+        string today = Singleton<ServerTimeManager>.Instance.CurTime.ToString("yyyy-MM-dd");
+        if (LocalInfoLogic.m_pIns.GetString("FaceIconGetDate", string.Empty) != today)
+        {
+            LocalInfoLogic.m_pIns.SetInt("FaceIconGetNum", FaceIconGetNumDaily);
+            LocalInfoLogic.m_pIns.SetString("FaceIconGetDate", today);
+        }
+    }
+}

@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Servers;
+using TalkingData;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The server calls, account, server time, PK tickets and analytics, with the server stand-ins in-process.</summary>
+public class ServerTests : IDisposable
+{
+    static readonly GameServer game = new GameServer(0);
+    static readonly CollectServer collect = new CollectServer(0);
+
+    static void Hosts(bool _game, bool _collect)
+    {
+        Environment.SetEnvironmentVariable("GAME_HOSTS", (_game ? "game-api.example=127.0.0.1:" + game.Port : "") + "," + (_collect ? "collect.example=127.0.0.1:" + collect.Port : ""));
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("GAME_HOSTS", null);
+        game.ClockOffset = TimeSpan.Zero;
+    }
+
+    [Fact]
+    public void StartFetchesSeasonsPKInfoAndActivityCentre()
+    {
+        Hosts(true, true);
+        Boot.Start();
+        Assert.Empty(Player.Exceptions);
+        Assert.Equal(2, Singleton<ClientRankLogic>.Instance.CurSeasonInfo.ID);
+        Assert.Equal(3, Singleton<FunnyRankLogic>.Instance.CurSeasonInfo.ID);
+        Assert.Equal(2, Singleton<PKLotteryManager>.Instance.WheelMap[TICKET_TYPE.Ag].MaxLotteryCountDaily);
+        Assert.True(Singleton<PKActivityManager>.Instance.IsActive());
+        Assert.Equal(4, Singleton<ActivityItemManager>.Instance.ActivityLst.Single().ID);
+        Assert.Equal("http://game-api.example/lantern.html", Singleton<LanternLogic>.Instance.LanternActivityUrl);
+    }
+
+    [Fact]
+    public void ServerTimeSyncsAndANewDayRefreshesSpinsLeft()
+    {
+        Hosts(true, true);
+        Boot.Start();
+        Assert.True(Singleton<ServerTimeManager>.Instance.TickEnable);
+        Assert.Equal(3, Singleton<PKLotteryManager>.Instance.GetPKLotteryRemainNumber(TICKET_TYPE.Cu));
+        Singleton<PKLotteryManager>.Instance.PKLotteryOnce(TICKET_TYPE.Cu);
+        Boot.Restart();
+        Assert.Equal(2, Singleton<PKLotteryManager>.Instance.GetPKLotteryRemainNumber(TICKET_TYPE.Cu));
+        game.ClockOffset = TimeSpan.FromDays(1);
+        Boot.Restart();
+        Assert.Equal(3, Singleton<PKLotteryManager>.Instance.GetPKLotteryRemainNumber(TICKET_TYPE.Cu));
+    }
+
+    [Fact]
+    public void TicketsAreGainedAndSpentAndSurviveARestart()
+    {
+        Hosts(true, true);
+        Boot.Start();
+        PKLotteryManager pk = Singleton<PKLotteryManager>.Instance;
+        Assert.Equal(1, pk.CanPKLotteryOnce(TICKET_TYPE.Au));
+        pk.PKLotteryOnce(TICKET_TYPE.Au);
+        pk.GetAndSave(TICKET_TYPE.Au);
+        Assert.Equal(-2, pk.CanPKLotteryOnce(TICKET_TYPE.Au));
+        pk.PKLotteryOnce(TICKET_TYPE.Ag);
+        Assert.Equal(-1, pk.CanPKLotteryOnce(TICKET_TYPE.Ag));
+        pk.GetAndSave("Ag", 2);
+        Boot.Restart();
+        pk = Singleton<PKLotteryManager>.Instance;
+        Assert.Equal(2, pk.GetPKLotteryNumber(TICKET_TYPE.Ag));
+        Assert.Equal(1, pk.CanPKLotteryOnce(TICKET_TYPE.Ag));
+        Assert.Equal(-2, pk.CanPKLotteryOnce(TICKET_TYPE.Au));
+    }
+
+    [Fact]
+    public void DeviceRegistrationSavesUidAndName()
+    {
+        Hosts(true, true);
+        Boot.Start();
+        string uid = UserAccount.Instance.UID;
+        Assert.NotEmpty(uid);
+        Boot.Restart();
+        Assert.Equal(uid, UserAccount.Instance.UID);
+        Assert.Equal("Player" + uid, UserAccount.Instance.UName);
+        Assert.Equal(uid, collect.Records.Last(r => r["opc"] == "USER_ID_INIT")["uid"]);
+    }
+
+    [Fact]
+    public void CollectManagerEventReachesTheCollectionServerWithItsFields()
+    {
+        Hosts(true, true);
+        Boot.Start();
+        Singleton<CollectManager>.Instance.CollectInfo(TICKET_TYPE.Ag);
+        var record = collect.Records.Last();
+        Assert.Equal(new[] { "SELF_ITEM", "48", "银转盘", UserAccount.Instance.UID, CollectInfoManager.deviceId, "_1.4" },
+            new[] { record["opc"], record["id"], record["label"], record["uid"], record["device"], record["version"] });
+        Assert.Equal("银转盘", TalkingDataGA.Events.Last().Value["Wheel"]);
+    }
+
+    [Fact]
+    public void WithoutServersTheFailurePathsRunAndAFailedRecordIsSentLater()
+    {
+        Boot.Start();
+        Assert.Empty(Player.Exceptions);
+        Assert.Equal(string.Empty, Singleton<LanternLogic>.Instance.LanternActivityUrl);
+        Assert.False(Singleton<ServerTimeManager>.Instance.TickEnable);
+        Singleton<CollectManager>.Instance.OnSelfItem("99", "kept");
+        Assert.Empty(Player.Exceptions);
+        Hosts(true, true);
+        Boot.Restart();
+        Assert.Contains(collect.Records, r => r.GetValueOrDefault("label") == "kept");
+    }
+}
