@@ -12,9 +12,9 @@ public class ServerTests : IDisposable
     static readonly GameServer game = new GameServer(0);
     static readonly CollectServer collect = new CollectServer(0);
 
-    static void Hosts(bool _game, bool _collect)
+    static void Hosts()
     {
-        Environment.SetEnvironmentVariable("GAME_HOSTS", (_game ? "game-api.example=127.0.0.1:" + game.Port : "") + "," + (_collect ? "collect.example=127.0.0.1:" + collect.Port : ""));
+        Environment.SetEnvironmentVariable("GAME_HOSTS", "game-api.example=127.0.0.1:" + game.Port + ",collect.example=127.0.0.1:" + collect.Port);
     }
 
     public void Dispose()
@@ -26,7 +26,7 @@ public class ServerTests : IDisposable
     [Fact]
     public void StartFetchesSeasonsPKInfoAndActivityCentre()
     {
-        Hosts(true, true);
+        Hosts();
         Boot.Start();
         Assert.Empty(Player.Exceptions);
         Assert.Equal(2, Singleton<ClientRankLogic>.Instance.CurSeasonInfo.ID);
@@ -40,7 +40,7 @@ public class ServerTests : IDisposable
     [Fact]
     public void ServerTimeSyncsAndANewDayRefreshesSpinsLeft()
     {
-        Hosts(true, true);
+        Hosts();
         Boot.Start();
         Assert.True(Singleton<ServerTimeManager>.Instance.TickEnable);
         Assert.Equal(3, Singleton<PKLotteryManager>.Instance.GetPKLotteryRemainNumber(TICKET_TYPE.Cu));
@@ -55,7 +55,7 @@ public class ServerTests : IDisposable
     [Fact]
     public void TicketsAreGainedAndSpentAndSurviveARestart()
     {
-        Hosts(true, true);
+        Hosts();
         Boot.Start();
         PKLotteryManager pk = Singleton<PKLotteryManager>.Instance;
         Assert.Equal(1, pk.CanPKLotteryOnce(TICKET_TYPE.Au));
@@ -75,7 +75,7 @@ public class ServerTests : IDisposable
     [Fact]
     public void DeviceRegistrationSavesUidAndName()
     {
-        Hosts(true, true);
+        Hosts();
         Boot.Start();
         string uid = UserAccount.Instance.UID;
         Assert.NotEmpty(uid);
@@ -88,7 +88,7 @@ public class ServerTests : IDisposable
     [Fact]
     public void CollectManagerEventReachesTheCollectionServerWithItsFields()
     {
-        Hosts(true, true);
+        Hosts();
         Boot.Start();
         Singleton<CollectManager>.Instance.CollectInfo(TICKET_TYPE.Ag);
         var record = collect.Records.Last();
@@ -106,7 +106,7 @@ public class ServerTests : IDisposable
         Assert.False(Singleton<ServerTimeManager>.Instance.TickEnable);
         Singleton<CollectManager>.Instance.OnSelfItem("99", "kept");
         Assert.Empty(Player.Exceptions);
-        Hosts(true, true);
+        Hosts();
         Boot.Restart();
         Assert.Contains(collect.Records, r => r.GetValueOrDefault("label") == "kept");
     }
