@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using GameLogicNew;
 using System;
 using System.Reflection;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -22,6 +23,7 @@ public class InitPanelLogic : MonoBehaviour
         buildHeroAndCharacterPanel();
         buildBarsBoxesAndRules();
         buildLottery();
+        buildSuitCharacterPanel();
     }
 
     void Start()
@@ -32,6 +34,7 @@ public class InitPanelLogic : MonoBehaviour
         Debug.Log("Language: " + Config.LanguageType);
         // The buffs follow the active magic box from here on.
         MBSystem mbSystem = MBSystem.m_pIns;
+        startServerCalls();
     }
 
     private void buildUI()
@@ -215,5 +218,39 @@ public class InitPanelLogic : MonoBehaviour
     private static void setSerialized(object _script, string _field, object _value)
     {
         _script.GetType().GetField(_field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_script, _value);
+    }
+
+    /// <summary>
+    /// The suit panel, whose hero names the collection events read.
+    /// </summary>
+    private void buildSuitCharacterPanel()
+    {
+        new GameObject("SuitCharacterPanel").AddComponent<SuitCharacterPanel>();
+    }
+
+    /// <summary>
+    /// Hands CollectManager its collection client, registers the device when the account has no
+    /// UID, starts the start-up server requests, then syncs the server time and keeps it ticking.
+    /// </summary>
+    private void startServerCalls()
+    {
+        Singleton<CollectManager>.Instance.Init(PGCollectClient.Instance);
+        if (!UserAccount.Instance.IsDeviceRegisted)
+        {
+            Singleton<ServerLogic>.Instance.RegistDevice(null, (_err) => Debug.LogError("RegistDevice failed: " + _err));
+        }
+        new ServerLogicClient().Init();
+        ServerTimeManager serverTimeManager = Singleton<ServerTimeManager>.Instance;
+        ServerTime.RequestServerTime();
+        StartCoroutine(tickServerTime(serverTimeManager));
+    }
+
+    private IEnumerator tickServerTime(ServerTimeManager _serverTimeManager)
+    {
+        while (true)
+        {
+            _serverTimeManager.Tick();
+            yield return new WaitForSeconds(1f);
+        }
     }
 }
