@@ -15,7 +15,10 @@ public enum ChipType
     Coin, Gem, Au, Lantern, MeiXianChip,
     IBDash, IBMoreHP, IBPlane, IBExCoin, IBExHP, IBExScore,
     IPDash, IPHealHP, IPShield,
-    SonCloth_B, BHFatherCloth_S, MotherCloth_S, IronFaceManCloth_B, IronFaceManCloth_SS
+    SonCloth_B, BHFatherCloth_S, MotherCloth_S, IronFaceManCloth_B, IronFaceManCloth_SS,
+    // The other suits, graded A (second suit), B (third), S (fourth) and SS (fifth) as above.
+    SonCloth_A, SonCloth_S, BHFatherCloth_A, BHFatherCloth_B, MotherCloth_A, MotherCloth_B,
+    PandaCloth_A, PandaCloth_B, PandaCloth_S, IronFaceManCloth_A, IronFaceManCloth_S
 }
 
 /// <summary>Bit flags: a hero's unlocked suits are or-ed together.</summary>
@@ -45,6 +48,9 @@ public enum GodnessGiftState { LOCKED, UNLOCKED }
 
 /// <summary>UNLOCK: the hero is not owned yet; ACTIVE: owned.</summary>
 public enum HERO_STATE { UNLOCK, ACTIVE }
+
+/// <summary>The hero states under the names the suit preview compares them by.</summary>
+public static class RoleState { public const HERO_STATE NotOwn = HERO_STATE.UNLOCK; }
 
 /// <summary>The ids PGIAPManager.DistributeIncentiveVideoAdv hands out: 1 is gold, 2 is gems.</summary>
 public enum IncentiveVideoAdvId { AdvGold1000 = 1, AdvGem5 = 2 }

@@ -98,4 +98,25 @@ public static class ExMethod
         _camera.nearClipPlane = _near;
         _camera.farClipPlane = _far;
     }
+
+    /// <summary>
+    /// Whether the player has the amount of that currency.
+    /// </summary>
+    public static bool IsCurrencyEnoughNoPop(this IDictionary<CURRENCY_TYPE, CurrencyTypeValuePair> _map, CurrencyTypeValuePair _need)
+    {
+        return _map[_need.CurrencyType].CurrencyValue >= _need.CurrencyValue;
+    }
+
+    public static bool IsCurrencyEnough(this IDictionary<CURRENCY_TYPE, CurrencyTypeValuePair> _map, CurrencyTypeValuePair _need)
+    {
+        return _map.IsCurrencyEnoughNoPop(_need);
+    }
+
+    /// <summary>
+    /// Takes the amount from the player's currency.
+    /// </summary>
+    public static void UseCurrency(this IDictionary<CURRENCY_TYPE, CurrencyTypeValuePair> _map, CurrencyTypeValuePair _price)
+    {
+        _map[_price.CurrencyType].UseCurrency(_price.CurrencyValue);
+    }
 }

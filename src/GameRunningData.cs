@@ -1,10 +1,11 @@
 using System.Collections.Generic;
+using GameLogicNew.ItemLogic;
 using GameLogicNew.RoleLogicNew;
 using UnityEngine;
 
 /// <summary>
-/// The player's running data: the current hero, the heroes' states and the currencies. Every
-/// change is saved.
+/// The player's running data: the current hero, the heroes' states, the currencies and the
+/// collected lanterns. Every change is saved.
 /// </summary>
 public class GameRunningData
 {
@@ -32,6 +33,40 @@ public class GameRunningData
     public IDictionary<CURRENCY_TYPE, CurrencyTypeValuePair> CurrencyInfoMap { get; private set; }
 
     public IDictionary<int, HeroInfo> LoadedHeroInfoMap { get; private set; }
+
+    /// <summary>
+    /// What the player collects in runs, such as lanterns; each count saved as "Collection_&lt;type&gt;".
+    /// </summary>
+    public class Collection
+    {
+        public class CollectionItem
+        {
+            private readonly StudyItemType type;
+
+            public CollectionItem(StudyItemType _type)
+            {
+                type = _type;
+            }
+
+            public int ItemCount
+            {
+                get { return LocalInfoLogic.m_pIns.GetInt("Collection_" + type, 0); }
+                set { LocalInfoLogic.m_pIns.SetInt("Collection_" + type, value); }
+            }
+        }
+
+        public IDictionary<StudyItemType, CollectionItem> PersistantCollectionMap { get; } = new Dictionary<StudyItemType, CollectionItem>
+        {
+            { StudyItemType.LANTERN, new CollectionItem(StudyItemType.LANTERN) }
+        };
+    }
+
+    public Collection CollectionManager { get; } = new Collection();
+
+    /// <summary>
+    /// The level the next run plays; 0 outside level mode.
+    /// </summary>
+    public int CurLevelId { get; private set; }
 
     private GameRunningData()
     {
@@ -105,5 +140,119 @@ public class GameRunningData
             }
         }
         return true;
+    }
+
+    /// <summary>
+    /// The next run plays this level, in level mode.
+    /// </summary>
+    public void InitLevelInfo(int _levelId)
+    {
+        GameModeControl mode = Singleton<GameModeControl>.Instance;
+        mode.LastGameMode = mode.CurGameMode;
+        mode.CurGameMode = GAME_MODE.LEVEL_MODE;
+        CurLevelId = _levelId;
+    }
+
+    /// <summary>
+    /// The PK tickets held, by type; kept up to date once RegistPKLottery has run.
+    /// </summary>
+    public IDictionary<TICKET_TYPE, int> PKLotteryNumMap { get; } = new Dictionary<TICKET_TYPE, int>();
+
+    /// <summary>
+    /// Reads the PK tickets held and follows their changes from now on.
+    /// </summary>
+    public void RegistPKLottery()
+    {
+        PKLotteryManager.OnPKAllChangeEvent -= onPKAllChange;
+        PKLotteryManager.OnPKAllChangeEvent += onPKAllChange;
+        foreach (TICKET_TYPE type in System.Enum.GetValues(typeof(TICKET_TYPE)))
+        {
+            PKLotteryNumMap[type] = Singleton<PKLotteryManager>.Instance.GetPKLotteryNumber(type);
+        }
+    }
+
+    private void onPKAllChange(TICKET_TYPE _type, int _num)
+    {
+        PKLotteryNumMap[_type] = _num;
+    }
+
+    /// <summary>
+    /// The hero becomes owned and is the one the player runs with.
+    /// </summary>
+    public void ActiveHero(int _heroType)
+    {
+        RoleRunningInfoBase info = LoadedHeroInfoMap[_heroType].RoleRunningInfoObj;
+        if (info.HeroState != HERO_STATE.ACTIVE)
+        {
+            info.ChangeState(HERO_STATE.ACTIVE);
+        }
+        CurHeroType = _heroType;
+    }
+
+    public void UnlockAllHero()
+    {
+        foreach (HeroInfo hero in LoadedHeroInfoMap.Values)
+        {
+            hero.RoleRunningInfoObj.ChangeState(HERO_STATE.ACTIVE);
+        }
+    }
+
+    /// <summary>
+    /// The one-click upgrade: every property of every hero to the top level.
+    /// </summary>
+    public void UpgradeAllByOneClickSuccess()
+    {
+        foreach (HeroInfo hero in LoadedHeroInfoMap.Values)
+        {
+            foreach (RolePropertyType property in new List<RolePropertyType>(hero.RoleRunningInfoObj.PropertyLevelMap.Keys))
+            {
+                hero.RoleRunningInfoObj.SetPropertyLevel(property, RolePropertyManager.MaxPropertyLevel);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The item type of each item chip.
+    /// </summary>
+    private static readonly IDictionary<ChipType, int> chipItemMap = new Dictionary<ChipType, int>
+    {
+        { ChipType.IBDash, ItemType.IBDash }, { ChipType.IBMoreHP, ItemType.IBMoreHP }, { ChipType.IBPlane, ItemType.IBPlane },
+        { ChipType.IPDash, ItemType.IPDash }, { ChipType.IPShield, ItemType.IPShield }, { ChipType.IPHealHP, ItemType.IPHealHP }
+    };
+
+    public void AcceptReward(KeyValuePair<ChipType, int> _reward)
+    {
+        AcceptReward(_reward.Key, _reward.Value);
+    }
+
+    /// <summary>
+    /// Grants a reward: coins and gems, Au PK tickets, lanterns, begin, level-begin and in-run items,
+    /// or a suit for its cloth; other chips are counted under "Chip_&lt;type&gt;".
+    /// </summary>
+    public void AcceptReward(ChipType _type, int _num = 1)
+    {
+        switch (_type)
+        {
+            case ChipType.Coin: UpdateGold(_num); return;
+            case ChipType.Gem: UpdateGem(_num); return;
+            case ChipType.Au: Singleton<PKLotteryManager>.Instance.GetAndSave(TICKET_TYPE.Au, _num); return;
+            case ChipType.Lantern: CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount += _num; return;
+            case ChipType.IBExCoin: LevelIBItemManager.Instance.GetItem(LEVEL_IB_ITEM.EX_COIN, _num, false); return;
+            case ChipType.IBExHP: LevelIBItemManager.Instance.GetItem(LEVEL_IB_ITEM.EX_HP, _num, false); return;
+            case ChipType.IBExScore: LevelIBItemManager.Instance.GetItem(LEVEL_IB_ITEM.EX_SCORE, _num, false); return;
+        }
+        Cloth cloth = Singleton<ClothInfo>.Instance.GetClothInfo(_type);
+        if (chipItemMap.ContainsKey(_type))
+        {
+            ItemClassManager.m_pIns.GetItem(chipItemMap[_type], _num, false);
+        }
+        else if (cloth != null)
+        {
+            Singleton<SuitManager>.Instance.UnlockOneSuit(cloth.Hero, cloth.Suit);
+        }
+        else
+        {
+            LocalInfoLogic.m_pIns.SetInt("Chip_" + _type, LocalInfoLogic.m_pIns.GetInt("Chip_" + _type, 0) + _num);
+        }
     }
 }

@@ -24,6 +24,7 @@ public class InitPanelLogic : MonoBehaviour
         buildBarsBoxesAndRules();
         buildLottery();
         buildSuitCharacterPanel();
+        buildPayCycle();
     }
 
     void Start()
@@ -35,6 +36,7 @@ public class InitPanelLogic : MonoBehaviour
         // The buffs follow the active magic box from here on.
         MBSystem mbSystem = MBSystem.m_pIns;
         startServerCalls();
+        bringInMainPanel();
     }
 
     private void buildUI()
@@ -252,5 +254,80 @@ public class InitPanelLogic : MonoBehaviour
             _serverTimeManager.Tick();
             yield return new WaitForSeconds(1f);
         }
+    }
+
+    /// <summary>
+    /// The pay, pop-up and suit-preview cycle: the character panel's preview models and stage, the
+    /// hero unlock window, the run's UI controller and guide, the limited-time view, the PK rival,
+    /// and the panels the cycle reaches, each registered with the UI root.
+    /// </summary>
+    private void buildPayCycle()
+    {
+        Transform uiRoot = UILogic.m_pIns.transform;
+        Transform characterPanel = uiRoot.Find(PANEL_NAME.CHARACTER_PANEL.ToString());
+        List<Component> built = new List<Component>
+        {
+            newChild(characterPanel, "CharacterManager", true).AddComponent<CharacterManager>(),
+            newChild(characterPanel, "RoleModel", true).AddComponent<RoleModel>(),
+            newChild(uiRoot, "UnLockCharacterWin", true).AddComponent<UnLockCharacterWin>(),
+            new GameObject("GameUIController").AddComponent<GameUIController>(),
+            newChild(uiRoot, "DialogManager", true).AddComponent<DialogManager>(),
+            newChild(uiRoot, "TimeLimitView", true).AddComponent<TimeLimitView>(),
+            SuitCharacterPanel.m_pInstance,
+        };
+        TimeLimitView.instance.IconFacePackageBtn_Obj.AddComponent<UISprite>();
+        // The labels inside the windows they belong to, as in the scene.
+        CharacterPanelLogic.m_pIns.UnlockHeroName.transform.parent = CharacterPanelLogic.m_pIns.UnlockPanel.transform;
+        MainPanelLogic.m_pIns.VipReliveBtn.transform.parent = MainPanelLogic.m_pIns.ResurrectTip.transform;
+        SuitCharacterPanel.m_pInstance.SuitPriceLab.transform.parent = SuitCharacterPanel.m_pInstance.BuySuitPop.transform;
+        UnLockCharacterWin.m_pInstance.RoleNameLab.transform.parent = UnLockCharacterWin.m_pInstance.Window.transform;
+        UnLockCharacterWin.m_pInstance.PriceLab.transform.parent = UnLockCharacterWin.m_pInstance.Window.transform;
+        PKLogic.m_pIns.Npc = newChild(newChild(uiRoot, PANEL_NAME.PKENTERANCEPANEL.ToString(), true).transform, "PKNpc", true);
+        PKLogic.m_pIns.Npc.AddComponent<UISprite>();
+        built.Add(PKLogic.m_pIns.Npc.transform.parent.gameObject.AddComponent<PKEntrancePanelLogic>());
+        built.Add(newChild(uiRoot, PANEL_NAME.POWERUPS_PANEL.ToString(), true).AddComponent<PowerupsPanelLogic>());
+        built.Add(newChild(uiRoot, PANEL_NAME.CHOICELEVEL_PANEL.ToString(), true).AddComponent<LevelChoicePanelLogic>());
+        built.Add(newChild(uiRoot, PANEL_NAME.PKLOTTERY_PANEL.ToString(), true).AddComponent<PKLotteryPanel>());
+        built.Add(newChild(uiRoot, PANEL_NAME.REGIST_PANEL.ToString(), true).AddComponent<RegistPanel>());
+        built.Add(newChild(uiRoot, PANEL_NAME.VIPSYSTEM_PANEL.ToString(), true).AddComponent<VipSystemPanelLogic>());
+        built.Add(newChild(uiRoot, PANEL_NAME.RANKDETAIL_PANEL.ToString(), true).AddComponent<RankDetailPanel>());
+        built.Add(newChild(uiRoot, PANEL_NAME.FUNNYRANKDETAIL_PANEL.ToString(), true).AddComponent<FunnyRankDetailPanel>());
+        built.Add(newChild(uiRoot, PANEL_NAME.LEVELINFO_PANEL.ToString(), true).transform);
+        built.Add(CharacterPanelLogic.m_pIns);
+        built.Add(MainPanelLogic.m_pIns);
+        foreach (Component part in built)
+        {
+            showArt(part.transform);
+            PANEL_NAME panel;
+            if (Enum.TryParse(part.name, out panel))
+            {
+                UILogic.m_pIns.RegistPanel(panel);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The art the scene would give: each blank sprite shows its object's name.
+    /// </summary>
+    private static void showArt(Transform _root)
+    {
+        UISprite sprite = _root.GetComponent<UISprite>();
+        if (sprite != null && sprite.spriteName == string.Empty)
+        {
+            sprite.spriteName = _root.name;
+        }
+        for (int i = 0; i < _root.childCount; i++)
+        {
+            showArt(_root.GetChild(i));
+        }
+    }
+
+    /// <summary>
+    /// The game opens on the main panel, every other panel hidden.
+    /// </summary>
+    private void bringInMainPanel()
+    {
+        UILogic.m_pIns.BringIn(PANEL_NAME.MAIN_PANEL);
+        UILogic.m_pIns.ExPanel();
     }
 }

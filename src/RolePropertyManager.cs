@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using GameLogicNew.RoleLogicNew;
 
 /// <summary>
-/// The heroes' names and property levels; a property tops out at MaxPropertyLevel.
+/// The heroes' names, prices (CSV/RolePrice) and property levels; a property tops out at
+/// MaxPropertyLevel.
 /// </summary>
 public class RolePropertyManager
 {
@@ -43,5 +44,31 @@ public class RolePropertyManager
     public IDictionary<RolePropertyType, int> GetHeroPropertyLevelMap(int _heroType)
     {
         return GameRunningData.m_pIns.LoadedHeroInfoMap[_heroType].RoleRunningInfoObj.PropertyLevelMap;
+    }
+
+    public class RolePrice
+    {
+        public int HeroType;
+        public CURRENCY_TYPE PriceType;
+        public int PriceValue;
+    }
+
+    private IList<RolePrice> rolePriceLst;
+
+    /// <summary>
+    /// What buying the hero costs.
+    /// </summary>
+    public CurrencyTypeValuePair GetRolePrice(int _heroType)
+    {
+        if (rolePriceLst == null)
+        {
+            rolePriceLst = CSVTools.LoadAndAnalyse<RolePrice>("CSV/RolePrice");
+        }
+        foreach (RolePrice price in rolePriceLst)
+        {
+            if (price.HeroType == _heroType)
+                return new CurrencyTypeValuePair(price.PriceType, price.PriceValue);
+        }
+        return null;
     }
 }

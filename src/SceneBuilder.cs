@@ -1,7 +1,24 @@
 /// <summary>
-/// Builds the run's roads; after RoadNumberToChange roads the scene changes theme.
+/// Builds the run's roads: the first road is of FirstRoadType (the level's scene); after
+/// RoadNumberToChange roads the scene changes theme.
 /// </summary>
 public class SceneBuilder
 {
+    private static SceneBuilder _pIns = null;
+
+    public static SceneBuilder m_pIns
+    {
+        get
+        {
+            if (_pIns == null)
+            {
+                _pIns = new SceneBuilder();
+            }
+            return _pIns;
+        }
+    }
+
     public static int RoadNumberToChange = 10;
+
+    public int FirstRoadType;
 }

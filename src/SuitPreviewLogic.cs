@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameLogicNew;
+using RoleLogicNew = GameLogicNew.RoleLogicNew;
 using LitJson;
 
 /// <summary>

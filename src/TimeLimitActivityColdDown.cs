@@ -20,6 +20,11 @@ public class TimeLimitActivityColdDown
 
     public const int FaceIconGetNumDaily = 1;
 
+    /// <summary>
+    /// Set once the package is bought: its countdown is over for this session.
+    /// </summary>
+    public bool m_bIsCountDownOver;
+
     public int FaceIconGetNum
     {
         get { return LocalInfoLogic.m_pIns.GetInt("FaceIconGetNum", FaceIconGetNumDaily); }

@@ -78,6 +78,7 @@ public class HeroTests
     public void SkillRowsShowDescriptionAndLockAndHideAnEmptyRow()
     {
         Boot.Start();
+        Boot.Click("UI Root", "BringIn", "CHARACTER_PANEL");
         var screen = Player.Render();
         Assert.Contains("UI Root/CHARACTER_PANEL/SkillItem0/skillDesc: 每跑1米恢复1点生命", screen);
         Assert.Contains("UI Root/CHARACTER_PANEL/SkillItem0/lockDesc: [ffffff]已 解 锁[-]", screen);
@@ -98,6 +99,7 @@ public class HeroTests
     public void SweepLightGearsAndFireworksAnimateOverFrames()
     {
         Boot.Start();
+        Boot.Click("UI Root", "BringIn", "CHARACTER_PANEL");
         Player.Run(1.15f);
         Assert.Contains("UI Root/CHARACTER_PANEL/CharPanelSweepLight/Light0 [SweepLight_1]", Player.Render());
         Player.Run(0.1f);

@@ -10,6 +10,7 @@ public class LotteryTests
     public void SpinStopsOnTheDrawnItemAndPaysItThenRefusesWithNoSpinsLeft()
     {
         Boot.Start();
+        Boot.Click("UI Root", "BringIn", "LOTTERY_PANEL");
         LotteryView view = LotteryView.m_pIns;
         Random.InitState(0); // draws 72: Gold
         Boot.Click("LotteryView", "Invoke_Start_Lottery_Anim");
@@ -25,6 +26,7 @@ public class LotteryTests
         Assert.Equal(2, LotteryManager.m_pIns.LRunningData.LotteryCount);
 
         Boot.Restart();
+        Boot.Click("UI Root", "BringIn", "LOTTERY_PANEL");
         Assert.True(LotteryManager.m_pIns.LRunningData.Use(2));
         Assert.False(LotteryManager.m_pIns.LRunningData.Use(1));
         Boot.Click("LotteryView", "Invoke_Start_Lottery_Anim");
@@ -39,6 +41,7 @@ public class LotteryTests
     public void SettleAllSpendsEverySpinShowsTheCountsAndClosing()
     {
         Boot.Start();
+        Boot.Click("UI Root", "BringIn", "LOTTERY_PANEL");
         Random.InitState(2); // draws 77 Gold, 40 CoinAdd, 16 None
         Boot.Click("LotteryView", "Invoke_SlotAll");
         Assert.Equal(0, LotteryManager.m_pIns.LRunningData.LotteryCount);
@@ -59,6 +62,7 @@ public class LotteryTests
     public void WheelScrollsToARewardOfTheWinnersListAndHandsItToThePanel()
     {
         Boot.Start();
+        Boot.Click("UI Root", "BringIn", "QINZI_PANEL");
         QZSlotManager wheel = QZSlotManager.m_pIns;
         foreach (var (childWin, first) in new[] { (true, "★爸爸妈妈帮宝贝买1个玩具★"), (false, "★宝贝周末按时起床1次★") })
         {

@@ -14,6 +14,7 @@ namespace GameLogicNew.ItemLogic
 
         public const int IPDash = 200;
         public const int IPShield = 201;
+        public const int IPHealHP = 202;
 
         public const int ICPDash = 300;
         public const int ICPJump = 301;

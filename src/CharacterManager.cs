@@ -1,0 +1,91 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The hero models of the character panel, made under this object from Prefabs/Hero/&lt;hero&gt;:
+/// one shown at a time, in the suit the panel previews.
+/// </summary>
+public class CharacterManager : MonoBehaviour
+{
+    public static CharacterManager m_pIns;
+
+    private readonly IDictionary<int, GameObject> modelMap = new Dictionary<int, GameObject>();
+
+    void Awake()
+    {
+        m_pIns = this;
+    }
+
+    /// <summary>
+    /// The hero shown, or 0.
+    /// </summary>
+    public int ShownHero { get; private set; }
+
+    public void ShowCurHeroModel(int _hero)
+    {
+        if (!modelMap.ContainsKey(_hero))
+        {
+            GameObject model = (GameObject)Instantiate(Resources.Load("Prefabs/Hero/" + _hero, typeof(GameObject)));
+            model.name = _hero.ToString();
+            model.transform.parent = transform;
+            modelMap[_hero] = model;
+        }
+        foreach (KeyValuePair<int, GameObject> model in modelMap)
+        {
+            model.Value.SetActive(model.Key == _hero);
+        }
+        ShownHero = _hero;
+        ChangeThisSuit(_hero, Singleton<SuitManager>.Instance.PreviewSuit(_hero));
+    }
+
+    /// <summary>
+    /// Puts the suit on the hero's model (shown or not).
+    /// </summary>
+    public void ChangeThisSuit(int _hero, CLOTH_INDEX_TYPE _suit)
+    {
+        if (!modelMap.ContainsKey(_hero))
+            return;
+        HeroSuitManager suitManager = modelMap[_hero].GetComponent<HeroSuitManager>();
+        suitManager.ChangeSuit(_suit);
+        modelMap[_hero].GetComponent<RoleAnimEvent>().SwitchCloth(suitManager);
+    }
+
+    /// <summary>
+    /// Shows the hero the character panel previews.
+    /// </summary>
+    public void UpdatePreviewSee()
+    {
+        ShowCurHeroModel(CharacterPanelLogic.m_pIns.PreSeeRoleType);
+    }
+}
+
+/// <summary>
+/// The hero on the character panel's stage: ShowSpecialEffect plays its level-up effect for
+/// EffectTime seconds.
+/// </summary>
+public class RoleModel : MonoBehaviour
+{
+    public static RoleModel m_pIns;
+
+    public const float EffectTime = 1.5f;
+
+    public UISprite SpecialEffect;
+
+    void Awake()
+    {
+        m_pIns = this;
+        SpecialEffect.gameObject.SetActive(false);
+    }
+
+    public void ShowSpecialEffect()
+    {
+        SpecialEffect.gameObject.SetActive(true);
+        CancelInvoke("hideSpecialEffect");
+        Invoke("hideSpecialEffect", EffectTime);
+    }
+
+    private void hideSpecialEffect()
+    {
+        SpecialEffect.gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,113 @@
+using UnityEngine;
+
+/// <summary>
+/// The registration panel: its title, the panel to go to once registered and a name to register
+/// with.
+/// </summary>
+public class RegistPanel : MonoBehaviour
+{
+    public static RegistPanel m_pIns;
+
+    public UILabel TitleLab;
+    public UILabel UserNameLab;
+
+    public PANEL_NAME TargetPanel { get; private set; }
+
+    void Awake()
+    {
+        m_pIns = this;
+    }
+
+    public void InitTitle(string _title, PANEL_NAME _targetPanel)
+    {
+        TitleLab.SetText(_title);
+        TargetPanel = _targetPanel;
+    }
+
+    /// <summary>
+    /// A random name to register with.
+    /// </summary>
+    public void Invoke_RndUserName()
+    {
+        UserNameLab.SetText("玩家" + Random.Range(10000, 100000));
+    }
+}
+
+/// <summary>
+/// The VIP panel: m_bIsVipInfoPanel while it shows the player's VIP level.
+/// </summary>
+public class VipSystemPanelLogic : MonoBehaviour
+{
+    public static VipSystemPanelLogic m_pIns;
+
+    public bool m_bIsVipInfoPanel;
+
+    public UILabel VipLevelLab;
+
+    void Awake()
+    {
+        m_pIns = this;
+    }
+
+    void OnEnable()
+    {
+        m_bIsVipInfoPanel = true;
+        VipLevelLab.SetText(Singleton<VipRunningData>.Instance.GetVipInfo().Name);
+    }
+
+    void OnDisable()
+    {
+        m_bIsVipInfoPanel = false;
+    }
+}
+
+/// <summary>
+/// The rank's detail panel: enter while the rank season runs, else it is not open.
+/// </summary>
+public class RankDetailPanel : MonoBehaviour
+{
+    public static RankDetailPanel m_pIns;
+
+    public UISprite EnterBtn;
+    public UISprite NotOpenTip;
+
+    void Awake()
+    {
+        m_pIns = this;
+        RefreshBtnShow();
+    }
+
+    public void RefreshBtnShow()
+    {
+        RankDetailPanel.showSeason(Singleton<ClientRankLogic>.Instance.CurSeasonInfo, EnterBtn, NotOpenTip);
+    }
+
+    internal static void showSeason(SeasonInfo _season, UISprite _enterBtn, UISprite _notOpenTip)
+    {
+        bool open = _season != null && Singleton<ServerTimeManager>.Instance.TickEnable && _season.IsActive(Singleton<ServerTimeManager>.Instance.CurTime);
+        _enterBtn.gameObject.SetActive(open);
+        _notOpenTip.gameObject.SetActive(!open);
+    }
+}
+
+/// <summary>
+/// The funny rank's detail panel, likewise for the funny rank season.
+/// </summary>
+public class FunnyRankDetailPanel : MonoBehaviour
+{
+    public static FunnyRankDetailPanel m_pIns;
+
+    public UISprite EnterBtn;
+    public UISprite NotOpenTip;
+
+    void Awake()
+    {
+        m_pIns = this;
+        RefreshBtnShow();
+    }
+
+    public void RefreshBtnShow()
+    {
+        RankDetailPanel.showSeason(Singleton<FunnyRankLogic>.Instance.CurSeasonInfo, EnterBtn, NotOpenTip);
+    }
+}

@@ -1,0 +1,91 @@
+using UnityEngine;
+
+/// <summary>
+/// The PK entrance: the free entries a day that the VIP level gives, and the season's progress.
+/// </summary>
+public class PKEntrancePanelLogic : MonoBehaviour
+{
+    public static PKEntrancePanelLogic m_pIns;
+
+    public UILabel FreeTimesLab;
+    public UISprite PKProgress;
+    public UILabel PKSeasonLab;
+
+    void Awake()
+    {
+        m_pIns = this;
+        PKProgress.gameObject.SetActive(false);
+        VipUpgradeRefreshFreeTimes();
+    }
+
+    /// <summary>
+    /// The free PK entries a day of the current VIP level.
+    /// </summary>
+    public int FreeTimes
+    {
+        get { return Singleton<VipRunningData>.Instance.GetVipInfo().PKFreeTimes; }
+    }
+
+    public void VipUpgradeRefreshFreeTimes()
+    {
+        FreeTimesLab.SetText("免费次数: " + FreeTimes);
+    }
+
+    /// <summary>
+    /// The season's time while it runs, else that PK is closed.
+    /// </summary>
+    public void ShowPKProgress()
+    {
+        PKActivityManager pk = Singleton<PKActivityManager>.Instance;
+        PKSeasonLab.SetText(pk.IsActive() ? pk.CurSeasonInfo.BeginTime.ToString("MM-dd") + " ~ " + pk.CurSeasonInfo.EndTime.ToString("MM-dd") : "PK未开启");
+        PKProgress.gameObject.SetActive(true);
+    }
+}
+
+/// <summary>
+/// The PK ticket wheels: one ticket type at a time, with the tickets held and the spins left today.
+/// </summary>
+public class PKLotteryPanel : MonoBehaviour
+{
+    public static PKLotteryPanel m_pIns;
+
+    public TICKET_TYPE CurTicketType { get; private set; }
+
+    public UILabel TicketTypeLab;
+    public UILabel TicketNumLab;
+    public UILabel RemainLab;
+
+    void Awake()
+    {
+        m_pIns = this;
+        switchLottery(TICKET_TYPE.Cu);
+    }
+
+    public void Invoke_SwitchCuLottery()
+    {
+        switchLottery(TICKET_TYPE.Cu);
+    }
+
+    public void Invoke_SwitchAgLottery()
+    {
+        switchLottery(TICKET_TYPE.Ag);
+    }
+
+    public void Invoke_SwitchAuLottery()
+    {
+        switchLottery(TICKET_TYPE.Au);
+    }
+
+    private void switchLottery(TICKET_TYPE _type)
+    {
+        CurTicketType = _type;
+        TicketTypeLab.SetText(_type);
+        TicketNumLab.SetText(Singleton<PKLotteryManager>.Instance.GetPKLotteryNumber(_type));
+        RemainLab.SetText(Singleton<PKLotteryManager>.Instance.GetPKLotteryRemainNumber(_type));
+    }
+
+    public void PlayLotterySound()
+    {
+        SoundController.m_pIns.PlaySoundByName("PKLottery", false);
+    }
+}

@@ -1,0 +1,56 @@
+using GameLogicNew.RoleLogicNew;
+using UnityEngine;
+
+/// <summary>
+/// The shop panel: its packages (all heroes, Mr Right, goddess) while they can be bought, and the
+/// tip that the first gem purchase is doubled.
+/// </summary>
+public class PowerupsPanelLogic : MonoBehaviour
+{
+    public static PowerupsPanelLogic m_pIns;
+
+    public UISprite FirstBuyGemDoubleTip;
+    public UISprite AllHeroPackageItem;
+    public UISprite MrRightPackageItem;
+    public UISprite GoddesPackageItem;
+
+    void Awake()
+    {
+        m_pIns = this;
+        SetFirstBuyGemDoubleTipShow(Singleton<PowerupLogic>.Instance.IsFirstBuyGem);
+        RefreshShopPackage();
+        UpdatePackageShow();
+    }
+
+    private static bool isOwned(int _hero)
+    {
+        return GameRunningData.m_pIns.LoadedHeroInfoMap[_hero].RoleRunningInfoObj.HeroState == HERO_STATE.ACTIVE;
+    }
+
+    public void SetFirstBuyGemDoubleTipShow(bool _show)
+    {
+        FirstBuyGemDoubleTip.gameObject.SetActive(_show);
+    }
+
+    /// <summary>
+    /// The all-hero package stays while a hero is not owned.
+    /// </summary>
+    public void RefreshShopPackage()
+    {
+        bool allOwned = true;
+        foreach (int hero in GameRunningData.m_pIns.LoadedHeroInfoMap.Keys)
+        {
+            allOwned &= isOwned(hero);
+        }
+        AllHeroPackageItem.gameObject.SetActive(!allOwned);
+    }
+
+    /// <summary>
+    /// A hero's package stays while the hero is not owned.
+    /// </summary>
+    public void UpdatePackageShow()
+    {
+        MrRightPackageItem.gameObject.SetActive(!isOwned(HeroType.BHFather));
+        GoddesPackageItem.gameObject.SetActive(!isOwned(HeroType.BHMother));
+    }
+}

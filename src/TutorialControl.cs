@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The tutorial of the first levels: IsTutorialEnable while a level's tutorial is being played.
+/// During it purchases and videos give their reward at once and no ads show.
+/// </summary>
+public class TutorialControl : Singleton<TutorialControl>
+{
+    private TutorialControl() { }
+
+    public bool IsTutorialEnable { get; set; }
+}
+
+/// <summary>
+/// The tutorials of the levels, one a stage, each at the dialog it has reached.
+/// </summary>
+public class LevelTutorialManager
+{
+    public class LevelTutorial
+    {
+        /// <summary>
+        /// The dialog of the tutorial on screen, from 0.
+        /// </summary>
+        public int DialogIndex;
+    }
+
+    private static LevelTutorialManager _pIns = null;
+
+    public static LevelTutorialManager m_pIns
+    {
+        get
+        {
+            if (_pIns == null)
+            {
+                _pIns = new LevelTutorialManager();
+            }
+            return _pIns;
+        }
+    }
+
+    private readonly IDictionary<TUTORIAL_STAGE, LevelTutorial> tutorialMap = new Dictionary<TUTORIAL_STAGE, LevelTutorial>();
+
+    public LevelTutorial GetCurLevelTutorial(TUTORIAL_STAGE _stage)
+    {
+        if (!tutorialMap.ContainsKey(_stage))
+        {
+            tutorialMap[_stage] = new LevelTutorial();
+        }
+        return tutorialMap[_stage];
+    }
+}
+
+/// <summary>
+/// The tutorial's guide: ForceClick shows the finger, playing its animation, on the spot the
+/// player must tap.
+/// </summary>
+public class DialogManager : MonoBehaviour
+{
+    public static DialogManager m_pIns;
+
+    public UISprite Finger;
+
+    /// <summary>
+    /// Run when the tapped spot is handled.
+    /// </summary>
+    public Action OnForceClick;
+
+    void Awake()
+    {
+        m_pIns = this;
+        Finger.gameObject.SetActive(false);
+    }
+
+    public void ForceClick(Vector3 _pos, string _anim, Action _callBack = null)
+    {
+        Finger.transform.localPosition = _pos;
+        Finger.spriteName = _anim;
+        Finger.gameObject.SetActive(true);
+        OnForceClick = _callBack;
+    }
+}
+
+/// <summary>
+/// The run's UI controller: IsTutorialRevive is set while a revive offered by the tutorial or the
+/// entrance is under way; that revive is free.
+/// </summary>
+public class GameUIController : MonoBehaviour
+{
+    public static GameUIController m_pIns;
+
+    public bool IsTutorialRevive;
+
+    void Awake()
+    {
+        m_pIns = this;
+    }
+}
