@@ -3,10 +3,10 @@ using System;
 
 /// <summary>
 /// Sends ad requests to the Android host through CurAndroidObj.Content. Every request is skipped
-/// when Content is null. Callers reach this class only through
-/// Singleton&lt;ADStrategy&gt;.Instance.
+/// when Content is null. Callers reach this class through Singleton&lt;ADStrategy&gt;.Instance or
+/// ADStrategy.Instance.
 /// </summary>
-public class ADStrategy
+public class ADStrategy : Singleton<ADStrategy>
 {
     private ADStrategy()
     {

@@ -84,8 +84,16 @@ public enum PAY_CHANNEL { PC_THREENET, PC_APPLE }
 /// <summary>The kinds of collection record.</summary>
 public enum PG_COLLECT_OPC { USER_ID_INIT, SELF_ITEM, SELF_ITEM_ONCE, USE_ITEM, IAP_SUCCESS, AD_EVENT }
 
-/// <summary>Values equal the pay items' indexes.</summary>
-public enum PayType { Item12 = 12, Item13 = 13, Item14 = 14 }
+/// <summary>Values equal the pay items' indexes (PayItem.index). Item22 and Item23 are items 16
+/// (80000 coins) and 17 (250 candies); the short names from Item19 on are the 2xx items.</summary>
+public enum PayType
+{
+    Item1 = 1, Item2, Item3, Item4, Item5, Item6, Item7, Item8, Item9, Item10, Item11, Item12, Item13, Item14, Item15,
+    Item22 = 16, Item23 = 17,
+    Item200 = 200, Item19 = Item200, Item201 = 201, Item20 = Item201, Item21 = 202,
+    Item230 = 230, Item30 = Item230, Item31, Item32, Item33,
+    Item250 = 250, Item40 = Item250, Item251, Item41 = Item251, Item252, Item42 = Item252
+}
 
 public enum ProgressType { None, BDash, BPaperPlane, PShield, CPJump, CPMagnet, CPPaperPlane, Dash, Titan, Lightning }
 

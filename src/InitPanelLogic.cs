@@ -15,6 +15,15 @@ public class InitPanelLogic : MonoBehaviour
 
     public GameConfig Config { get; private set; }
 
+    /// <summary>
+    /// While set, the cool-down of the free-gold (1) and free-gem (2) video counts down on its label
+    /// to the end time PGIAPManager stored; it clears itself at the end.
+    /// </summary>
+    public bool CountDownIng1 { get; set; }
+    public bool CountDownIng2 { get; set; }
+    public UILabel CountDownLab1;
+    public UILabel CountDownLab2;
+
     void Awake()
     {
         m_pIns = this;
@@ -25,6 +34,7 @@ public class InitPanelLogic : MonoBehaviour
         buildLottery();
         buildSuitCharacterPanel();
         buildPayCycle();
+        buildPayPopups();
     }
 
     void Start()
@@ -37,6 +47,25 @@ public class InitPanelLogic : MonoBehaviour
         MBSystem mbSystem = MBSystem.m_pIns;
         startServerCalls();
         bringInMainPanel();
+    }
+
+    void Update()
+    {
+        CountDownIng1 = countDown(CountDownIng1, "Gold1000_CD_EndTime", CountDownLab1);
+        CountDownIng2 = countDown(CountDownIng2, "Gem5_CD_EndTime", CountDownLab2);
+    }
+
+    /// <summary>
+    /// Shows the time left to the stored end; false, with no text, once it is reached or none is stored.
+    /// </summary>
+    private bool countDown(bool _counting, string _endKey, UILabel _lab)
+    {
+        if (!_counting)
+            return false;
+        DateTime end;
+        TimeSpan left = DateTime.TryParse(LocalInfoLogic.m_pIns.GetString(_endKey, string.Empty), out end) ? end - DateTime.Now : TimeSpan.Zero;
+        _lab.text = left > TimeSpan.Zero ? left.ToString(@"mm\:ss") : string.Empty;
+        return left > TimeSpan.Zero;
     }
 
     private void buildUI()
@@ -228,6 +257,23 @@ public class InitPanelLogic : MonoBehaviour
     private void buildSuitCharacterPanel()
     {
         new GameObject("SuitCharacterPanel").AddComponent<SuitCharacterPanel>();
+    }
+
+    /// <summary>
+    /// The pop-ups the pay channel's rewards reach: the options panel (restore result), the add-up
+    /// login award, the question panel and the video box.
+    /// </summary>
+    private void buildPayPopups()
+    {
+        Transform uiRoot = UILogic.m_pIns.transform;
+        newChild(uiRoot, "OptionPanel", true).AddComponent<OptionPanelLogic>();
+        newChild(uiRoot, "DailyBoxAdv", true).AddComponent<DailyBoxAdv>();
+        GameObject dailyLog = newChild(uiRoot, "DailyLogPanel", true);
+        dailyLog.AddComponent<DailyLogPanel>();
+        dailyLog.SetActive(false);
+        GameObject question = newChild(uiRoot, "QuestionPanel", true);
+        question.AddComponent<QuestionPanelLogic>();
+        question.SetActive(false);
     }
 
     /// <summary>

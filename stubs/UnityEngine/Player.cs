@@ -1,7 +1,8 @@
 // Stand-in for the engine's player loop (not a UnityEngine API): the scene's root objects, the
 // frame loop (Start once, Update, Invoke, coroutines, LateUpdate, end-of-frame destruction, level
 // loading), the scene table that Application.LoadLevel loads from, and the text renderer that lists
-// what is on screen. The host and the tests drive the game through it.
+// what is on screen, and the queue of the device's UnitySendMessage answers. The host and the
+// tests drive the game through it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,6 +19,7 @@ namespace UnityEngine
         static readonly List<(Object obj, float due)> destroys = new List<(Object, float)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+        static readonly Queue<(string obj, string method, string text)> messages = new Queue<(string, string, string)>();
         static string pendingLevel;
         static bool inFrame;
 
@@ -30,7 +32,7 @@ namespace UnityEngine
         /// <summary>Drops the whole scene, its timers and the clock, as a new start of the player.</summary>
         public static void Reset()
         {
-            roots.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear(); Exceptions.Clear();
+            roots.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear(); Exceptions.Clear(); messages.Clear();
             Resources.UnloadAll();
             pendingLevel = null;
             inFrame = false;
@@ -50,6 +52,13 @@ namespace UnityEngine
             inFrame = true;
             Time.frameCount++;
             Time.time += Time.deltaTime;
+            for (int n = messages.Count; n > 0; n--)
+            {
+                var msg = messages.Dequeue();
+                GameObject target = GameObject.Find(msg.obj);
+                if (target == null) Debug.LogError("UnitySendMessage: no object " + msg.obj);
+                else target.SendMessage(msg.method, msg.text);
+            }
             List<MonoBehaviour> live = Live();
             foreach (MonoBehaviour b in live)
                 if (!b.started && IsLive(b)) { b.started = true; Send(b, "Start"); }
@@ -94,6 +103,9 @@ namespace UnityEngine
             }
             return lines;
         }
+
+        /// <summary>A message from the device's native side (UnitySendMessage): GameObject.Find(obj).SendMessage(method, text) at the next frame.</summary>
+        public static void UnitySendMessage(string obj, string method, string text) { messages.Enqueue((obj, method, text)); }
 
         internal static void AddRoot(GameObject go) { go.sceneRoot = true; roots.Add(go); }
 
