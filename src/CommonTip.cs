@@ -1,0 +1,6 @@
+/// <summary>
+/// A plain tip that only closes.
+/// </summary>
+public class CommonTip : TipBase
+{
+}

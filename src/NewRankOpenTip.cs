@@ -1,0 +1,6 @@
+/// <summary>
+/// Shown when a new rank season opens.
+/// </summary>
+public class NewRankOpenTip : TipBase
+{
+}

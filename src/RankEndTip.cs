@@ -1,0 +1,6 @@
+/// <summary>
+/// Shown when a rank season has ended.
+/// </summary>
+public class RankEndTip : TipBase
+{
+}
