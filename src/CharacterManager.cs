@@ -23,28 +23,26 @@ public class CharacterManager : MonoBehaviour
 
     public void ShowCurHeroModel(int _hero)
     {
-        if (!modelMap.ContainsKey(_hero))
-        {
-            GameObject model = (GameObject)Instantiate(Resources.Load("Prefabs/Hero/" + _hero, typeof(GameObject)));
-            model.name = _hero.ToString();
-            model.transform.parent = transform;
-            modelMap[_hero] = model;
-        }
-        foreach (KeyValuePair<int, GameObject> model in modelMap)
-        {
-            model.Value.SetActive(model.Key == _hero);
-        }
-        ShownHero = _hero;
         ChangeThisSuit(_hero, Singleton<SuitManager>.Instance.PreviewSuit(_hero));
     }
 
     /// <summary>
-    /// Puts the suit on the hero's model (shown or not).
+    /// Shows the hero's model in the suit.
     /// </summary>
     public void ChangeThisSuit(int _hero, CLOTH_INDEX_TYPE _suit)
     {
         if (!modelMap.ContainsKey(_hero))
-            return;
+        {
+            GameObject created = (GameObject)Instantiate(Resources.Load("Prefabs/Hero/" + _hero, typeof(GameObject)));
+            created.name = _hero.ToString();
+            created.transform.parent = transform;
+            modelMap[_hero] = created;
+        }
+        foreach (KeyValuePair<int, GameObject> pair in modelMap)
+        {
+            pair.Value.SetActive(pair.Key == _hero);
+        }
+        ShownHero = _hero;
         HeroSuitManager suitManager = modelMap[_hero].GetComponent<HeroSuitManager>();
         suitManager.ChangeSuit(_suit);
         modelMap[_hero].GetComponent<RoleAnimEvent>().SwitchCloth(suitManager);

@@ -116,12 +116,13 @@ public class CharacterPanelLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// The Iron Face hero is bought: owned from now on.
+    /// The Iron Face hero is bought: owned from now on, with the unlock tip.
     /// </summary>
     public void BuyIconFaceSuccess()
     {
         GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.IronFaceMan].RoleRunningInfoObj.ChangeState(HERO_STATE.ACTIVE);
         Singleton<CollectManager>.Instance.RoleUnlockSuccess(RolePropertyManager.m_pIns.GetRoleName(HeroType.IronFaceMan));
+        PopPackageLogic.m_pIns.HandRoleSucesss(HeroType.IronFaceMan);
         ShowUnlockPanel(PreSeeRoleType);
         RefreshBtnStateForAllHeroPackage();
         UpdateNewPackage();

@@ -107,9 +107,17 @@ public static class ExMethod
         return _map[_need.CurrencyType].CurrencyValue >= _need.CurrencyValue;
     }
 
+    /// <summary>
+    /// The same, popping the need-more tip when it is short.
+    /// </summary>
     public static bool IsCurrencyEnough(this IDictionary<CURRENCY_TYPE, CurrencyTypeValuePair> _map, CurrencyTypeValuePair _need)
     {
-        return _map.IsCurrencyEnoughNoPop(_need);
+        if (_map.IsCurrencyEnoughNoPop(_need))
+        {
+            return true;
+        }
+        PopPackageLogic.m_pIns.ShowNeedMoreCoinCandy(_need.CurrencyType, _need.CurrencyValue);
+        return false;
     }
 
     /// <summary>

@@ -303,16 +303,44 @@ public class InitPanelLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// The pay, pop-up and suit-preview cycle: the character panel's preview models and stage, the
-    /// hero unlock window, the run's UI controller and guide, the limited-time view, the PK rival,
-    /// and the panels the cycle reaches, each registered with the UI root.
+    /// The pay, pop-up and suit-preview cycle: the pay manager and PGIAPManager with its pay
+    /// channel, the pop-ups' PopPackageLogic, the character panel's suit preview, preview models and
+    /// stage, the hero unlock window, the run's UI controller and guide, the limited-time view, the
+    /// PK rival, the level-begin items, and the panels the cycle reaches, each registered.
     /// </summary>
     private void buildPayCycle()
     {
         Transform uiRoot = UILogic.m_pIns.transform;
         Transform characterPanel = uiRoot.Find(PANEL_NAME.CHARACTER_PANEL.ToString());
+        new GameObject("PGIAPManager").AddComponent<PGIAPManager>();
+        new GameObject("PayManager").AddComponent<PayManager>();
+        GameObject pop = newChild(uiRoot, "PopPackageLogic", false);
+        pop.AddComponent<PopPackageLogic>().AllPackageParObjLst = new List<GameObject>();
+        pop.SetActive(true);
+        SuitPreviewLogic suitPreview = newChild(characterPanel, "SuitPreviewLogic", true).AddComponent<SuitPreviewLogic>();
+        Transform condition = suitPreview.SuitAccessConditionObj.transform;
+        foreach (Component part in new Component[] { suitPreview.SuitAccessConditionTxt, suitPreview.SuitCandyPriceNum, suitPreview.SuitAccessUseLantObj.transform })
+        {
+            part.transform.parent = condition;
+        }
+        suitPreview.SuitAccessUseLantTxt.transform.parent = suitPreview.SuitAccessUseLantObj.transform;
+        suitPreview.AdvTimesAndMax.transform.parent = suitPreview.AdvUnlockObj.transform;
+        suitPreview.AdvUnlockAchieveBtn.transform.parent = suitPreview.AdvUnlockObj.transform;
+        suitPreview.CurrencyIconLst = new List<UISprite> { newChild(condition, "CurrencyIcon", true).AddComponent<UISprite>() };
+        foreach (GameObject box in new[] { suitPreview.UnlockBoxObj, suitPreview.UnlockIconFaceBoxObj, suitPreview.AdvUnlockAchieveBtn })
+        {
+            box.AddComponent<UISprite>();
+        }
+        SuitButtonItem[] suitButtons = new SuitButtonItem[4];
+        for (int i = 0; i < suitButtons.Length; i++)
+        {
+            suitButtons[i] = newChild(suitPreview.transform, "SuitButton" + (i + 2), true).AddComponent<SuitButtonItem>();
+            suitButtons[i].SuitIndex = (CLOTH_INDEX_TYPE)(2 << i);
+        }
+        setSerialized(suitPreview, "suitButtonItem", suitButtons);
         List<Component> built = new List<Component>
         {
+            suitPreview,
             newChild(characterPanel, "CharacterManager", true).AddComponent<CharacterManager>(),
             newChild(characterPanel, "RoleModel", true).AddComponent<RoleModel>(),
             newChild(uiRoot, "UnLockCharacterWin", true).AddComponent<UnLockCharacterWin>(),
@@ -339,6 +367,18 @@ public class InitPanelLogic : MonoBehaviour
         built.Add(newChild(uiRoot, PANEL_NAME.RANKDETAIL_PANEL.ToString(), true).AddComponent<RankDetailPanel>());
         built.Add(newChild(uiRoot, PANEL_NAME.FUNNYRANKDETAIL_PANEL.ToString(), true).AddComponent<FunnyRankDetailPanel>());
         built.Add(newChild(uiRoot, PANEL_NAME.LEVELINFO_PANEL.ToString(), true).transform);
+        Transform itemBegin = newChild(uiRoot, PANEL_NAME.ITEMBEGIN_PANEL.ToString(), true).transform;
+        foreach (LEVEL_IB_ITEM type in Enum.GetValues(typeof(LEVEL_IB_ITEM)))
+        {
+            GameObject item = newChild(itemBegin, "LevelBeginItem_" + type, false);
+            LevelBeginItem levelBeginItem = item.AddComponent<LevelBeginItem>();
+            levelBeginItem.CurItemType = type;
+            Transform frame = item.transform.Find("frameSpr");
+            frame.gameObject.AddComponent<NGUIButton>();
+            item.transform.Find("addObj").gameObject.AddComponent<UISprite>();
+            item.SetActive(true);
+        }
+        built.Add(itemBegin);
         built.Add(CharacterPanelLogic.m_pIns);
         built.Add(MainPanelLogic.m_pIns);
         foreach (Component part in built)
@@ -350,6 +390,8 @@ public class InitPanelLogic : MonoBehaviour
                 UILogic.m_pIns.RegistPanel(panel);
             }
         }
+        int hero = CharacterPanelLogic.m_pIns.PreSeeRoleType;
+        suitPreview.UpdateSuitAboutShow(hero, Singleton<SuitManager>.Instance.PreviewSuit(hero));
     }
 
     /// <summary>

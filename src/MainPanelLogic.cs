@@ -88,7 +88,7 @@ public class MainPanelLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// Uses one from stock, else buys it for gems; without the gems it waits for a gem purchase.
+    /// Uses one from stock, else buys it for gems; without the gems it offers them and waits.
     /// </summary>
     private void useIPItem(int _itemType, int _index)
     {
@@ -105,6 +105,7 @@ public class MainPanelLogic : MonoBehaviour
         {
             buyItem = true;
             buyItemIndex = _index;
+            PopPackageLogic.m_pIns.ShowNeedMoreCoinCandy(CURRENCY_TYPE.GEM, IPItemGemPrice);
             return;
         }
         applyIPItem(_itemType);

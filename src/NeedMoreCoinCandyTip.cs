@@ -33,6 +33,7 @@ public class NeedMoreCoinCandyTip : TipBase
         ContentLabel.SetText("需要 " + _type + " " + _curCost);
         PackLabel.SetText(_type + " +" + _pack.Value.Value);
         ExchangeRoot.SetActive(_type == CURRENCY_TYPE.GOLD);
+        ExchangeLabel.gameObject.SetActive(_type == CURRENCY_TYPE.GOLD);
         ExchangeLabel.SetText(CURRENCY_TYPE.GEM + " " + _needGems + " → " + CURRENCY_TYPE.GOLD + " " + _coinNum);
         Show(true);
     }

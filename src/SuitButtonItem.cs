@@ -18,4 +18,12 @@ public class SuitButtonItem : MonoBehaviour
         LockSpr.gameObject.SetActive(!Singleton<SuitManager>.Instance.SuitIsUnlock(hero, SuitIndex));
         SelectSpr.gameObject.SetActive(Singleton<SuitManager>.Instance.PreviewSuit(hero) == SuitIndex);
     }
+
+    /// <summary>
+    /// Previews the suit on the hero, wearing it when unlocked.
+    /// </summary>
+    public void Invoke_ClickSuitBtn()
+    {
+        SuitPreviewLogic.m_pIns.DressThisSuit(CharacterPanelLogic.m_pIns.PreSeeRoleType, SuitIndex);
+    }
 }

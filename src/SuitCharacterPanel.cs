@@ -66,34 +66,52 @@ public class SuitCharacterPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Buys the suit of the pop-up when the currency is enough, unlocking and wearing it.
+    /// Buys the suit of the pop-up when the currency is enough, unlocking and wearing it; else
+    /// offers the currency, and the purchase waits for it (BuySuitIAP).
     /// </summary>
     public void Invoke_BuyNewSuitBtn()
     {
         CurrencyTypeValuePair price = suitPrice;
         if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnoughNoPop(price))
         {
-            m_bIsBuying = true;
+            BuySuitIAP = true;
+            PopPackageLogic.m_pIns.ShowNeedMoreCoinCandy(price.CurrencyType, price.CurrencyValue);
             return;
         }
         GameRunningData.m_pIns.CurrencyInfoMap.UseCurrency(price);
         Singleton<SuitManager>.Instance.UnlockOneSuit(buyHero, buySuit);
+        SuitPreviewLogic.m_pIns.DressThisSuit(buyHero, buySuit);
         Singleton<CollectManager>.Instance.SuitBuySuccess(RoleNameMap[buyHero], buySuit.ToString());
         m_bIsBuying = false;
+        BuySuitIAP = false;
         BuySuitPop.gameObject.SetActive(false);
         SoundController.m_pIns.PlaySoundByName("GetProp", false);
     }
 
     /// <summary>
-    /// The buy button of the not-enough pop-up: buys the suit once the currency is there.
+    /// The buy button of the candies-short pop-up: buys candies, then, once they are there, the
+    /// suit; still short after the candies, it stops.
     /// </summary>
     public void Invoke_CandyNotEnoughBuyBtn()
     {
-        Invoke_BuyNewSuitBtn();
+        if (GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnoughNoPop(suitPrice))
+        {
+            Invoke_BuyNewSuitBtn();
+        }
+        else if (m_bIsBuying)
+        {
+            m_bIsBuying = false;
+        }
+        else
+        {
+            m_bIsBuying = true;
+            PayManager.m_pIns.Invoke_BuyCandy2();
+        }
     }
 
     /// <summary>
-    /// Buys the previewed hero when the currency is enough.
+    /// Buys the previewed hero when the currency is enough; else offers the currency, and the
+    /// purchase waits for it (Buy2ExchangeRole).
     /// </summary>
     public void Invoke_BuyNewRoleEnough()
     {
@@ -102,6 +120,7 @@ public class SuitCharacterPanel : MonoBehaviour
         if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnoughNoPop(price))
         {
             Buy2ExchangeRole = true;
+            PopPackageLogic.m_pIns.ShowNeedMoreCoinCandy(price.CurrencyType, price.CurrencyValue);
             return;
         }
         Buy2ExchangeRole = false;
@@ -122,5 +141,6 @@ public class SuitCharacterPanel : MonoBehaviour
         CharacterManager.m_pIns.UpdatePreviewSee();
         CharacterPanelLogic.m_pIns.ShowUnlockPanel(_hero);
         CharacterPanelLogic.m_pIns.SetNextLastBtn();
+        SuitPreviewLogic.m_pIns.DressThisSuit(_hero, Singleton<SuitManager>.Instance.PreviewSuit(_hero));
     }
 }

@@ -30,6 +30,15 @@ public class TimeLimitActivityColdDown
         get { return LocalInfoLogic.m_pIns.GetInt("FaceIconGetNum", FaceIconGetNumDaily); }
     }
 
+    /// <summary>
+    /// Shows on the package tip how many are left today; the offer is over once bought or when
+    /// none is left.
+    /// </summary>
+    public void StartPackageNumDown()
+    {
+        PopPackageLogic.m_pIns.RefreshNewYearPackageNum(m_bIsCountDownOver || FaceIconGetNum <= 0, FaceIconGetNum);
+    }
+
     public void RefreshFaceIconGetNum()
     {
         string today = Singleton<ServerTimeManager>.Instance.CurTime.ToString("yyyy-MM-dd");

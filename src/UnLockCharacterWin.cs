@@ -47,8 +47,10 @@ public class UnLockCharacterWin : MonoBehaviour
         if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnoughNoPop(price))
         {
             buyRoleIAP = true;
+            PopPackageLogic.m_pIns.ShowNeedMoreCoinCandy(price.CurrencyType, price.CurrencyValue);
             return;
         }
+        buyRoleIAP = false;
         GameRunningData.m_pIns.CurrencyInfoMap.UseCurrency(price);
         GameRunningData.m_pIns.LoadedHeroInfoMap[curBuyRoleIndex].RoleRunningInfoObj.ChangeState(HERO_STATE.ACTIVE);
         Singleton<CollectManager>.Instance.RoleUnlockSuccess(RolePropertyManager.m_pIns.GetRoleName(curBuyRoleIndex));
