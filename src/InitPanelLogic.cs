@@ -371,10 +371,8 @@ public class InitPanelLogic : MonoBehaviour
         foreach (LEVEL_IB_ITEM type in Enum.GetValues(typeof(LEVEL_IB_ITEM)))
         {
             GameObject item = newChild(itemBegin, "LevelBeginItem_" + type, false);
-            LevelBeginItem levelBeginItem = item.AddComponent<LevelBeginItem>();
-            levelBeginItem.CurItemType = type;
-            Transform frame = item.transform.Find("frameSpr");
-            frame.gameObject.AddComponent<NGUIButton>();
+            item.AddComponent<LevelBeginItem>().CurItemType = type;
+            item.transform.Find("frameSpr").gameObject.AddComponent<NGUIButton>();
             item.transform.Find("addObj").gameObject.AddComponent<UISprite>();
             item.SetActive(true);
         }

@@ -66,7 +66,6 @@ public class LevelChoicePanelLogic : MonoBehaviour
     public void AutoOpenBox()
     {
         Singleton<BoxInfoManager>.Instance.BoxRunningInfo.BoxNum--;
-        Singleton<CollectManager>.Instance.BoxOpen(BOX_TYPE.GOLD.ToString());
     }
 
     /// <summary>
