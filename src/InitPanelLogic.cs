@@ -15,6 +15,15 @@ public class InitPanelLogic : MonoBehaviour
 
     public GameConfig Config { get; private set; }
 
+    /// <summary>
+    /// While set, the cool-down of the free-gold (1) and free-gem (2) video counts down on its label
+    /// to the end time PGIAPManager stored; it clears itself at the end.
+    /// </summary>
+    public bool CountDownIng1 { get; set; }
+    public bool CountDownIng2 { get; set; }
+    public UILabel CountDownLab1;
+    public UILabel CountDownLab2;
+
     void Awake()
     {
         m_pIns = this;
@@ -24,6 +33,8 @@ public class InitPanelLogic : MonoBehaviour
         buildBarsBoxesAndRules();
         buildLottery();
         buildSuitCharacterPanel();
+        buildPayCycle();
+        buildPayPopups();
     }
 
     void Start()
@@ -35,6 +46,26 @@ public class InitPanelLogic : MonoBehaviour
         // The buffs follow the active magic box from here on.
         MBSystem mbSystem = MBSystem.m_pIns;
         startServerCalls();
+        bringInMainPanel();
+    }
+
+    void Update()
+    {
+        CountDownIng1 = countDown(CountDownIng1, "Gold1000_CD_EndTime", CountDownLab1);
+        CountDownIng2 = countDown(CountDownIng2, "Gem5_CD_EndTime", CountDownLab2);
+    }
+
+    /// <summary>
+    /// Shows the time left to the stored end; false, with no text, once it is reached or none is stored.
+    /// </summary>
+    private bool countDown(bool _counting, string _endKey, UILabel _lab)
+    {
+        if (!_counting)
+            return false;
+        DateTime end;
+        TimeSpan left = DateTime.TryParse(LocalInfoLogic.m_pIns.GetString(_endKey, string.Empty), out end) ? end - DateTime.Now : TimeSpan.Zero;
+        _lab.text = left > TimeSpan.Zero ? left.ToString(@"mm\:ss") : string.Empty;
+        return left > TimeSpan.Zero;
     }
 
     private void buildUI()
@@ -229,6 +260,23 @@ public class InitPanelLogic : MonoBehaviour
     }
 
     /// <summary>
+    /// The pop-ups the pay channel's rewards reach: the options panel (restore result), the add-up
+    /// login award, the question panel and the video box.
+    /// </summary>
+    private void buildPayPopups()
+    {
+        Transform uiRoot = UILogic.m_pIns.transform;
+        newChild(uiRoot, "OptionPanel", true).AddComponent<OptionPanelLogic>();
+        newChild(uiRoot, "DailyBoxAdv", true).AddComponent<DailyBoxAdv>();
+        GameObject dailyLog = newChild(uiRoot, "DailyLogPanel", true);
+        dailyLog.AddComponent<DailyLogPanel>();
+        dailyLog.SetActive(false);
+        GameObject question = newChild(uiRoot, "QuestionPanel", true);
+        question.AddComponent<QuestionPanelLogic>();
+        question.SetActive(false);
+    }
+
+    /// <summary>
     /// Hands CollectManager its collection client, registers the device when the account has no
     /// UID, starts the start-up server requests, then syncs the server time and keeps it ticking.
     /// </summary>
@@ -252,5 +300,120 @@ public class InitPanelLogic : MonoBehaviour
             _serverTimeManager.Tick();
             yield return new WaitForSeconds(1f);
         }
+    }
+
+    /// <summary>
+    /// The pay, pop-up and suit-preview cycle: the pay manager and PGIAPManager with its pay
+    /// channel, the pop-ups' PopPackageLogic, the character panel's suit preview, preview models and
+    /// stage, the hero unlock window, the run's UI controller and guide, the limited-time view, the
+    /// PK rival, the level-begin items, and the panels the cycle reaches, each registered.
+    /// </summary>
+    private void buildPayCycle()
+    {
+        Transform uiRoot = UILogic.m_pIns.transform;
+        Transform characterPanel = uiRoot.Find(PANEL_NAME.CHARACTER_PANEL.ToString());
+        new GameObject("PGIAPManager").AddComponent<PGIAPManager>();
+        new GameObject("PayManager").AddComponent<PayManager>();
+        GameObject pop = newChild(uiRoot, "PopPackageLogic", false);
+        pop.AddComponent<PopPackageLogic>().AllPackageParObjLst = new List<GameObject>();
+        pop.SetActive(true);
+        SuitPreviewLogic suitPreview = newChild(characterPanel, "SuitPreviewLogic", true).AddComponent<SuitPreviewLogic>();
+        Transform condition = suitPreview.SuitAccessConditionObj.transform;
+        foreach (Component part in new Component[] { suitPreview.SuitAccessConditionTxt, suitPreview.SuitCandyPriceNum, suitPreview.SuitAccessUseLantObj.transform })
+        {
+            part.transform.parent = condition;
+        }
+        suitPreview.SuitAccessUseLantTxt.transform.parent = suitPreview.SuitAccessUseLantObj.transform;
+        suitPreview.AdvTimesAndMax.transform.parent = suitPreview.AdvUnlockObj.transform;
+        suitPreview.AdvUnlockAchieveBtn.transform.parent = suitPreview.AdvUnlockObj.transform;
+        suitPreview.CurrencyIconLst = new List<UISprite> { newChild(condition, "CurrencyIcon", true).AddComponent<UISprite>() };
+        foreach (GameObject box in new[] { suitPreview.UnlockBoxObj, suitPreview.UnlockIconFaceBoxObj, suitPreview.AdvUnlockAchieveBtn })
+        {
+            box.AddComponent<UISprite>();
+        }
+        SuitButtonItem[] suitButtons = new SuitButtonItem[4];
+        for (int i = 0; i < suitButtons.Length; i++)
+        {
+            suitButtons[i] = newChild(suitPreview.transform, "SuitButton" + (i + 2), true).AddComponent<SuitButtonItem>();
+            suitButtons[i].SuitIndex = (CLOTH_INDEX_TYPE)(2 << i);
+        }
+        setSerialized(suitPreview, "suitButtonItem", suitButtons);
+        List<Component> built = new List<Component>
+        {
+            suitPreview,
+            newChild(characterPanel, "CharacterManager", true).AddComponent<CharacterManager>(),
+            newChild(characterPanel, "RoleModel", true).AddComponent<RoleModel>(),
+            newChild(uiRoot, "UnLockCharacterWin", true).AddComponent<UnLockCharacterWin>(),
+            new GameObject("GameUIController").AddComponent<GameUIController>(),
+            newChild(uiRoot, "DialogManager", true).AddComponent<DialogManager>(),
+            newChild(uiRoot, "TimeLimitView", true).AddComponent<TimeLimitView>(),
+            SuitCharacterPanel.m_pInstance,
+        };
+        TimeLimitView.instance.IconFacePackageBtn_Obj.AddComponent<UISprite>();
+        // The labels inside the windows they belong to, as in the scene.
+        CharacterPanelLogic.m_pIns.UnlockHeroName.transform.parent = CharacterPanelLogic.m_pIns.UnlockPanel.transform;
+        MainPanelLogic.m_pIns.VipReliveBtn.transform.parent = MainPanelLogic.m_pIns.ResurrectTip.transform;
+        SuitCharacterPanel.m_pInstance.SuitPriceLab.transform.parent = SuitCharacterPanel.m_pInstance.BuySuitPop.transform;
+        UnLockCharacterWin.m_pInstance.RoleNameLab.transform.parent = UnLockCharacterWin.m_pInstance.Window.transform;
+        UnLockCharacterWin.m_pInstance.PriceLab.transform.parent = UnLockCharacterWin.m_pInstance.Window.transform;
+        PKLogic.m_pIns.Npc = newChild(newChild(uiRoot, PANEL_NAME.PKENTERANCEPANEL.ToString(), true).transform, "PKNpc", true);
+        PKLogic.m_pIns.Npc.AddComponent<UISprite>();
+        built.Add(PKLogic.m_pIns.Npc.transform.parent.gameObject.AddComponent<PKEntrancePanelLogic>());
+        built.Add(newChild(uiRoot, PANEL_NAME.POWERUPS_PANEL.ToString(), true).AddComponent<PowerupsPanelLogic>());
+        built.Add(newChild(uiRoot, PANEL_NAME.CHOICELEVEL_PANEL.ToString(), true).AddComponent<LevelChoicePanelLogic>());
+        built.Add(newChild(uiRoot, PANEL_NAME.PKLOTTERY_PANEL.ToString(), true).AddComponent<PKLotteryPanel>());
+        built.Add(newChild(uiRoot, PANEL_NAME.REGIST_PANEL.ToString(), true).AddComponent<RegistPanel>());
+        built.Add(newChild(uiRoot, PANEL_NAME.VIPSYSTEM_PANEL.ToString(), true).AddComponent<VipSystemPanelLogic>());
+        built.Add(newChild(uiRoot, PANEL_NAME.RANKDETAIL_PANEL.ToString(), true).AddComponent<RankDetailPanel>());
+        built.Add(newChild(uiRoot, PANEL_NAME.FUNNYRANKDETAIL_PANEL.ToString(), true).AddComponent<FunnyRankDetailPanel>());
+        built.Add(newChild(uiRoot, PANEL_NAME.LEVELINFO_PANEL.ToString(), true).transform);
+        Transform itemBegin = newChild(uiRoot, PANEL_NAME.ITEMBEGIN_PANEL.ToString(), true).transform;
+        foreach (LEVEL_IB_ITEM type in Enum.GetValues(typeof(LEVEL_IB_ITEM)))
+        {
+            GameObject item = newChild(itemBegin, "LevelBeginItem_" + type, false);
+            item.AddComponent<LevelBeginItem>().CurItemType = type;
+            item.transform.Find("frameSpr").gameObject.AddComponent<NGUIButton>();
+            item.transform.Find("addObj").gameObject.AddComponent<UISprite>();
+            item.SetActive(true);
+        }
+        built.Add(itemBegin);
+        built.Add(CharacterPanelLogic.m_pIns);
+        built.Add(MainPanelLogic.m_pIns);
+        foreach (Component part in built)
+        {
+            showArt(part.transform);
+            PANEL_NAME panel;
+            if (Enum.TryParse(part.name, out panel))
+            {
+                UILogic.m_pIns.RegistPanel(panel);
+            }
+        }
+        int hero = CharacterPanelLogic.m_pIns.PreSeeRoleType;
+        suitPreview.UpdateSuitAboutShow(hero, Singleton<SuitManager>.Instance.PreviewSuit(hero));
+    }
+
+    /// <summary>
+    /// The art the scene would give: each blank sprite shows its object's name.
+    /// </summary>
+    private static void showArt(Transform _root)
+    {
+        UISprite sprite = _root.GetComponent<UISprite>();
+        if (sprite != null && sprite.spriteName == string.Empty)
+        {
+            sprite.spriteName = _root.name;
+        }
+        for (int i = 0; i < _root.childCount; i++)
+        {
+            showArt(_root.GetChild(i));
+        }
+    }
+
+    /// <summary>
+    /// The game opens on the main panel, every other panel hidden.
+    /// </summary>
+    private void bringInMainPanel()
+    {
+        UILogic.m_pIns.BringIn(PANEL_NAME.MAIN_PANEL);
+        UILogic.m_pIns.ExPanel();
     }
 }

@@ -20,9 +20,23 @@ public class TimeLimitActivityColdDown
 
     public const int FaceIconGetNumDaily = 1;
 
+    /// <summary>
+    /// Set once the package is bought: its countdown is over for this session.
+    /// </summary>
+    public bool m_bIsCountDownOver;
+
     public int FaceIconGetNum
     {
         get { return LocalInfoLogic.m_pIns.GetInt("FaceIconGetNum", FaceIconGetNumDaily); }
+    }
+
+    /// <summary>
+    /// Shows on the package tip how many are left today; the offer is over once bought or when
+    /// none is left.
+    /// </summary>
+    public void StartPackageNumDown()
+    {
+        PopPackageLogic.m_pIns.RefreshNewYearPackageNum(m_bIsCountDownOver || FaceIconGetNum <= 0, FaceIconGetNum);
     }
 
     public void RefreshFaceIconGetNum()
