@@ -8,7 +8,10 @@ public class PayItem
     public int index;
     public string id;
     public string name;
-    public double cash;
+    /// <summary>
+    /// The price, a float as the channels' lists give it, so that cash * 100 is the price in cents.
+    /// </summary>
+    public float cash;
     /// <summary>
     /// The order of the purchase under way, made by CreateOrderID.
     /// </summary>
@@ -28,7 +31,7 @@ public class PayItem
         index = _index;
         id = _id;
         name = _name;
-        cash = _cash;
+        cash = (float)_cash;
         extraData = _extraData;
     }
 
