@@ -121,7 +121,6 @@ public class CharacterPanelLogic : MonoBehaviour
     public void BuyIconFaceSuccess()
     {
         GameRunningData.m_pIns.LoadedHeroInfoMap[HeroType.IronFaceMan].RoleRunningInfoObj.ChangeState(HERO_STATE.ACTIVE);
-        Singleton<CollectManager>.Instance.RoleUnlockSuccess(RolePropertyManager.m_pIns.GetRoleName(HeroType.IronFaceMan));
         PopPackageLogic.m_pIns.HandRoleSucesss(HeroType.IronFaceMan);
         ShowUnlockPanel(PreSeeRoleType);
         RefreshBtnStateForAllHeroPackage();
