@@ -389,7 +389,8 @@ public class InitPanelLogic : MonoBehaviour
             }
         }
         int hero = CharacterPanelLogic.m_pIns.PreSeeRoleType;
-        suitPreview.UpdateSuitAboutShow(hero, Singleton<SuitManager>.Instance.PreviewSuit(hero));
+        // The hero, shown and running, wears the suit it was left in.
+        suitPreview.DressThisSuit(hero, Singleton<SuitManager>.Instance.PreviewSuit(hero));
     }
 
     /// <summary>

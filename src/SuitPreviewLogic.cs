@@ -77,7 +77,7 @@ public class SuitPreviewLogic : MonoBehaviour
 			{
 				SuitAccessConditionTxt.SetText("直接购买");
 			}
-			if (ClothInfo.ClothType == ChipType.IronFaceManCloth_B
+			if (ClothInfo.ClothType == ChipType.IronFaceManCloth_SS
 				&& GameRunningData.m_pIns.LoadedHeroInfoMap[RoleLogicNew.HeroType.IronFaceMan].RoleRunningInfoObj.HeroState != RoleState.NotOwn)
 			{
 				SuitAccessConditionTxt.SetText("直接购买");

@@ -33,9 +33,10 @@ public class HeroTests
         Boot.Click("1(Clone)", "ChangeSuit", "THIRD");
         Boot.Click("Hero", "SetHeroRender");
         Assert.Equal("BHSon_Suit3", son.GetComponent<Renderer>().material.mainTexture.name);
-        // Each model registered once, under its first texture, and not again when reused.
+        // Each model registered once, under its first texture, and not again when reused (the son
+        // twice: running, and on the character panel in the suit the start dressed).
         OptimizeMeshRenderManager meshes = Singleton<OptimizeMeshRenderManager>.Instance;
-        Assert.IsType<DynamicSkinnedMeshRender>(meshes.GetComponents("1(Clone)").Single());
+        Assert.Equal(2, meshes.GetComponents("1(Clone)").Count(c => c is DynamicSkinnedMeshRender));
         Assert.IsType<DynamicMeshRender>(meshes.GetComponents("5(Clone)").Single());
         Assert.Empty(Player.Exceptions);
     }
