@@ -29,6 +29,11 @@ public class ActivityLogic
         get { return Singleton<ServerTimeManager>.Instance.TickEnable; }
     }
 
+    public DateTime CurServerTime
+    {
+        get { return Singleton<ServerTimeManager>.Instance.CurTime; }
+    }
+
     public IList<SeasonInfo> WeeklyInfoLst
     {
         get

@@ -30,6 +30,10 @@ public class CharacterPanelLogic : MonoBehaviour
     public UISprite NewPackageMark;
     public UISprite SummerPackageBtn;
     public UISprite IconFacePackageBtn;
+    /// <summary>
+    /// The lanterns the player has to exchange, on the lantern shop button.
+    /// </summary>
+    public UILabel ExChangeNum;
 
     void Awake()
     {
@@ -41,6 +45,12 @@ public class CharacterPanelLogic : MonoBehaviour
         RefreshBtnStateForAllHeroPackage();
         UpdateNewPackage();
         UpdateSummerPackageShow(!SummerTimeLimit.m_pIns.SummerPackageHasBuy);
+        RefeshExChangeNum();
+    }
+
+    public void RefeshExChangeNum()
+    {
+        ExChangeNum.SetText(GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount);
     }
 
     private static bool isOwned(int _hero)

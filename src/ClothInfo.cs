@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// One suit of a hero (a row of CSV/Cloth): its chip, how it is got (the condition text, the
@@ -54,11 +55,13 @@ public class ClothInfo
 }
 
 /// <summary>
-/// A row of the lantern shop (CSV/LanternShop): what it gives and the lanterns it costs.
+/// A row of the lantern shop (CSV/LanternShop): what it gives, how many, and the lanterns it costs.
+/// A row giving a cloth is on the clothes tab, any other on the gift tab.
 /// </summary>
 public class LanternShop
 {
     public ChipType GiftContent1;
+    public int GiftNum1;
     public int NeedLantern;
 }
 
@@ -82,5 +85,39 @@ public class LanternShopInfo : Singleton<LanternShopInfo>
                 return item.NeedLantern;
         }
         return 0;
+    }
+
+    public IList<LanternShop> GetLanternShopClothLst()
+    {
+        return shopLst.Where((_item) => Singleton<ClothInfo>.Instance.GetClothInfo(_item.GiftContent1) != null).ToList();
+    }
+
+    public IList<LanternShop> GetLanternShopGiftLst()
+    {
+        return shopLst.Where((_item) => Singleton<ClothInfo>.Instance.GetClothInfo(_item.GiftContent1) == null).ToList();
+    }
+
+    /// <summary>
+    /// Spends the row's lanterns and grants what it gives, returning true; false, with nothing
+    /// spent, when the player has too few lanterns.
+    /// </summary>
+    public bool Exchange(LanternShop _item)
+    {
+        if (!UseLantern(_item.NeedLantern))
+            return false;
+        GameRunningData.m_pIns.AcceptReward(_item.GiftContent1, _item.GiftNum1);
+        return true;
+    }
+
+    /// <summary>
+    /// Spends the lanterns when the player has that many and returns true; false otherwise.
+    /// </summary>
+    public bool UseLantern(int _need)
+    {
+        GameRunningData.Collection.CollectionItem lantern = GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN];
+        if (lantern.ItemCount < _need)
+            return false;
+        lantern.ItemCount -= _need;
+        return true;
     }
 }

@@ -18,7 +18,9 @@ public enum ChipType
     SonCloth_B, BHFatherCloth_S, MotherCloth_S, IronFaceManCloth_B, IronFaceManCloth_SS,
     // The other suits, graded A (second suit), B (third), S (fourth) and SS (fifth) as above.
     SonCloth_A, SonCloth_S, BHFatherCloth_A, BHFatherCloth_B, MotherCloth_A, MotherCloth_B,
-    PandaCloth_A, PandaCloth_B, PandaCloth_S, IronFaceManCloth_A, IronFaceManCloth_S
+    PandaCloth_A, PandaCloth_B, PandaCloth_S, IronFaceManCloth_A, IronFaceManCloth_S,
+    // A real thing from the lantern shop's entity tab, sent by mail.
+    Entity
 }
 
 /// <summary>Bit flags: a hero's unlocked suits are or-ed together.</summary>
@@ -76,7 +78,8 @@ public enum PANEL_NAME
 {
     MAIN_PANEL, PAUSE_PANEL, ITEMBEGIN_PANEL, POWERUPS_PANEL, CHARACTER_PANEL, CHOICELEVEL_PANEL, LEVELINFO_PANEL, OPENBOX_PANEL,
     PKENTERANCEPANEL, PKLOTTERY_PANEL, RANKDETAIL_PANEL, FUNNYRANKDETAIL_PANEL, LANTERNSHOPPANEL, LANTERNSHOPRULE_PANEL, REGIST_PANEL, VIPSYSTEM_PANEL,
-    LOTTERY_PANEL, QINZI_PANEL
+    LOTTERY_PANEL, QINZI_PANEL,
+    MAIL_PANEL
 }
 
 public enum PAY_CHANNEL { PC_THREENET, PC_APPLE }

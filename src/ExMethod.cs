@@ -127,4 +127,12 @@ public static class ExMethod
     {
         _map[_price.CurrencyType].UseCurrency(_price.CurrencyValue);
     }
+
+    /// <summary>
+    /// Draws the sprite from the atlas of that type (Atlas/&lt;type&gt;).
+    /// </summary>
+    public static void SetAtlas(this UISprite _sprite, ATLAS_TYPE _type)
+    {
+        _sprite.atlas = Resources.Load<UIAtlas>("Atlas/" + _type);
+    }
 }

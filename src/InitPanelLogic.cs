@@ -35,6 +35,7 @@ public class InitPanelLogic : MonoBehaviour
         buildSuitCharacterPanel();
         buildPayCycle();
         buildPayPopups();
+        buildLanternShop();
     }
 
     void Start()
@@ -46,6 +47,7 @@ public class InitPanelLogic : MonoBehaviour
         // The buffs follow the active magic box from here on.
         MBSystem mbSystem = MBSystem.m_pIns;
         startServerCalls();
+        requestEntityShop();
         bringInMainPanel();
     }
 
@@ -406,6 +408,90 @@ public class InitPanelLogic : MonoBehaviour
         {
             showArt(_root.GetChild(i));
         }
+    }
+
+    /// <summary>
+    /// The lantern shop: its contents (clothes, gift and entity tabs, one row each thing) and its two
+    /// tab bars, the second with the entity tab and its count-down; the mail panel it enters.
+    /// </summary>
+    private void buildLanternShop()
+    {
+        GameObject panel = newChild(UILogic.m_pIns.transform, PANEL_NAME.LANTERNSHOPPANEL.ToString(), false);
+        panel.AddComponent<TweenPosition>();
+        LanternShopPanelLogic shop = panel.AddComponent<LanternShopPanelLogic>();
+        string[] tabs = Enum.GetNames(typeof(LanTernOptionItems));
+        shop.OptionItems = new GameObject[tabs.Length];
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            shop.OptionItems[i] = newChild(panel.transform, tabs[i], true);
+        }
+        // The bars' cards with their names, shown as a label when up and as a picture when down.
+        GameObject[] bars = new GameObject[2];
+        UISprite[][] cards = new UISprite[2][];
+        GameObject[][] labels = new GameObject[2][], pics = new GameObject[2][];
+        for (int b = 0; b < bars.Length; b++)
+        {
+            bars[b] = newChild(panel.transform, "OptionBar" + b, true);
+            cards[b] = new UISprite[tabs.Length];
+            labels[b] = new GameObject[tabs.Length];
+            pics[b] = new GameObject[tabs.Length];
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                // The first bar has no entity tab.
+                cards[b][i] = newChild(bars[b].transform, "Card" + i, b == 1 || i != (int)LanTernOptionItems.Entity).AddComponent<UISprite>();
+                cards[b][i].gameObject.AddComponent<NGUIButton>();
+                labels[b][i] = newChild(cards[b][i].transform, "Name", true);
+                labels[b][i].AddComponent<UILabel>().text = tabs[i];
+                pics[b][i] = newChild(cards[b][i].transform, "NamePic", true);
+                pics[b][i].AddComponent<UISprite>().spriteName = tabs[i];
+            }
+        }
+        shop.OptionCards = cards[0];
+        shop.OptionNamesLabel = labels[0];
+        shop.OptionNamesPic = pics[0];
+        setSerialized(shop, "option2Cards", cards[1]);
+        setSerialized(shop, "option2NamesLabel", labels[1]);
+        setSerialized(shop, "option2NamesPic", pics[1]);
+        setSerialized(shop, "OptionArr", bars);
+        panel.transform.Find("entityDateTxt").parent = bars[1].transform;
+        panel.transform.Find("entityTxt").parent = bars[1].transform;
+
+        Transform clothes = panel.transform.Find("clothesGrid");
+        clothes.parent = shop.OptionItems[(int)LanTernOptionItems.NewClothes].transform;
+        shop.NewSuitIsMakeObj.transform.parent = clothes.parent;
+        shop.NewSuitIsMakeObj.AddComponent<UISprite>().spriteName = "NewSuitIsMake";
+        shop.SuitItemInLanternShop = new SuitItemInLanternShop[LanternShopInfo.Instance.GetLanternShopClothLst().Count];
+        for (int i = 0; i < shop.SuitItemInLanternShop.Length; i++)
+        {
+            shop.SuitItemInLanternShop[i] = newChild(clothes, "ClothItem" + i, true).AddComponent<SuitItemInLanternShop>();
+        }
+        Transform gifts = panel.transform.Find("giftGrid");
+        gifts.parent = shop.OptionItems[(int)LanTernOptionItems.SpringFestivalGift].transform;
+        shop.GiftItemInLanternShop = new GiftInLanternShop[LanternShopInfo.Instance.GetLanternShopGiftLst().Count];
+        for (int i = 0; i < shop.GiftItemInLanternShop.Length; i++)
+        {
+            shop.GiftItemInLanternShop[i] = newChild(gifts, "GiftItem" + i, true).AddComponent<GiftInLanternShop>();
+        }
+        // Hidden until the entity reply fills them.
+        EntityInLanternShop[] entities = new EntityInLanternShop[3];
+        for (int i = 0; i < entities.Length; i++)
+        {
+            entities[i] = newChild(shop.OptionItems[(int)LanTernOptionItems.Entity].transform, "EntityItem" + i, false).AddComponent<EntityInLanternShop>();
+        }
+        setSerialized(shop, "EntityInLanternShopArr", entities);
+        UILogic.m_pIns.RegistPanel(PANEL_NAME.LANTERNSHOPPANEL);
+
+        newChild(UILogic.m_pIns.transform, PANEL_NAME.MAIL_PANEL.ToString(), true).AddComponent<UISprite>().spriteName = PANEL_NAME.MAIL_PANEL.ToString();
+        UILogic.m_pIns.RegistPanel(PANEL_NAME.MAIL_PANEL);
+    }
+
+    /// <summary>
+    /// Whether the lantern shop's entity exchange is on, and its week, from the entity reply.
+    /// </summary>
+    private void requestEntityShop()
+    {
+        Singleton<ServerLogic>.Instance.GetEntityInfo((_reply) => EntityDetailInfoManager.Instance.Init(LitJson.JsonMapper.ToObject(_reply.Split('|')[1])),
+            (_err) => Debug.LogError("GetEntityInfo failed: " + _err));
     }
 
     /// <summary>

@@ -59,6 +59,14 @@ public partial class ServerLogic : Singleton<ServerLogic>
         send(EntityCollectPath, OPC.ENTITY_LST, UserAccount.Instance.UID, null, _success, _fail);
     }
 
+    /// <summary>
+    /// Orders the entity of that id; the server sends it by mail.
+    /// </summary>
+    public void ExchangeEntity(int _id, Action<string> _success, Action<string> _fail)
+    {
+        send(EntityCollectPath, OPC.EXCHANGE_ENTITY, UserAccount.Instance.UID, new Dictionary<string, string> { { "id", _id.ToString() } }, _success, _fail);
+    }
+
     public void GetMail(string _uid, Action<string> _success, Action<string> _fail)
     {
         send(MailPath, OPC.GET_MAIL, _uid, null, _success, _fail);

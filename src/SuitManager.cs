@@ -68,6 +68,23 @@ public class SuitManager : Singleton<SuitManager>
     }
 
     /// <summary>
+    /// Whether the suit of a cloth chip is unlocked.
+    /// </summary>
+    public bool SuitIsUnlock(ChipType _clothType)
+    {
+        Cloth cloth = Singleton<ClothInfo>.Instance.GetClothInfo(_clothType);
+        return SuitIsUnlock(cloth.Hero, cloth.Suit);
+    }
+
+    /// <summary>
+    /// The hero a cloth chip dresses.
+    /// </summary>
+    public int GetRoleTypeBySuitType(ChipType _clothType)
+    {
+        return Singleton<ClothInfo>.Instance.GetClothInfo(_clothType).Hero;
+    }
+
+    /// <summary>
     /// Unlocks the suit and, with _dress, puts it on the hero.
     /// </summary>
     public void UnlockOneSuit(int _hero, CLOTH_INDEX_TYPE _suit, bool _dress = true)

@@ -32,7 +32,11 @@ public class UIBasicSprite : UIWidget
 public class UISprite : UIBasicSprite
 {
     public string spriteName = "";
+    public UIAtlas atlas;
 }
+
+/// <summary>The texture a sprite's art is cut from.</summary>
+public class UIAtlas : MonoBehaviour { }
 
 public class UIGrid : MonoBehaviour
 {

@@ -14,6 +14,8 @@ namespace Servers
     {
         readonly Dictionary<string, string> deviceUids = new Dictionary<string, string>();
         readonly Dictionary<string, string> names = new Dictionary<string, string>();
+        readonly Dictionary<string, List<string>> mails = new Dictionary<string, List<string>>();
+        static readonly (int id, string name, int lantern)[] entities = { (1, "Panda doll", 200), (2, "Lantern lamp", 600) };
         int lastUid = 10000;
 
         /// <summary>Added to this machine's clock to give the server's time.</summary>
@@ -49,8 +51,8 @@ namespace Servers
                         if (!names.ContainsKey(uid)) names[uid] = "Player" + uid;
                         reply = new { u_id = uid, key = Key(uid), name = names[uid] };
                         break;
-                    case 200: // GET_MAIL: a welcome mail for a known player
-                        reply = new { mail_list = names.ContainsKey(uid) ? new[] { new { id = 1, title = "Welcome, " + names[uid] } } : new object[0] };
+                    case 200: // GET_MAIL: a welcome mail for a known player, then the things sent to them
+                        reply = new { mail_list = names.ContainsKey(uid) ? new[] { "Welcome, " + names[uid] }.Concat(mails.GetValueOrDefault(uid) ?? new List<string>()).Select((t, i) => (object)new { id = i + 1, title = t }).ToArray() : new object[0] };
                         break;
                     case 301: // GET_PKINFO: the three ticket wheels and the PK season
                         reply = new { pk_award = new[] { Wheel("Cu", 3), Wheel("Ag", 2), Wheel("Au", 1) }, pk_season = Season(1) };
@@ -60,8 +62,15 @@ namespace Servers
                     case 500: // GET_ACTIVITYCONFIG
                         reply = new { activity_list = new[] { Season(4) }, lantern_url = "http://game-api.example/lantern.html" };
                         break;
-                    case 700: // ENTITY_LST
-                        reply = new { entity_list = new[] { new { id = 1, name = "Panda doll", lantern = 200 } } };
+                    case 700: // ENTITY_LST: the entity exchange's switch, week and things
+                        reply = new { enable = true, season = Season(5), entity_list = entities.Select(e => new { e.id, e.name, e.lantern }) };
+                        break;
+                    case 701: // EXCHANGE_ENTITY: a known player's order, answered with a mail that sends the thing
+                        string thing = entities[int.Parse(data["id"]) - 1].name;
+                        if (!names.ContainsKey(uid)) throw new ArgumentException("unknown player " + uid);
+                        if (!mails.ContainsKey(uid)) mails[uid] = new List<string>();
+                        mails[uid].Add("Your " + thing + " is on its way");
+                        reply = new { id = int.Parse(data["id"]), name = thing };
                         break;
                     default: throw new ArgumentException("unknown opc " + opc);
                 }

@@ -48,6 +48,9 @@ namespace UnityEngine
         public static void LoadLevel(string name) { Player.LoadLevel(name); }
 
         public static void Quit() { Debug.Log("Application.Quit"); }
+
+        /// <summary>The device's browser is not here: the page is logged.</summary>
+        public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
