@@ -275,8 +275,13 @@ public class PopPackageLogic : MonoBehaviour
         SoundController.m_pIns.PlaySoundByName("LevelUp", false);
     }
 
+    /// <summary>
+    /// Today's reward is claimed once: once claimed, the tip opens again only on the next day.
+    /// </summary>
     public void ShowMonthPackageToday()
     {
+        if (haveGetTodayMonthPackage == 1)
+            return;
         isShowMonthPackageToday = true;
         monthPackageTodayTipObj.Show(true);
         SoundController.m_pIns.PlaySoundByName("LevelUp", false);
@@ -284,6 +289,11 @@ public class PopPackageLogic : MonoBehaviour
     public bool ShowIconFacePackage(bool _autoPop = false)
     {
         return IronFacePackageTipObj.ShowIconFacePackage(_autoPop);
+    }
+    public void ShowPandaPackage()
+    {
+        pandaPackageTipObj.Show(true);
+        SoundController.m_pIns.PlaySoundByName("LevelUp", false);
     }
     public void ClosePandaPackage()
     {
@@ -632,19 +642,21 @@ public class PopPackageLogic : MonoBehaviour
     {
 
         // This must run before coinNum is read on the next line, because GetNeedGems is what sets
-        // coinNum for this cost.
-        int _needGems = GetNeedGems(_curCost);
+        // coinNum for this cost. Only a coin cost picks the exchange: a gem shortage keeps the
+        // exchange waiting for those gems.
+        int _needGems = _type == CURRENCY_TYPE.GOLD ? GetNeedGems(_curCost) : 0;
         needMoreCoinCandyTipObj.ShowNeedMoreCoinCandy(_type, _curCost, _needGems, coinNum);
     }
     /// <summary>
     /// NeedExchangeCoin is set before the exchange. ExchangeSuccess clears it, so it stays true
-    /// when the gems are not enough.
+    /// when the gems are not enough, and buying them from the tip finishes the exchange.
     /// </summary>
     public void Invoke_GemExCoin()
     {
         NeedExchangeCoin = true;
-        GemExchangeCoin(ExchangeIndex);
+        // Hidden first: when the gems are short, the exchange pops the tip again for the gems.
         needMoreCoinCandyTipObj.Show(false);
+        GemExchangeCoin(ExchangeIndex);
         SoundController.m_pIns.PlaySoundByName("Button", false);
     }
     public void Invoke_GemExCoin4Suit()
@@ -955,9 +967,10 @@ public class PopPackageLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// The expected format is "type:count;type:count;". Empty segments, such as the one after a
-    /// trailing ';', are skipped. Segments without exactly one ':' are ignored. A non-numeric part
-    /// makes int.Parse throw. A type listed twice makes Dictionary.Add throw an ArgumentException.
+    /// The expected format is "type:count;type:count;", the type by number or name. Empty segments,
+    /// such as the one after a trailing ';', are skipped. Segments without exactly one ':' are
+    /// ignored. An unknown type or a non-numeric count throws. A type listed twice makes
+    /// Dictionary.Add throw an ArgumentException.
     /// </summary>
     private IDictionary<ChipType, int> getAwardMap(string _msg)
     {
@@ -969,7 +982,7 @@ public class PopPackageLogic : MonoBehaviour
                 continue;
             string[] content = chips[i].Split(':');
             if (content.Length == 2)
-                _map.Add((ChipType)int.Parse(content[0]), int.Parse(content[1]));
+                _map.Add(content[0].Convert2EnumType<ChipType>(), int.Parse(content[1]));
         }
         return _map;
     }
