@@ -19,6 +19,7 @@ public class GamePlayerPrefsData : Singleton<GamePlayerPrefsData>
     public int VideoReviveTimes
     {
         get { return getToday("VideoReviveTimes"); }
+        set { setToday("VideoReviveTimes", value); }
     }
 
     public void SethaveGetTodayMonthPackageValue(int _value)

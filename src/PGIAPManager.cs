@@ -639,6 +639,7 @@ public class PGIAPManager : PGIAPManagerBase
 	
 	private void InVideoAdvForReviveSuccess()
 	{
+		GamePlayerPrefsData.Instance.VideoReviveTimes++;
 		PayManager.m_pIns.VideoReviveCallBack("success");
 	}
 
