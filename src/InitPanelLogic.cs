@@ -35,6 +35,7 @@ public class InitPanelLogic : MonoBehaviour
         buildSuitCharacterPanel();
         buildPayCycle();
         buildPayPopups();
+        buildLevelBoxes();
     }
 
     void Start()
@@ -406,6 +407,29 @@ public class InitPanelLogic : MonoBehaviour
         {
             showArt(_root.GetChild(i));
         }
+    }
+
+    /// <summary>
+    /// The level choice panel's box bar, a column a slot, with its need-network hint, and the
+    /// open-box panel with its card animation, registered.
+    /// </summary>
+    private void buildLevelBoxes()
+    {
+        BoxPanelLogic boxPanel = LevelChoicePanelLogic.m_pIns.BoxPanel = newChild(LevelChoicePanelLogic.m_pIns.transform, "BoxPanel", true).AddComponent<BoxPanelLogic>();
+        boxPanel.BoxColumn = new PG.LevelBoxColumnView[BoxInfoManager.LevelBoxRunningInfo.MaxBoxNum];
+        for (int i = 0; i < boxPanel.BoxColumn.Length; i++)
+        {
+            boxPanel.BoxColumn[i] = newChild(boxPanel.transform, "BoxColumn" + i, true).AddComponent<PG.LevelBoxColumnView>();
+            boxPanel.BoxColumn[i].CurIndex = (BOX_INDEX_TYPE)i;
+        }
+        GameObject needNetTip = boxPanel.transform.Find("needNetTip").gameObject;
+        needNetTip.AddComponent<UILabel>().text = "Connect to the network to unlock boxes";
+        needNetTip.SetActive(false);
+        boxPanel.InitShow();
+        GameObject openBox = newChild(UILogic.m_pIns.transform, PANEL_NAME.OPENBOX_PANEL.ToString(), true);
+        openBox.AddComponent<OpenBoxPanelLogic>();
+        newChild(openBox.transform, "CardAnim", true).AddComponent<CardAnimControl>();
+        UILogic.m_pIns.RegistPanel(PANEL_NAME.OPENBOX_PANEL);
     }
 
     /// <summary>

@@ -61,18 +61,31 @@ public class LevelChoicePanelLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// Opens the chosen box at once: it leaves the bar.
+    /// The box bar on this panel.
     /// </summary>
-    public void AutoOpenBox()
+    public BoxPanelLogic BoxPanel;
+
+    /// <summary>
+    /// The guide whose finger shows the way on this panel.
+    /// </summary>
+    public DialogManager CurFingerRootManager
     {
-        Singleton<BoxInfoManager>.Instance.BoxRunningInfo.BoxNum--;
+        get { return DialogManager.m_pIns; }
     }
 
     /// <summary>
-    /// Starts the chosen box's timer.
+    /// Opens the box on the bar's check tip at once, once the gems for it have been bought.
+    /// </summary>
+    public void AutoOpenBox()
+    {
+        BoxPanel.AutoOpenBox();
+    }
+
+    /// <summary>
+    /// Starts the timer of the box on the bar's check tip, once a VIP level has been bought.
     /// </summary>
     public void AutoUnlockBox()
     {
-        Singleton<BoxInfoManager>.Instance.BoxRunningInfo.IsTiming = true;
+        BoxPanel.AutoUnlockBox();
     }
 }

@@ -11,6 +11,15 @@ public class TutorialControl : Singleton<TutorialControl>
     private TutorialControl() { }
 
     public bool IsTutorialEnable { get; set; }
+
+    /// <summary>
+    /// The tutorial reached: a stage a tutorial level (LV_1 while level 1 is the highest open),
+    /// FINISH once a level past them is open.
+    /// </summary>
+    public TUTORIAL_STAGE TutorialProgress
+    {
+        get { return (TUTORIAL_STAGE)Math.Min(Singleton<LevelRunningInfoManager>.Instance.LevelProgress - 1, (int)TUTORIAL_STAGE.FINISH); }
+    }
 }
 
 /// <summary>
@@ -54,7 +63,7 @@ public class LevelTutorialManager
 
 /// <summary>
 /// The tutorial's guide: ForceClick shows the finger, playing its animation, on the spot the
-/// player must tap.
+/// player must tap; HideFinger takes it away.
 /// </summary>
 public class DialogManager : MonoBehaviour
 {
@@ -79,6 +88,11 @@ public class DialogManager : MonoBehaviour
         Finger.spriteName = _anim;
         Finger.gameObject.SetActive(true);
         OnForceClick = _callBack;
+    }
+
+    public void HideFinger()
+    {
+        Finger.gameObject.SetActive(false);
     }
 }
 
