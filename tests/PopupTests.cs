@@ -157,7 +157,8 @@ public class PopupTests : IDisposable
         Assert.DoesNotContain("Fail", Screen());
         // The full box bar's two-button tip: the first button goes to open the boxes.
         LocalInfoLogic.m_pIns.SetInt("LevelProgress", 3);
-        LocalInfoLogic.m_pIns.SetInt("LevelBoxNum", 4);
+        foreach (BOX_INDEX_TYPE slot in System.Enum.GetValues(typeof(BOX_INDEX_TYPE)))
+            LocalInfoLogic.m_pIns.SetString("LevelBox_" + slot, "1");
         Boot.Click("UI Root", "BringIn", "CHARACTER_PANEL");
         Boot.Click("SuitButton2", "Invoke_ClickSuitBtn");
         Boot.Click("SuitPreviewLogic", "Invoke_GoToGetCloth");

@@ -97,7 +97,8 @@ public class SuitPreviewTests : IDisposable
         Assert.True(Shows("LevelNotGoTip(Clone)/ContentLabel"));
         Boot.Click("LevelNotGoTip(Clone)", "Invoke_Close");
         LocalInfoLogic.m_pIns.SetInt("LevelStar_2", (int)STAR_TYPE.STAR_1);
-        Singleton<BoxInfoManager>.Instance.BoxRunningInfo.BoxNum = BoxInfoManager.LevelBoxRunningInfo.MaxBoxNum;
+        foreach (BOX_INDEX_TYPE slot in System.Enum.GetValues(typeof(BOX_INDEX_TYPE)))
+            LocalInfoLogic.m_pIns.SetString("LevelBox_" + slot, "1");
         GoToGet();
         Assert.True(Shows("ContentLabel: 先打开宝箱，再来闯关吧"));
         Assert.Equal(PANEL_NAME.CHARACTER_PANEL, UILogic.m_pIns.CurPanelName);
