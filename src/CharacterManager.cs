@@ -49,6 +49,18 @@ public class CharacterManager : MonoBehaviour
     }
 
     /// <summary>
+    /// Hides every model, as a run starts.
+    /// </summary>
+    public void HideAll()
+    {
+        foreach (GameObject model in modelMap.Values)
+        {
+            model.SetActive(false);
+        }
+        ShownHero = 0;
+    }
+
+    /// <summary>
     /// Shows the hero the character panel previews.
     /// </summary>
     public void UpdatePreviewSee()

@@ -127,4 +127,64 @@ public static class ExMethod
     {
         _map[_price.CurrencyType].UseCurrency(_price.CurrencyValue);
     }
+    /// <summary>
+    /// Whether the player has every amount of the price; the need-more tip pops for the first one
+    /// short.
+    /// </summary>
+    public static bool IsCurrencyEnough(this IDictionary<CURRENCY_TYPE, CurrencyTypeValuePair> _map, CurrencyTypeValuePair[] _need)
+    {
+        foreach (CurrencyTypeValuePair need in _need)
+        {
+            if (!_map.IsCurrencyEnough(need))
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    public static void UseCurrency(this IDictionary<CURRENCY_TYPE, CurrencyTypeValuePair> _map, CurrencyTypeValuePair[] _price)
+    {
+        foreach (CurrencyTypeValuePair price in _price)
+        {
+            _map.UseCurrency(price);
+        }
+    }
+
+    /// <summary>
+    /// Switches the sprite to the atlas of that type (Resources/Atlas/&lt;type&gt;); NONE keeps its own.
+    /// </summary>
+    public static void SetAtlas(this UISprite _sprite, ATLAS_TYPE _atlas)
+    {
+        if (_atlas != ATLAS_TYPE.NONE)
+        {
+            _sprite.atlas = Resources.Load<UIAtlas>("Atlas/" + _atlas);
+        }
+    }
+
+    /// <summary>
+    /// Shows the sprite of that name from the atlas; _pixelPerfect makes the widget pixel-perfect.
+    /// </summary>
+    public static void SetSpriteDynamic(this UISprite _sprite, ATLAS_TYPE _atlas, string _name, bool _pixelPerfect)
+    {
+        _sprite.SetAtlas(_atlas);
+        _sprite.spriteName = _name;
+        if (_pixelPerfect)
+        {
+            _sprite.MakePixelPerfect();
+        }
+    }
+
+    /// <summary>
+    /// The same, pixel-perfect, with neither side longer than _maxSize (the shape kept).
+    /// </summary>
+    public static void SetSpriteDynamicMax(this UISprite _sprite, ATLAS_TYPE _atlas, string _name, int _maxSize)
+    {
+        _sprite.SetSpriteDynamic(_atlas, _name, true);
+        int longer = Math.Max(_sprite.width, _sprite.height);
+        if (longer > _maxSize)
+        {
+            _sprite.SetDimensions(_sprite.width * _maxSize / longer, _sprite.height * _maxSize / longer);
+        }
+    }
 }

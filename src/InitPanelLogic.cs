@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GameLogicNew;
+using GameLogicNew.ItemLogic;
 using System;
 using System.Reflection;
 using System.Collections;
@@ -35,6 +36,7 @@ public class InitPanelLogic : MonoBehaviour
         buildSuitCharacterPanel();
         buildPayCycle();
         buildPayPopups();
+        buildItemShop();
     }
 
     void Start()
@@ -390,6 +392,78 @@ public class InitPanelLogic : MonoBehaviour
         }
         int hero = CharacterPanelLogic.m_pIns.PreSeeRoleType;
         suitPreview.UpdateSuitAboutShow(hero, Singleton<SuitManager>.Instance.PreviewSuit(hero));
+    }
+
+    /// <summary>
+    /// The item shop: the item-begin panel's begin items, beside its level-begin items, and its
+    /// run's currencies; the run's item buttons and PK progress bar on the main panel; the upgrade
+    /// rows and the gold and candy pages on the power-ups panel; the music's fader.
+    /// </summary>
+    private void buildItemShop()
+    {
+        new GameObject("SoundPlayerController").AddComponent<SoundPlayerController>();
+        GameObject itemBegin = UILogic.m_pIns.transform.Find(PANEL_NAME.ITEMBEGIN_PANEL.ToString()).gameObject;
+        itemBegin.SetActive(false);
+        ItemBeginPanelLogic panel = itemBegin.AddComponent<ItemBeginPanelLogic>();
+        panel.IBMoreHPInShop = newItemInShop<BeginItemInShop>(itemBegin.transform, ItemType.IBMoreHP, "IBMoreHP");
+        panel.IBDashInShop = newItemInShop<BeginItemInShop>(itemBegin.transform, ItemType.IBDash, "IBDash");
+        panel.IBPlaneInShop = newItemInShop<BeginItemInShop>(itemBegin.transform, ItemType.IBPlane, "IBPlane");
+        foreach (BeginItemInShop item in new[] { panel.IBMoreHPInShop, panel.IBDashInShop, panel.IBPlaneInShop })
+        {
+            item.transform.Find("bgSprite").gameObject.AddComponent<NGUIButton>();
+            // The count's holder, hidden at zero.
+            item.SurplusNumber.transform.parent = newChild(item.transform, "SurplusNumberBg", true).transform;
+        }
+        itemBegin.transform.Find("magicBoxEffect").gameObject.AddComponent<UISprite>();
+        itemBegin.SetActive(true);
+        panel.BindCurStatisticsInfoShow(GameRunningData.m_pIns.CurrencyInfoMap);
+        panel.InitShow();
+
+        MainPanelLogic main = MainPanelLogic.m_pIns;
+        main.IPDashInShop = newItemInShop<ItemInMainPanelShop>(main.transform, ItemType.IPDash, "IPDashInShop");
+        main.IPShieldInShop = newItemInShop<ItemInMainPanelShop>(main.transform, ItemType.IPShield, "IPShieldInShop");
+        main.IPHealHPInShop = newItemInShop<ItemInMainPanelShop>(main.transform, ItemType.IPHealHP, "IPHealHPInShop");
+        newChild(main.transform, "PKProgressbar", true).AddComponent<PKProgressbar>().gameObject.AddComponent<UISprite>().gameObject.SetActive(false);
+        main.InitShow();
+
+        PowerupsPanelLogic powerups = PowerupsPanelLogic.m_pIns;
+        foreach (int type in Singleton<PowerupLogic>.Instance.ItemInfoMap.Keys)
+        {
+            UpgradeItemInShop row = newItemInShop<UpgradeItemInShop>(powerups.transform, type, "Upgrade" + ItemType.GetNameByType(type));
+            foreach (Component currency in row.CurrencyIconLst.ToArray())
+            {
+                currency.transform.parent = row.CurrencyObj.transform;
+            }
+            row.ButtonObj.AddComponent<UISprite>();
+            powerups.UpgradeItemLst.Add(row);
+        }
+        powerups.GoldOption.AddComponent<UISprite>();
+        powerups.CandyOption.AddComponent<UISprite>();
+        powerups.InitShow();
+        foreach (Component part in new Component[] { panel, main, powerups })
+        {
+            showArt(part.transform);
+        }
+    }
+
+    /// <summary>
+    /// An item's shop entry, shown; its icon and price label a currency, in the currencies' order.
+    /// </summary>
+    private static T newItemInShop<T>(Transform _parent, int _type, string _name) where T : ItemInShopBase
+    {
+        GameObject obj = newChild(_parent, _name, false);
+        T item = obj.AddComponent<T>();
+        item.CurItemType = _type;
+        item.CurrencyIconLst = new List<UISprite>();
+        item.CurrencyValueLst = new List<UILabel>();
+        foreach (CURRENCY_TYPE currency in Enum.GetValues(typeof(CURRENCY_TYPE)))
+        {
+            UISprite icon = newChild(obj.transform, "Icon" + currency, true).AddComponent<UISprite>();
+            item.CurrencyIconLst.Add(icon);
+            item.CurrencyValueLst.Add(newChild(icon.transform, "Price", true).AddComponent<UILabel>());
+        }
+        obj.SetActive(true);
+        return item;
     }
 
     /// <summary>

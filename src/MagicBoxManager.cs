@@ -40,6 +40,23 @@ public class MagicBoxManager : MonoBehaviour
         Debug.Log("Magic box active: " + type);
     }
 
+    private GameObject magicBoxEffect;
+
+    /// <summary>
+    /// The effect that shows, from now on, while a box is active.
+    /// </summary>
+    public void SetMagicBoxEffect(GameObject _effect)
+    {
+        magicBoxEffect = _effect;
+        MBRunningData.OnActiveMBChangeEvent += (_type) => ShowSetting();
+        ShowSetting();
+    }
+
+    public void ShowSetting()
+    {
+        magicBoxEffect.SetActive(MBRunningData.CurActiveMB != -1);
+    }
+
     public void Invoke_RandomMB()
     {
         RandomMB();

@@ -10,11 +10,6 @@ public class MainPanelLogic : MonoBehaviour
     public static MainPanelLogic m_pIns;
 
     /// <summary>
-    /// The gems an in-run item costs when none is in stock.
-    /// </summary>
-    public const int IPItemGemPrice = 3;
-
-    /// <summary>
     /// The hit points a revive gives back.
     /// </summary>
     public const int ReviveHP = 3;
@@ -36,11 +31,38 @@ public class MainPanelLogic : MonoBehaviour
     public UILabel IPShieldNum;
     public UILabel IPHealHPNum;
 
+    /// <summary>
+    /// The in-run item buttons; set by the start.
+    /// </summary>
+    public ItemInMainPanelShop IPDashInShop, IPShieldInShop, IPHealHPInShop;
+
     void Awake()
     {
         m_pIns = this;
         ResurrectTip.gameObject.SetActive(false);
         VipReliveBtn.gameObject.SetActive(false);
+        surplusNumberInit();
+    }
+
+    void Update()
+    {
+        foreach (ItemInMainPanelShop item in new[] { IPDashInShop, IPShieldInShop, IPHealHPInShop })
+        {
+            item.CallUpdate();
+        }
+    }
+
+    /// <summary>
+    /// The run's panel as a run starts: the items' counts, and their buttons ready, no effect on.
+    /// </summary>
+    public void InitShow()
+    {
+        foreach (ItemInMainPanelShop item in new[] { IPDashInShop, IPShieldInShop, IPHealHPInShop })
+        {
+            item.Init();
+            item.ResetProgress();
+            item.ResetEffectProgress();
+        }
         surplusNumberInit();
     }
 
@@ -59,69 +81,60 @@ public class MainPanelLogic : MonoBehaviour
 
     public void Invoke_BuyIPDash()
     {
-        useIPItem(ItemType.IPDash, 1);
+        useIPItem(IPDashInShop, 1);
     }
 
     public void Invoke_BuyIPShield()
     {
-        useIPItem(ItemType.IPShield, 2);
+        useIPItem(IPShieldInShop, 2);
     }
 
     public void Invoke_BuyIPHealHP()
     {
-        useIPItem(ItemType.IPHealHP, 3);
+        useIPItem(IPHealHPInShop, 3);
     }
 
     public void Invoke_BuyIPDash_Adv_Success()
     {
-        applyIPItem(ItemType.IPDash);
+        applyIPItem(IPDashInShop);
     }
 
     public void Invoke_BuyIPShield_Adv_Success()
     {
-        applyIPItem(ItemType.IPShield);
+        applyIPItem(IPShieldInShop);
     }
 
     public void Invoke_BuyIPHeal_Adv_Success()
     {
-        applyIPItem(ItemType.IPHealHP);
+        applyIPItem(IPHealHPInShop);
     }
 
     /// <summary>
-    /// Uses one from stock, else buys it for gems; without the gems it offers them and waits.
+    /// Uses one from stock (not while the item cools down or its effect runs), else buys one with
+    /// candies and uses it; without the candies the need-more tip shows and the item waits for them.
     /// </summary>
-    private void useIPItem(int _itemType, int _index)
+    private void useIPItem(ItemInMainPanelShop _item, int _index)
     {
-        CurrencyTypeValuePair price = new CurrencyTypeValuePair(CURRENCY_TYPE.GEM, IPItemGemPrice);
-        if (ItemClassManager.m_pIns.GetItemSurplusNumber(_itemType) > 0)
+        if (_item.UseBeginItem() == -1)
         {
-            ItemClassManager.m_pIns.GetItem(_itemType, -1, false);
+            if (_item.Invoke_BuyBeginItem() == 0)
+            {
+                buyItem = true;
+                buyItemIndex = _index;
+                return;
+            }
+            _item.UseBeginItem();
         }
-        else if (GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnoughNoPop(price))
-        {
-            GameRunningData.m_pIns.CurrencyInfoMap.UseCurrency(price);
-        }
-        else
-        {
-            buyItem = true;
-            buyItemIndex = _index;
-            PopPackageLogic.m_pIns.ShowNeedMoreCoinCandy(CURRENCY_TYPE.GEM, IPItemGemPrice);
-            return;
-        }
-        applyIPItem(_itemType);
-    }
-
-    /// <summary>
-    /// The item works: heal gives a hit point, dash and shield run their bar.
-    /// </summary>
-    private void applyIPItem(int _itemType)
-    {
-        if (_itemType == ItemType.IPHealHP)
-            RoleRunLogic.m_pIns.HealHP(1);
-        else
-            ProgressManager.m_pIns.AttachChild(_itemType);
-        SoundController.m_pIns.PlaySoundByName("GetProp", false);
         surplusNumberInit();
+    }
+
+    /// <summary>
+    /// A video's item: one given and used.
+    /// </summary>
+    private void applyIPItem(ItemInMainPanelShop _item)
+    {
+        ItemClassManager.m_pIns.GetItem(_item.CurItemType, 1, false);
+        useIPItem(_item, 0);
     }
 
     public void surplusNumberInit()

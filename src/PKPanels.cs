@@ -32,6 +32,30 @@ public class PKEntrancePanelLogic : MonoBehaviour
     }
 
     /// <summary>
+    /// Enters a PK match: the item-begin panel, where the match starts, comes in.
+    /// </summary>
+    public void Invoke_EnterPK()
+    {
+        GameModeControl mode = Singleton<GameModeControl>.Instance;
+        mode.LastGameMode = mode.CurGameMode;
+        mode.CurGameMode = GAME_MODE.PK_MODE;
+        UILogic.m_pIns.BringIn(PANEL_NAME.ITEMBEGIN_PANEL);
+    }
+
+    /// <summary>
+    /// Sets the match up: its first turn on the first road model and theme, and the run's PK
+    /// progress bar shown.
+    /// </summary>
+    public void PKSet()
+    {
+        PKRunningLogic.m_pIns.Init(new PKProgressInfo());
+        if (PKProgressbar.m_pIns != null)
+        {
+            PKProgressbar.m_pIns.gameObject.SetActive(true);
+        }
+    }
+
+    /// <summary>
     /// The season's time while it runs, else that PK is closed.
     /// </summary>
     public void ShowPKProgress()
@@ -39,6 +63,27 @@ public class PKEntrancePanelLogic : MonoBehaviour
         PKActivityManager pk = Singleton<PKActivityManager>.Instance;
         PKSeasonLab.SetText(pk.IsActive() ? pk.CurSeasonInfo.BeginTime.ToString("MM-dd") + " ~ " + pk.CurSeasonInfo.EndTime.ToString("MM-dd") : "PK未开启");
         PKProgress.gameObject.SetActive(true);
+    }
+}
+
+/// <summary>
+/// The run's PK progress bar, on the run's panel; shown for PK runs only.
+/// </summary>
+public class PKProgressbar : MonoBehaviour
+{
+    public static PKProgressbar m_pIns;
+
+    void Awake()
+    {
+        m_pIns = this;
+    }
+
+    /// <summary>
+    /// A run that is not PK: the bar goes.
+    /// </summary>
+    public void NonePKInit()
+    {
+        gameObject.SetActive(false);
     }
 }
 

@@ -32,6 +32,24 @@ public class RoleRunLogic : MonoBehaviour
         CurHP += _hp;
     }
 
+    /// <summary>
+    /// Uses one of the item from stock; a heal or more-HP item gives a hit point. False, with
+    /// nothing used, when none is in stock.
+    /// </summary>
+    public bool UseItem(int _itemType)
+    {
+        if (!ItemClassManager.m_pIns.GetItem(_itemType, -1, false))
+        {
+            return false;
+        }
+        if (_itemType == GameLogicNew.ItemLogic.ItemType.IPHealHP || _itemType == GameLogicNew.ItemLogic.ItemType.IBMoreHP)
+        {
+            HealHP(1);
+        }
+        Debug.Log("Item used: " + GameLogicNew.ItemLogic.ItemType.GetNameByType(_itemType));
+        return true;
+    }
+
     void Awake()
     {
         m_pIns = this;

@@ -14,6 +14,18 @@ public class TutorialControl : Singleton<TutorialControl>
 }
 
 /// <summary>
+/// The upgrade tutorial's steps on the power-ups panel: the magnet's tip has been shown, then the
+/// plane's tip is due.
+/// </summary>
+public class UpgradeTutorial
+{
+    private UpgradeTutorial() { }
+
+    public bool ICPMagnetTutorialTipState { get; set; }
+    public bool IBPlaneTutorialTipState { get; set; }
+}
+
+/// <summary>
 /// The tutorials of the levels, one a stage, each at the dialog it has reached.
 /// </summary>
 public class LevelTutorialManager
@@ -84,13 +96,32 @@ public class DialogManager : MonoBehaviour
 
 /// <summary>
 /// The run's UI controller: IsTutorialRevive is set while a revive offered by the tutorial or the
-/// entrance is under way; that revive is free.
+/// entrance is under way; that revive is free. m_PauseGame holds the run still.
 /// </summary>
 public class GameUIController : MonoBehaviour
 {
     public static GameUIController m_pIns;
 
     public bool IsTutorialRevive;
+
+    public bool m_PauseGame;
+
+    /// <summary>
+    /// A run starts, going: its statistics from zero, and each begin item chosen on the
+    /// item-begin panel used, one of it.
+    /// </summary>
+    public void _invoke_StartGame()
+    {
+        m_PauseGame = false;
+        RoleRunLogic.m_pIns.CurStatisticsInfo = new RoleRunLogic.StatisticsInfo();
+        ItemBeginPanelLogic panel = ItemBeginPanelLogic.m_pIns;
+        foreach (BeginItemInShop item in new[] { panel.IBMoreHPInShop, panel.IBDashInShop, panel.IBPlaneInShop })
+        {
+            if (item.IsItemUse)
+                RoleRunLogic.m_pIns.UseItem(item.CurItemType);
+        }
+        Debug.Log("The run starts in " + Singleton<GameModeControl>.Instance.CurGameMode);
+    }
 
     void Awake()
     {

@@ -16,9 +16,9 @@ public static class AndroidDevice
     /// <summary>Methods this device's SDKs lack: a call to one throws. Empty unless a test fills it.</summary>
     public static readonly HashSet<string> Missing = new HashSet<string>();
 
-    /// <summary>The device's answers to getUIVersion and isVideoRevive.</summary>
+    /// <summary>The device's answers to getUIVersion and isVideoRevive (VIDEO_REVIVE=0 in the environment turns the videos off).</summary>
     public static string UIVersion = "2.0";
-    public static bool VideoRevive = true;
+    public static bool VideoRevive = Environment.GetEnvironmentVariable("VIDEO_REVIVE") != "0";
 
     static string billingObj, billingMethod;
 

@@ -17,6 +17,14 @@ public class UIWidget : MonoBehaviour
         width = w;
         height = h;
     }
+
+    /// <summary>Snaps the widget to whole pixels: scale one, position rounded (no art sizes it here).</summary>
+    public void MakePixelPerfect()
+    {
+        Vector3 p = transform.localPosition;
+        transform.localScale = Vector3.one;
+        transform.localPosition = new Vector3((float)System.Math.Round(p.x), (float)System.Math.Round(p.y), (float)System.Math.Round(p.z));
+    }
 }
 
 public class UILabel : UIWidget
@@ -32,7 +40,11 @@ public class UIBasicSprite : UIWidget
 public class UISprite : UIBasicSprite
 {
     public string spriteName = "";
+    public UIAtlas atlas { get; set; }
 }
+
+/// <summary>An atlas of sprites; its art is a blank placeholder here.</summary>
+public class UIAtlas : MonoBehaviour { }
 
 public class UIGrid : MonoBehaviour
 {
