@@ -17,6 +17,14 @@ public class UIWidget : MonoBehaviour
         width = w;
         height = h;
     }
+
+    /// <summary>Snaps the widget to whole pixels: scale one, position rounded (no art sizes it here).</summary>
+    public void MakePixelPerfect()
+    {
+        Vector3 p = transform.localPosition;
+        transform.localScale = Vector3.one;
+        transform.localPosition = new Vector3((float)System.Math.Round(p.x), (float)System.Math.Round(p.y), (float)System.Math.Round(p.z));
+    }
 }
 
 public class UILabel : UIWidget
