@@ -8,7 +8,7 @@ public class VipTip : TipBase
     public UILabel BuffLabel;
 
     /// <summary>
-    /// _tag is the badge sprite of the current level.
+    /// _tag is the badge sprite of the level on offer.
     /// </summary>
     public void ShowCurVipTipInfo(VipBuffType _type, string _tag, int _level, Vip _vipInfo)
     {
