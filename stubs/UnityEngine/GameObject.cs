@@ -20,8 +20,6 @@ namespace UnityEngine
             Player.AddRoot(this);
         }
 
-        public GameObject() : this("New Game Object") { }
-
         /// <summary>An object that is not in the scene yet: an asset, or a copy being built.</summary>
         internal GameObject(string name, bool unused)
         {
@@ -61,18 +59,6 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            T own = GetComponent<T>();
-            if (own != null) return own;
-            foreach (Transform child in transform.children)
-            {
-                T found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null) return found;
-            }
-            return default(T);
         }
 
         public void SetActive(bool value)
@@ -142,8 +128,6 @@ namespace UnityEngine
         public override string name { get { return owner.name; } set { owner.name = value; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-        public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
 
         internal void Attach(GameObject go)
         {
@@ -210,8 +194,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) { Player.AddInvoke(this, methodName, time); }
 
         public void CancelInvoke(string methodName) { Player.CancelInvoke(this, methodName); }
-
-        public bool IsInvoking(string methodName) { return Player.IsInvoking(this, methodName); }
 
         /// <summary>Runs the routine up to its first yield now, then on from the frame loop.</summary>
         public Coroutine StartCoroutine(System.Collections.IEnumerator routine) { return Player.StartCoroutine(this, routine); }

@@ -37,7 +37,6 @@ namespace UnityEngine
             pendingLevel = null;
             inFrame = false;
             Time.time = 0f;
-            Time.frameCount = 0;
         }
 
         /// <summary>Runs frames for that many seconds of game time.</summary>
@@ -50,7 +49,6 @@ namespace UnityEngine
         public static void Frame()
         {
             inFrame = true;
-            Time.frameCount++;
             Time.time += Time.deltaTime;
             for (int n = messages.Count; n > 0; n--)
             {
@@ -196,8 +194,6 @@ namespace UnityEngine
         }
 
         internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && i.method == method); }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Any(i => ReferenceEquals(i.owner, owner) && i.method == method); }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {

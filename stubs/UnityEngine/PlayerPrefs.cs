@@ -36,17 +36,11 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-        public static void SetFloat(string key, float value) { Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Set(key, value); }
 
         public static int GetInt(string key, int defaultValue = 0)
         {
             return Values.TryGetValue(key, out string s) && int.TryParse(s, out int v) ? v : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Values.TryGetValue(key, out string s) && float.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float v) ? v : defaultValue;
         }
 
         public static string GetString(string key, string defaultValue = "")
@@ -56,17 +50,10 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key)) File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
-        }
-
         public static void DeleteAll()
         {
             Values.Clear();
             File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
         }
-
-        public static void Save() { }
     }
 }

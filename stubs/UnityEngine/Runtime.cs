@@ -10,13 +10,11 @@ namespace UnityEngine
         public static float deltaTime { get { return 0.02f; } }
         public static float fixedDeltaTime { get { return 0.02f; } }
         public static float time { get; internal set; }
-        public static int frameCount { get; internal set; }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
     }
 
@@ -28,10 +26,6 @@ namespace UnityEngine
 
         /// <summary>The upper bound is excluded, as in the engine's int overload.</summary>
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
-
-        public static float value { get { return (float)random.NextDouble(); } }
     }
 
     public static class Screen

@@ -28,11 +28,8 @@ namespace UnityEngine
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 
-        public string url { get; private set; }
-        public bool isDone { get; private set; }
         public string text { get; private set; } = "";
         public string error { get; private set; }
-        public byte[] bytes { get { return Encoding.UTF8.GetBytes(text); } }
 
         public WWW(string url) : this(url, (byte[])null) { }
 
@@ -40,7 +37,6 @@ namespace UnityEngine
 
         public WWW(string url, byte[] postData)
         {
-            this.url = url;
             try
             {
                 Uri target = MapHost(new Uri(url));
@@ -59,7 +55,6 @@ namespace UnityEngine
             {
                 error = e is HttpRequestException || e is TaskCanceledException || e is InvalidOperationException ? e.Message : e.GetType().Name + ": " + e.Message;
             }
-            isDone = true;
         }
 
         /// <summary>Points a game host at the address GAME_HOSTS gives it; other hosts are refused.</summary>
