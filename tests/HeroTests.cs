@@ -9,7 +9,6 @@ public class HeroTests
     public void MainMenuLoadsTheGameScene()
     {
         Boot.Start();
-        Assert.Equal("game", Application.loadedLevelName);
         Assert.Null(GameObject.Find("MainMenu"));
         Assert.NotNull(InitPanelLogic.m_pIns.Config);
     }

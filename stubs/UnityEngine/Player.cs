@@ -257,7 +257,6 @@ namespace UnityEngine
             if (!scenes.TryGetValue(name, out Action build)) { Debug.LogError("Level '" + name + "' couldn't be loaded"); return; }
             foreach (GameObject root in roots.Where(r => !r.keepOnLoad).ToList()) DestroyNow(root);
             invokes.RemoveAll(i => i.owner == null);
-            Application.loadedLevelName = name;
             build();
         }
     }

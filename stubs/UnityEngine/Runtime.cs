@@ -36,8 +36,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string loadedLevelName { get; internal set; }
-
         /// <summary>Clears the scene (but what is kept on load) and builds the named one, at the end of the frame.</summary>
         public static void LoadLevel(string name) { Player.LoadLevel(name); }
 
