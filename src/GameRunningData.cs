@@ -63,11 +63,6 @@ public class GameRunningData
 
     public Collection CollectionManager { get; } = new Collection();
 
-    /// <summary>
-    /// The level the next run plays; 0 outside level mode.
-    /// </summary>
-    public int CurLevelId { get; private set; }
-
     private GameRunningData()
     {
         curHeroType = LocalInfoLogic.m_pIns.GetInt("CurHeroType", HeroType.BHSon);
@@ -143,14 +138,13 @@ public class GameRunningData
     }
 
     /// <summary>
-    /// The next run plays this level, in level mode.
+    /// The next run is in level mode; the level it plays is LevelRoadConfigManager's.
     /// </summary>
     public void InitLevelInfo(int _levelId)
     {
         GameModeControl mode = Singleton<GameModeControl>.Instance;
         mode.LastGameMode = mode.CurGameMode;
         mode.CurGameMode = GAME_MODE.LEVEL_MODE;
-        CurLevelId = _levelId;
     }
 
     /// <summary>
