@@ -16,11 +16,6 @@ public class CharacterManager : MonoBehaviour
         m_pIns = this;
     }
 
-    /// <summary>
-    /// The hero shown, or 0.
-    /// </summary>
-    public int ShownHero { get; private set; }
-
     public void ShowCurHeroModel(int _hero)
     {
         ChangeThisSuit(_hero, Singleton<SuitManager>.Instance.PreviewSuit(_hero));
@@ -42,7 +37,6 @@ public class CharacterManager : MonoBehaviour
         {
             pair.Value.SetActive(pair.Key == _hero);
         }
-        ShownHero = _hero;
         HeroSuitManager suitManager = modelMap[_hero].GetComponent<HeroSuitManager>();
         suitManager.ChangeSuit(_suit);
         modelMap[_hero].GetComponent<RoleAnimEvent>().SwitchCloth(suitManager);
@@ -57,7 +51,6 @@ public class CharacterManager : MonoBehaviour
         {
             model.SetActive(false);
         }
-        ShownHero = 0;
     }
 
     /// <summary>
