@@ -83,11 +83,6 @@ public class DialogManager : MonoBehaviour
 
     public UISprite Finger;
 
-    /// <summary>
-    /// Run when the tapped spot is handled.
-    /// </summary>
-    public Action OnForceClick;
-
     void Awake()
     {
         m_pIns = this;
@@ -99,7 +94,6 @@ public class DialogManager : MonoBehaviour
         Finger.transform.localPosition = _pos;
         Finger.spriteName = _anim;
         Finger.gameObject.SetActive(true);
-        OnForceClick = _callBack;
     }
 
     public void HideFinger()
