@@ -9,7 +9,6 @@ public class DailyLogLogic : Singleton<DailyLogLogic>
 {
     public class DailyLogAward
     {
-        public int Day;
         public CURRENCY_TYPE Currency;
         public int Value;
     }
