@@ -1,6 +1,6 @@
 /// <summary>
-/// Builds the run's roads: the first road is of FirstRoadType (the level's scene); after
-/// RoadNumberToChange roads the scene changes theme.
+/// What the run's roads are built from: the first road is of FirstRoadType (the level's scene);
+/// after RoadNumberToChange roads the scene changes theme.
 /// </summary>
 public class SceneBuilder
 {
