@@ -62,8 +62,9 @@ public class LotteryManager
     }
 
     /// <summary>
-    /// Spends every spin left, counting each win in the map and granting it, all but Revive,
-    /// which the caller grants once. Again gives a spin back; rank mode turns Revive into a miss.
+    /// Spends every spin left. Each win but Again is counted in the map, and each but Revive,
+    /// which the caller grants once, is granted. Again gives a spin back; rank mode turns Revive
+    /// into a miss.
     /// </summary>
     public void LotteryItemAll(IDictionary<LotteryItemType, int> _resultCountMap)
     {
