@@ -37,7 +37,6 @@ namespace UnityEngine
             pendingLevel = null;
             inFrame = false;
             Time.time = 0f;
-            Time.frameCount = 0;
         }
 
         /// <summary>Runs frames for that many seconds of game time.</summary>
@@ -50,7 +49,6 @@ namespace UnityEngine
         public static void Frame()
         {
             inFrame = true;
-            Time.frameCount++;
             Time.time += Time.deltaTime;
             for (int n = messages.Count; n > 0; n--)
             {
@@ -197,8 +195,6 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && i.method == method); }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Any(i => ReferenceEquals(i.owner, owner) && i.method == method); }
-
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             var c = new Coroutine { owner = owner };
@@ -261,7 +257,6 @@ namespace UnityEngine
             if (!scenes.TryGetValue(name, out Action build)) { Debug.LogError("Level '" + name + "' couldn't be loaded"); return; }
             foreach (GameObject root in roots.Where(r => !r.keepOnLoad).ToList()) DestroyNow(root);
             invokes.RemoveAll(i => i.owner == null);
-            Application.loadedLevelName = name;
             build();
         }
     }
