@@ -99,8 +99,7 @@ public class InitPanelLogic : MonoBehaviour
         hero.AddComponent<Animation>();
         hero.AddComponent<BoxCollider>();
         new GameObject("CameraController").AddComponent<CameraController>();
-        Transform panel = new GameObject(PANEL_NAME.CHARACTER_PANEL.ToString()).transform;
-        panel.parent = UILogic.m_pIns.transform;
+        Transform panel = newChild(UILogic.m_pIns.transform, PANEL_NAME.CHARACTER_PANEL.ToString(), true).transform;
         panel.gameObject.AddComponent<CharacterPanelLogic>();
 
         ModelLogic model = RoleRunLogic.m_pIns.ModelLogicObj = hero.AddComponent<ModelLogic>();
@@ -118,26 +117,23 @@ public class InitPanelLogic : MonoBehaviour
         int level = GameRunningData.m_pIns.LoadedHeroInfoMap[GameRunningData.m_pIns.CurHeroType].RoleRunningInfoObj.GetPropertyCurLevel(RolePropertyType.HP);
         for (int i = 0; i < 3; i++)
         {
-            SkillItem row = new GameObject("SkillItem" + i).AddComponent<SkillItem>();
-            row.transform.parent = panel;
+            SkillItem row = newChild(panel, "SkillItem" + i, true).AddComponent<SkillItem>();
             SkillManager.SkillConfig skill = i < skills.Count ? skills[i] : null;
             row.Init(skill == null ? SkillType.NULL : skill.Skill, skill == null ? 0 : skill.Num, skill == null ? 0 : skill.UnlockLevel, skill != null && level >= skill.UnlockLevel);
         }
 
-        CharPanelSweepLight sweepLight = new GameObject("CharPanelSweepLight").AddComponent<CharPanelSweepLight>();
-        sweepLight.transform.parent = panel;
+        CharPanelSweepLight sweepLight = newChild(panel, "CharPanelSweepLight", true).AddComponent<CharPanelSweepLight>();
         sweepLight.SweepLight = new GameObject[3];
         for (int i = 0; i < sweepLight.SweepLight.Length; i++)
         {
-            UISprite light = new GameObject("Light" + i).AddComponent<UISprite>();
+            UISprite light = newChild(sweepLight.transform, "Light" + i, true).AddComponent<UISprite>();
             light.spriteName = "SweepLight_" + (i + 1);
-            light.transform.parent = sweepLight.transform;
             sweepLight.SweepLight[i] = light.gameObject;
         }
-        new GameObject("UI_RotateGear").AddComponent<UI_RotateGear>().transform.parent = panel;
+        newChild(panel, "UI_RotateGear", true).AddComponent<UI_RotateGear>();
 
-        new GameObject("FireworkEffect4PK").AddComponent<FireworkEffect4PK>().transform.parent = UILogic.m_pIns.transform;
-        new GameObject("FireworkEffect4QZ").AddComponent<FireworkEffect4QZ>().transform.parent = UILogic.m_pIns.transform;
+        newChild(UILogic.m_pIns.transform, "FireworkEffect4PK", true).AddComponent<FireworkEffect4PK>();
+        newChild(UILogic.m_pIns.transform, "FireworkEffect4QZ", true).AddComponent<FireworkEffect4QZ>();
     }
 
     /// <summary>
@@ -147,12 +143,9 @@ public class InitPanelLogic : MonoBehaviour
     private void buildBarsBoxesAndRules()
     {
         Transform uiRoot = UILogic.m_pIns.transform;
-        GameObject progress = new GameObject("ProgressManager");
-        progress.transform.parent = uiRoot;
-        progress.SetActive(false);
+        GameObject progress = newChild(uiRoot, "ProgressManager", false);
         ProgressManager progressManager = progress.AddComponent<ProgressManager>();
-        Transform progressPanel = new GameObject("ProgressPanel").transform;
-        progressPanel.parent = progress.transform;
+        Transform progressPanel = newChild(progress.transform, "ProgressPanel", true).transform;
         progressManager.UIGridObj.transform.parent = progressPanel;
         progressManager.AttachedItemLst = new List<ProgressItem>();
         foreach (ProgressType type in Enum.GetValues(typeof(ProgressType)))
@@ -171,22 +164,18 @@ public class InitPanelLogic : MonoBehaviour
 
         new GameObject("BaoZhenManager").AddComponent<BaoZhenManager>();
 
-        GameObject dailyBoxes = new GameObject("DailyBoxes");
-        dailyBoxes.transform.parent = uiRoot;
+        GameObject dailyBoxes = newChild(uiRoot, "DailyBoxes", true);
         BoxTimerFactory timerFactory = dailyBoxes.AddComponent<BoxTimerFactory>();
         foreach (DailyBoxBase box in new DailyBoxBase[] { new DailyBoxFree(), new DailyBoxStar() })
         {
-            TreatureBox view = new GameObject(box.GetType().Name).AddComponent<TreatureBox>();
-            view.transform.parent = dailyBoxes.transform;
+            TreatureBox view = newChild(dailyBoxes.transform, box.GetType().Name, true).AddComponent<TreatureBox>();
             box.Init(DateTime.Now, view, timerFactory);
         }
 
-        GameObject rulePanel = new GameObject(PANEL_NAME.LANTERNSHOPRULE_PANEL.ToString());
-        rulePanel.transform.parent = uiRoot;
+        GameObject rulePanel = newChild(uiRoot, PANEL_NAME.LANTERNSHOPRULE_PANEL.ToString(), true);
         rulePanel.AddComponent<LanterShopRuleView>();
         rulePanel.AddComponent<LanternShopRuleLogic>();
-        UILabel rule = new GameObject("Rule").AddComponent<UILabel>();
-        rule.transform.parent = rulePanel.transform.Find("uiGridObj");
+        UILabel rule = newChild(rulePanel.transform.Find("uiGridObj"), "Rule", true).AddComponent<UILabel>();
         rule.text = "Collect lanterns in runs and exchange them here for new clothes and gifts.";
         UILogic.m_pIns.RegistPanel(PANEL_NAME.LANTERNSHOPRULE_PANEL);
         rulePanel.SetActive(false);
