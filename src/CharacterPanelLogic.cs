@@ -1,3 +1,4 @@
+using System.Linq;
 using GameLogicNew.RoleLogicNew;
 using UnityEngine;
 
@@ -53,9 +54,17 @@ public class CharacterPanelLogic : MonoBehaviour
         ExChangeNum.SetText(GameRunningData.m_pIns.CollectionManager.PersistantCollectionMap[StudyItemType.LANTERN].ItemCount);
     }
 
-    private static bool isOwned(int _hero)
+    /// <summary>
+    /// Whether the player owns the hero; the panels that offer heroes and hero packages ask it too.
+    /// </summary>
+    internal static bool isOwned(int _hero)
     {
         return GameRunningData.m_pIns.LoadedHeroInfoMap[_hero].RoleRunningInfoObj.HeroState == HERO_STATE.ACTIVE;
+    }
+
+    internal static bool allOwned()
+    {
+        return GameRunningData.m_pIns.LoadedHeroInfoMap.Keys.All(isOwned);
     }
 
     public void SetNextLastBtn()
@@ -103,12 +112,7 @@ public class CharacterPanelLogic : MonoBehaviour
     /// </summary>
     public void RefreshBtnStateForAllHeroPackage()
     {
-        bool allOwned = true;
-        foreach (int hero in GameRunningData.m_pIns.LoadedHeroInfoMap.Keys)
-        {
-            allOwned &= isOwned(hero);
-        }
-        AllHeroPackageBtn.gameObject.SetActive(!allOwned);
+        AllHeroPackageBtn.gameObject.SetActive(!allOwned());
     }
 
     /// <summary>

@@ -52,11 +52,6 @@ public class PowerupsPanelLogic : MonoBehaviour
         UpdatePackageShow();
     }
 
-    private static bool isOwned(int _hero)
-    {
-        return GameRunningData.m_pIns.LoadedHeroInfoMap[_hero].RoleRunningInfoObj.HeroState == HERO_STATE.ACTIVE;
-    }
-
     public void SetFirstBuyGemDoubleTipShow(bool _show)
     {
         FirstBuyGemDoubleTip.gameObject.SetActive(_show);
@@ -67,12 +62,7 @@ public class PowerupsPanelLogic : MonoBehaviour
     /// </summary>
     public void RefreshShopPackage()
     {
-        bool allOwned = true;
-        foreach (int hero in GameRunningData.m_pIns.LoadedHeroInfoMap.Keys)
-        {
-            allOwned &= isOwned(hero);
-        }
-        AllHeroPackageItem.gameObject.SetActive(!allOwned);
+        AllHeroPackageItem.gameObject.SetActive(!CharacterPanelLogic.allOwned());
     }
 
     /// <summary>
@@ -80,7 +70,7 @@ public class PowerupsPanelLogic : MonoBehaviour
     /// </summary>
     public void UpdatePackageShow()
     {
-        MrRightPackageItem.gameObject.SetActive(!isOwned(HeroType.BHFather));
-        GoddesPackageItem.gameObject.SetActive(!isOwned(HeroType.BHMother));
+        MrRightPackageItem.gameObject.SetActive(!CharacterPanelLogic.isOwned(HeroType.BHFather));
+        GoddesPackageItem.gameObject.SetActive(!CharacterPanelLogic.isOwned(HeroType.BHMother));
     }
 }

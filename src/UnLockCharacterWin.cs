@@ -27,18 +27,13 @@ public class UnLockCharacterWin : MonoBehaviour
         curBuyRoleIndex = _hero;
         RoleNameLab.SetText(RolePropertyManager.m_pIns.GetRoleName(_hero));
         CurrencyTypeValuePair price = RolePropertyManager.m_pIns.GetRolePrice(_hero);
-        PriceLab.SetText(isOwned(_hero) ? "已拥有" : price.CurrencyType + " " + price.CurrencyValue);
+        PriceLab.SetText(CharacterPanelLogic.isOwned(_hero) ? "已拥有" : price.CurrencyType + " " + price.CurrencyValue);
         Window.gameObject.SetActive(true);
-    }
-
-    private static bool isOwned(int _hero)
-    {
-        return GameRunningData.m_pIns.LoadedHeroInfoMap[_hero].RoleRunningInfoObj.HeroState == HERO_STATE.ACTIVE;
     }
 
     public void Invoke_IAPBuy()
     {
-        if (isOwned(curBuyRoleIndex))
+        if (CharacterPanelLogic.isOwned(curBuyRoleIndex))
         {
             Window.gameObject.SetActive(false);
             return;
