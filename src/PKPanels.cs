@@ -94,8 +94,6 @@ public class PKLotteryPanel : MonoBehaviour
 {
     public static PKLotteryPanel m_pIns;
 
-    public TICKET_TYPE CurTicketType { get; private set; }
-
     public UILabel TicketTypeLab;
     public UILabel TicketNumLab;
     public UILabel RemainLab;
@@ -123,7 +121,6 @@ public class PKLotteryPanel : MonoBehaviour
 
     private void switchLottery(TICKET_TYPE _type)
     {
-        CurTicketType = _type;
         TicketTypeLab.SetText(_type);
         TicketNumLab.SetText(Singleton<PKLotteryManager>.Instance.GetPKLotteryNumber(_type));
         RemainLab.SetText(Singleton<PKLotteryManager>.Instance.GetPKLotteryRemainNumber(_type));

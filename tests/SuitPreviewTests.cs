@@ -122,7 +122,7 @@ public class SuitPreviewTests : IDisposable
         Preview(2, 3);
         GoToGet();
         Assert.Equal(PANEL_NAME.PKLOTTERY_PANEL, UILogic.m_pIns.CurPanelName);
-        Assert.Equal(TICKET_TYPE.Ag, PKLotteryPanel.m_pIns.CurTicketType);
+        Assert.True(Shows("TicketTypeLab: Ag"));
         LocalInfoLogic.m_pIns.SetString("UName", string.Empty);
         Boot.Restart();
         Preview(1, 4);
