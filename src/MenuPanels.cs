@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The registration panel: its title, the panel to go to once registered and a name to register
-/// with.
+/// The registration panel: its title and a name to register with.
 /// </summary>
 public class RegistPanel : MonoBehaviour
 {
@@ -11,17 +10,17 @@ public class RegistPanel : MonoBehaviour
     public UILabel TitleLab;
     public UILabel UserNameLab;
 
-    public PANEL_NAME TargetPanel { get; private set; }
-
     void Awake()
     {
         m_pIns = this;
     }
 
+    /// <summary>
+    /// _targetPanel is where a finished registration leads; nothing here finishes one, so it is not kept.
+    /// </summary>
     public void InitTitle(string _title, PANEL_NAME _targetPanel)
     {
         TitleLab.SetText(_title);
-        TargetPanel = _targetPanel;
     }
 
     /// <summary>

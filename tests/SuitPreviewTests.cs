@@ -128,7 +128,7 @@ public class SuitPreviewTests : IDisposable
         Preview(1, 4);
         GoToGet();
         Assert.Equal(PANEL_NAME.REGIST_PANEL, UILogic.m_pIns.CurPanelName);
-        Assert.Equal(PANEL_NAME.PKENTERANCEPANEL, RegistPanel.m_pIns.TargetPanel);
+        Assert.True(Shows("REGIST_PANEL/TitleLab: 加入PK赛"));
     }
 
     [Fact]
