@@ -290,11 +290,6 @@ public class PopPackageLogic : MonoBehaviour
     {
         return IronFacePackageTipObj.ShowIconFacePackage(_autoPop);
     }
-    public void ShowPandaPackage()
-    {
-        pandaPackageTipObj.Show(true);
-        SoundController.m_pIns.PlaySoundByName("LevelUp", false);
-    }
     public void ClosePandaPackage()
     {
         pandaPackageTipObj.Show(false);

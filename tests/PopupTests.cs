@@ -41,7 +41,7 @@ public class PopupTests : IDisposable
         foreach (var (open, tip, says) in new[] {
             ("ShowFreePackage", "FreePackageTip", "IPDash x1  IPShield x1"), ("ShowSpecialOfferPackage", "SpecialOffer_Package", "Coin x800"),
             ("ShowOverValuePackage", "OverValuePackageTip", "Coin x8000"), ("ShowSuperPackage", "SuperPackageTip", "Coin x45000"),
-            ("ShowIconFacePackage", "IronFacePackageTip", "IronFaceManCloth_SS x1"), ("ShowPandaPackage", "PandaPackageTip", "熊猫礼包"),
+            ("ShowIconFacePackage", "IronFacePackageTip", "IronFaceManCloth_SS x1"),
             ("ShowMrRightPackage", "MrRightPackageTip", "BHFatherCloth_S x1"), ("ShowGoddesPackage", "GoddesPackageTip", "MotherCloth_S x1"),
             ("ShowSummerPackage", "SummerPackageTip", "Gem x20  Coin x18888"), ("Invoke_OpenIconFacePackage", "NewYearPackageTip", "SonCloth_B x1") })
         {
