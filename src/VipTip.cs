@@ -1,5 +1,5 @@
 /// <summary>
-/// Offers the next VIP level: the player's VIP badge and level, and the buff the offer is about.
+/// Offers the next VIP level: its badge, the player's VIP level, and the buff the offer is about.
 /// </summary>
 public class VipTip : TipBase
 {
