@@ -70,13 +70,12 @@ public abstract class TipBase : MonoBehaviour
     /// </summary>
     protected bool useGems(int _gems)
     {
-        CurrencyTypeValuePair _owned = GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM];
-        if (_owned.CurrencyValue < _gems)
+        CurrencyTypeValuePair _price = new CurrencyTypeValuePair(CURRENCY_TYPE.GEM, _gems);
+        if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnough(_price))
         {
-            Pop.ShowNeedMoreCoinCandy(CURRENCY_TYPE.GEM, _gems);
             return false;
         }
-        _owned.UseCurrency(_gems);
+        GameRunningData.m_pIns.CurrencyInfoMap.UseCurrency(_price);
         return true;
     }
 
