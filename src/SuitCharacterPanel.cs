@@ -72,10 +72,9 @@ public class SuitCharacterPanel : MonoBehaviour
     public void Invoke_BuyNewSuitBtn()
     {
         CurrencyTypeValuePair price = suitPrice;
-        if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnoughNoPop(price))
+        if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnough(price))
         {
             BuySuitIAP = true;
-            PopPackageLogic.m_pIns.ShowNeedMoreCoinCandy(price.CurrencyType, price.CurrencyValue);
             return;
         }
         GameRunningData.m_pIns.CurrencyInfoMap.UseCurrency(price);
@@ -117,10 +116,9 @@ public class SuitCharacterPanel : MonoBehaviour
     {
         int hero = CharacterPanelLogic.m_pIns.PreSeeRoleType;
         CurrencyTypeValuePair price = RolePropertyManager.m_pIns.GetRolePrice(hero);
-        if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnoughNoPop(price))
+        if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnough(price))
         {
             Buy2ExchangeRole = true;
-            PopPackageLogic.m_pIns.ShowNeedMoreCoinCandy(price.CurrencyType, price.CurrencyValue);
             return;
         }
         Buy2ExchangeRole = false;

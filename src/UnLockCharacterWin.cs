@@ -39,10 +39,9 @@ public class UnLockCharacterWin : MonoBehaviour
             return;
         }
         CurrencyTypeValuePair price = RolePropertyManager.m_pIns.GetRolePrice(curBuyRoleIndex);
-        if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnoughNoPop(price))
+        if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnough(price))
         {
             buyRoleIAP = true;
-            PopPackageLogic.m_pIns.ShowNeedMoreCoinCandy(price.CurrencyType, price.CurrencyValue);
             return;
         }
         buyRoleIAP = false;
