@@ -15,6 +15,9 @@ public class RegistPanel : MonoBehaviour
         m_pIns = this;
     }
 
+    /// <summary>
+    /// _targetPanel is where a finished registration leads; nothing here finishes one, so it is not kept.
+    /// </summary>
     public void InitTitle(string _title, PANEL_NAME _targetPanel)
     {
         TitleLab.SetText(_title);
