@@ -85,6 +85,20 @@ public partial class ServerLogic : Singleton<ServerLogic>
     }
 
     /// <summary>
+    /// Registers the player under a name and icon; the account keeps the UID, name, icon and key of
+    /// the reply.
+    /// </summary>
+    public void Regist(string _name, string _iconID, Action<string> _success, Action<string> _fail)
+    {
+        Dictionary<string, string> values = new Dictionary<string, string>() { { "name", _name }, { "icon", _iconID } };
+        send(AcountPath, OPC.REGIST, UserAccount.Instance.UID, values, (_reply) =>
+        {
+            UserAccount.Instance.RegistSuccess(JsonMapper.ToObject(_reply.Split('|')[1]));
+            if (_success != null) _success(_reply);
+        }, _fail);
+    }
+
+    /// <summary>
     /// The server's time as text, e.g. "2026-01-02 10:00:00".
     /// </summary>
     public void GetServerTime(Action<string> _success, Action<string> _fail)

@@ -41,6 +41,11 @@ namespace Servers
             {
                 switch (opc)
                 {
+                    case 101: // REGIST: a name and icon for the player (a new one when no uid is given)
+                        if (uid == "") uid = NewUid();
+                        names[uid] = data["name"];
+                        reply = new { u_id = uid, u_name = data["name"], u_icon = data["icon"], key = Key(uid) };
+                        break;
                     case 103: // REGIST_DEVICE: the same uid for the same device
                         if (!deviceUids.TryGetValue(data["device"], out uid)) deviceUids[data["device"]] = uid = NewUid();
                         if (!names.ContainsKey(uid)) names[uid] = "Player" + uid;
