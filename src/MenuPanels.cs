@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The registration panel: its title and a name to register with.
+/// The registration panel: its title, a name to register with, and the panel a registration leads to.
 /// </summary>
 public class RegistPanel : MonoBehaviour
 {
@@ -10,17 +10,17 @@ public class RegistPanel : MonoBehaviour
     public UILabel TitleLab;
     public UILabel UserNameLab;
 
+    private PANEL_NAME targetPanel;
+
     void Awake()
     {
         m_pIns = this;
     }
 
-    /// <summary>
-    /// _targetPanel is where a finished registration leads; nothing here finishes one, so it is not kept.
-    /// </summary>
     public void InitTitle(string _title, PANEL_NAME _targetPanel)
     {
         TitleLab.SetText(_title);
+        targetPanel = _targetPanel;
     }
 
     /// <summary>
@@ -29,6 +29,15 @@ public class RegistPanel : MonoBehaviour
     public void Invoke_RndUserName()
     {
         UserNameLab.SetText("玩家" + Random.Range(10000, 100000));
+    }
+
+    /// <summary>
+    /// Registers under the name shown; once the account has it, the target panel comes in.
+    /// </summary>
+    public void Invoke_Regist()
+    {
+        Singleton<ServerLogic>.Instance.Regist(UserNameLab.text, "0", (_reply) => UILogic.m_pIns.BringIn(targetPanel),
+            (_err) => PopPackageLogic.m_pIns.ShowRequestFail(_err));
     }
 }
 

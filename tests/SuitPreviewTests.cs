@@ -129,6 +129,10 @@ public class SuitPreviewTests : IDisposable
         GoToGet();
         Assert.Equal(PANEL_NAME.REGIST_PANEL, UILogic.m_pIns.CurPanelName);
         Assert.True(Shows("REGIST_PANEL/TitleLab: 加入PK赛"));
+        Boot.Click("REGIST_PANEL", "Invoke_RndUserName");
+        Boot.Click("REGIST_PANEL", "Invoke_Regist");
+        Assert.True(UserAccount.Instance.IsRegisted && UserAccount.Instance.UName.StartsWith("玩家"));
+        Assert.Equal(PANEL_NAME.PKENTERANCEPANEL, UILogic.m_pIns.CurPanelName);
     }
 
     [Fact]
