@@ -142,6 +142,17 @@ public class CharacterPanelLogic : MonoBehaviour
         ShowCouldUpdateNumber();
     }
 
+    /// <summary>
+    /// The unlock button: the panda is offered in its package, any other hero in the unlock window.
+    /// </summary>
+    public void Invoke_UnlockHero()
+    {
+        if (PreSeeRoleType == HeroType.Panada)
+            PopPackageLogic.m_pIns.pandaPackageTipObj.Show(true);
+        else
+            UnLockCharacterWin.m_pInstance.OnEnter(PreSeeRoleType);
+    }
+
     public void Invoke_EnterLanternShop()
     {
         UILogic.m_pIns.BringIn(PANEL_NAME.LANTERNSHOPPANEL);

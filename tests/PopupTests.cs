@@ -50,6 +50,13 @@ public class PopupTests : IDisposable
             Boot.Click(tip + "(Clone)", "Invoke_Close");
             Assert.DoesNotContain(tip, Screen());
         }
+        // The panda's package is its offer on the character panel's unlock button.
+        Boot.Click("UI Root", "BringIn", "CHARACTER_PANEL");
+        Boot.Click("SuitCharacterPanel", "SwitchRole", GameLogicNew.RoleLogicNew.HeroType.Panada);
+        Boot.Click("CHARACTER_PANEL", "Invoke_UnlockHero");
+        Assert.Contains("PandaPackageTip(Clone)/ContentLabel", Screen());
+        Boot.Click("PandaPackageTip(Clone)", "Invoke_Close");
+        Assert.DoesNotContain("PandaPackageTip", Screen());
         Assert.Empty(Player.Exceptions);
     }
 
