@@ -97,11 +97,21 @@ public class PKLotteryPanel : MonoBehaviour
     public UILabel TicketTypeLab;
     public UILabel TicketNumLab;
     public UILabel RemainLab;
+    public UILabel StateLab;
+
+    private TICKET_TYPE curType;
 
     void Awake()
     {
         m_pIns = this;
-        switchLottery(TICKET_TYPE.Cu);
+    }
+
+    /// <summary>
+    /// Shown, the panel reads the counts afresh: the server's wheel config may have come since.
+    /// </summary>
+    void OnEnable()
+    {
+        switchLottery(curType);
     }
 
     public void Invoke_SwitchCuLottery()
@@ -119,8 +129,26 @@ public class PKLotteryPanel : MonoBehaviour
         switchLottery(TICKET_TYPE.Au);
     }
 
+    /// <summary>
+    /// Spins the wheel of the ticket shown: a ticket and one of today's spins go, and the spin is
+    /// recorded; without a ticket, or with today's spins used, the panel says so.
+    /// </summary>
+    public void Invoke_Lottery()
+    {
+        int answer = Singleton<PKLotteryManager>.Instance.CanPKLotteryOnce(curType);
+        if (answer == 1)
+        {
+            Singleton<PKLotteryManager>.Instance.PKLotteryOnce(curType);
+            Singleton<CollectManager>.Instance.CollectInfo(curType);
+            PlayLotterySound();
+        }
+        StateLab.SetText(answer == 1 ? string.Empty : answer == -1 ? "没有奖券" : "今日次数已用完");
+        switchLottery(curType);
+    }
+
     private void switchLottery(TICKET_TYPE _type)
     {
+        curType = _type;
         TicketTypeLab.SetText(_type);
         TicketNumLab.SetText(Singleton<PKLotteryManager>.Instance.GetPKLotteryNumber(_type));
         RemainLab.SetText(Singleton<PKLotteryManager>.Instance.GetPKLotteryRemainNumber(_type));
