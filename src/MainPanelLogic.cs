@@ -74,8 +74,12 @@ public class MainPanelLogic : MonoBehaviour
         UILogic.m_pIns.BringIn(PANEL_NAME.ITEMBEGIN_PANEL);
     }
 
+    /// <summary>
+    /// Leaving the run is a tap on the main counter: every third shows an interstitial.
+    /// </summary>
     public void Invoke_Return()
     {
+        Singleton<ADStrategy>.Instance.Invoke_ShowChapingMainByTimes();
         Invoke_ResurrectNoReturn();
     }
 

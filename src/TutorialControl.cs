@@ -115,12 +115,19 @@ public class GameUIController : MonoBehaviour
     public bool m_PauseGame;
 
     /// <summary>
+    /// The chances, in percent, of an interstitial as a run starts and of the side banner on a
+    /// pause; settings of the scene.
+    /// </summary>
+    public int ChapingAdPro = 30, HengpingAdPro = 30;
+
+    /// <summary>
     /// A run starts, going: its statistics from zero, and each begin item chosen on the
-    /// item-begin panel used, one of it.
+    /// item-begin panel used, one of it; an interstitial by chance.
     /// </summary>
     public void _invoke_StartGame()
     {
         m_PauseGame = false;
+        Singleton<ADStrategy>.Instance.Invoke_ShowChaping(ChapingAdPro);
         RoleRunLogic.m_pIns.CurStatisticsInfo = new RoleRunLogic.StatisticsInfo();
         ItemBeginPanelLogic panel = ItemBeginPanelLogic.m_pIns;
         foreach (BeginItemInShop item in new[] { panel.IBMoreHPInShop, panel.IBDashInShop, panel.IBPlaneInShop })
@@ -129,6 +136,26 @@ public class GameUIController : MonoBehaviour
                 RoleRunLogic.m_pIns.UseItem(item.CurItemType);
         }
         Debug.Log("The run starts in " + Singleton<GameModeControl>.Instance.CurGameMode);
+    }
+
+    /// <summary>
+    /// The pause button: the run holds still, every third pause shows an interstitial, and the side
+    /// banner shows by chance.
+    /// </summary>
+    public void _invoke_PauseGame()
+    {
+        m_PauseGame = true;
+        Singleton<ADStrategy>.Instance.Invoke_ShowChapingPuaseByTimes();
+        Singleton<ADStrategy>.Instance.Invoke_ShowHengpingAd(HengpingAdPro);
+    }
+
+    /// <summary>
+    /// The pause panel's continue: the run goes on and the side banner goes away.
+    /// </summary>
+    public void _invoke_ResumeGame()
+    {
+        m_PauseGame = false;
+        Singleton<ADStrategy>.Instance.Invoke_DisHengpingAd();
     }
 
     void Awake()

@@ -131,13 +131,27 @@ public class AdTests : IDisposable
     public void InterstitialsShowOnEveryThirdTapAndByChance()
     {
         Boot.Start();
-        ADStrategy ad = Singleton<ADStrategy>.Instance;
-        Assert.Equal(2, deviceCalls("ShowChapingAdv", () => { for (int i = 0; i < 7; i++) ad.Invoke_ShowChapingMainByTimes(); }));
-        Assert.Equal(1, deviceCalls("ShowChapingAdv", () => { for (int i = 0; i < 3; i++) ad.Invoke_ShowChapingPuaseByTimes(); }));
+        GameUIController run = GameUIController.m_pIns;
+        run.ChapingAdPro = 0;
+        run.HengpingAdPro = 100;
+        Assert.Equal(2, deviceCalls("ShowChapingAdv", () =>
+        {
+            for (int i = 0; i < 7; i++)
+            {
+                Boot.Click("UI Root", "BringIn", "ITEMBEGIN_PANEL");
+                Boot.Click("ITEMBEGIN_PANEL", "Invoke_StartGame");
+                Boot.Click("MAIN_PANEL", "Invoke_Return");
+            }
+        }));
+        Assert.Equal(1, deviceCalls("ShowChapingAdv", () => { for (int i = 0; i < 3; i++) Boot.Click("GameUIController", "_invoke_PauseGame"); }));
+        Assert.Equal(1, deviceCalls("ShowHengpingAd", () => Boot.Click("GameUIController", "_invoke_PauseGame")));
+        Assert.Equal(1, deviceCalls("DisHengpingAd", () => Boot.Click("GameUIController", "_invoke_ResumeGame")));
+        run.ChapingAdPro = 30;
         UnityEngine.Random.InitState(9);
-        Assert.Equal(0, deviceCalls("ShowChapingAdv", () => { for (int i = 0; i < 500; i++) ad.Invoke_ShowChaping(0); }));
-        Assert.Equal(500, deviceCalls("ShowHengpingAd", () => { for (int i = 0; i < 500; i++) ad.Invoke_ShowHengpingAd(100); }));
-        Assert.InRange(deviceCalls("ShowChapingAdv", () => { for (int i = 0; i < 200; i++) ad.Invoke_ShowChaping(30); }), 40, 80);
+        Assert.InRange(deviceCalls("ShowChapingAdv", () => { for (int i = 0; i < 200; i++) run._invoke_StartGame(); }), 40, 80);
+        Singleton<TutorialControl>.Instance.IsTutorialEnable = true;
+        run.ChapingAdPro = 100;
+        Assert.Equal(0, deviceCalls("ShowChapingAdv", () => Boot.Click("GameUIController", "_invoke_StartGame")));
     }
 
     [Fact]

@@ -42,10 +42,10 @@ public class ItemShopTests
         Assert.Equal((7, 0, true), (Gems, Stock(ItemType.IPShield), shield.BInCD));
         Boot.Click("MAIN_PANEL", "Invoke_BuyIPShield");
         Assert.Equal(7, Gems);
-        GameUIController.m_pIns.m_PauseGame = true;
+        Boot.Click("GameUIController", "_invoke_PauseGame");
         Player.Run(10f);
         Assert.True(shield.BInCD);
-        GameUIController.m_pIns.m_PauseGame = false;
+        Boot.Click("GameUIController", "_invoke_ResumeGame");
         Player.Run(2f);
         string cd = Player.Render().Single(l => l.StartsWith("UI Root/MAIN_PANEL/IPShieldInShop/cdSpr"));
         Assert.InRange(float.Parse(cd.Substring(cd.LastIndexOf(' ') + 1).TrimEnd(']'), System.Globalization.CultureInfo.InvariantCulture), 0.55f, 0.6f);
