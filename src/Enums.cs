@@ -33,8 +33,8 @@ public enum CollectType
     QuestionDone, SuitBoxUnlockSuccess, ItemUpgrade, QuestionWrong, QuestionTime, SuitIceUnlockSuccess, BoxUnlockOpen, EndlessStart
 }
 
-/// <summary>GEM is 0; the values index the currency icon and label lists.</summary>
-public enum CURRENCY_TYPE { GEM = 0, GOLD = 1 }
+/// <summary>GOLD is 0; the values index the currency icon and label lists.</summary>
+public enum CURRENCY_TYPE { GOLD = 0, GEM = 1 }
 
 public enum DAILY_BOX_STATE { READY, TIMING }
 

@@ -121,8 +121,8 @@ public class GameUIController : MonoBehaviour
     public int ChapingAdPro = 30, HengpingAdPro = 30;
 
     /// <summary>
-    /// A run starts, going: its statistics from zero, and each begin item chosen on the
-    /// item-begin panel used, one of it; an interstitial by chance.
+    /// A run starts, going: its statistics from zero, and each begin item and level-begin item
+    /// chosen on the item-begin panel used, one of it; an interstitial by chance.
     /// </summary>
     public void _invoke_StartGame()
     {
@@ -134,6 +134,15 @@ public class GameUIController : MonoBehaviour
         {
             if (item.IsItemUse)
                 RoleRunLogic.m_pIns.UseItem(item.CurItemType);
+        }
+        foreach (LevelBeginItem slot in new[] { LevelBeginItem.instance_hp, LevelBeginItem.instance_score, LevelBeginItem.instance_coin })
+        {
+            if (slot.UseThisItem && LevelIBItemManager.Instance.GetItem(slot.CurItemType, -1, false))
+            {
+                if (slot.CurItemType == LEVEL_IB_ITEM.EX_HP)
+                    RoleRunLogic.m_pIns.HealHP(1);
+                Debug.Log("Item used: " + slot.CurItemType);
+            }
         }
         Debug.Log("The run starts in " + Singleton<GameModeControl>.Instance.CurGameMode);
     }

@@ -129,6 +129,21 @@ public class ItemShopTests
     }
 
     [Fact]
+    public void ChosenLevelBeginItemsAreUsedAsTheRunStarts()
+    {
+        Boot.Start();
+        foreach (LEVEL_IB_ITEM type in new[] { LEVEL_IB_ITEM.EX_HP, LEVEL_IB_ITEM.EX_SCORE, LEVEL_IB_ITEM.EX_COIN })
+            LevelIBItemManager.Instance.GetItem(type, 2, false);
+        Boot.Click("UI Root", "BringIn", "ITEMBEGIN_PANEL");
+        Boot.Click("LevelBeginItem_EX_HP", "Invoke_ClickThisItem");
+        Boot.Click("LevelBeginItem_EX_SCORE", "Invoke_ClickThisItem");
+        int hp = RoleRunLogic.m_pIns.CurHP;
+        Boot.Click("ITEMBEGIN_PANEL", "Invoke_StartGame");
+        Assert.Equal((1, 1, 2, hp + 1), (LevelIBItemManager.Instance.GetItemSurplusNumber(LEVEL_IB_ITEM.EX_HP), LevelIBItemManager.Instance.GetItemSurplusNumber(LEVEL_IB_ITEM.EX_SCORE),
+            LevelIBItemManager.Instance.GetItemSurplusNumber(LEVEL_IB_ITEM.EX_COIN), RoleRunLogic.m_pIns.CurHP));
+    }
+
+    [Fact]
     public void ItemBeginPanelShowsTheCurrenciesAndStartsTheRunInLevelPKAndQinZiModes()
     {
         Boot.Start();

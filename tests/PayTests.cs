@@ -72,6 +72,15 @@ public class PayTests : IDisposable
     }
 
     [Fact]
+    public void BeginItemBoughtWithGoldIsRecordedWithItsGoldPrice()
+    {
+        Boot.Click("UI Root", "BringIn", "ITEMBEGIN_PANEL");
+        Boot.Click("IBDash", "Invoke_BuyBeginItem");
+        var record = collect.Records.Last(r => r["opc"] == "USE_ITEM");
+        Assert.Equal(("金币", "800", "购买极限冲刺"), (record["use_item"], record["use_num"], record["get_item"]));
+    }
+
+    [Fact]
     public void PaidPurchasesGrantWhatTheMapsSayShowTheirTipAndSendTheIAPRecord()
     {
         int gold = Gold, gem = Gem;
