@@ -426,8 +426,15 @@ public class PayManager : MonoBehaviour
         PopPackageLogic.m_pIns.GetSuperPackage();
     }
 
+    /// <summary>
+    /// The month package is kept from its first day, and today's claim opens.
+    /// </summary>
     public void SuccessBuyMonthPackage()
     {
+        LocalInfoLogic.m_pIns.SetInt("HaveBuyMonthPackage", 1);
+        LocalInfoLogic.m_pIns.SetInt("GetMonthPackageallDay", 1);
+        GamePlayerPrefsData.Instance.SethaveGetTodayMonthPackageValue(0);
+        PopPackageLogic.m_pIns.GetMonthPackage();
     }
 
     public void Invoke_BuyCoin1()
@@ -602,6 +609,7 @@ public class PayManager : MonoBehaviour
                     PopPackageLogic.m_pIns.GetSuperPackage();
                     break;
                 case PayType.Item5:
+                    SuccessBuyMonthPackage();
                     break;
                 case PayType.Item6:
                     callbackPurchaseCurrencySuccess(PayType.Item6);
@@ -744,6 +752,7 @@ public class PayManager : MonoBehaviour
                 PopPackageLogic.m_pIns.GetSuperPackage();
                 break;
             case PayType.Item5:
+                SuccessBuyMonthPackage();
                 break;
             case PayType.Item6:
                 callbackPurchaseCurrencySuccess(PayType.Item6);

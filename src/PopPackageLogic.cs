@@ -250,6 +250,7 @@ public class PopPackageLogic : MonoBehaviour
         GetMonthPackageallDays = LocalInfoLogic.m_pIns.GetInt("GetMonthPackageallDay", 1);
         haveGetTodayMonthPackage = GamePlayerPrefsData.Instance.HaveGetTodayMonthPackage;
         ConfigCurMonthPackage();
+        ShowMonthPackageToday();
     }
 
     public void ShowFreePackage()
@@ -276,11 +277,12 @@ public class PopPackageLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// Today's reward is claimed once: once claimed, the tip opens again only on the next day.
+    /// Today's reward of a bought month package is claimed once: once claimed, the tip opens again
+    /// only on the next day.
     /// </summary>
     public void ShowMonthPackageToday()
     {
-        if (haveGetTodayMonthPackage == 1)
+        if (haveGetTodayMonthPackage == 1 || haveBuyMonthPackage != 1)
             return;
         isShowMonthPackageToday = true;
         monthPackageTodayTipObj.Show(true);
@@ -362,6 +364,18 @@ public class PopPackageLogic : MonoBehaviour
         SoundController.m_pIns.PlaySoundByName("Button", false);
     }
 
+    /// <summary>
+    /// A month package bought: its days count from the first, and today's claim opens.
+    /// </summary>
+    public void GetMonthPackage()
+    {
+        haveBuyMonthPackage = 1;
+        GetMonthPackageallDays = 1;
+        haveGetTodayMonthPackage = 0;
+        ConfigCurMonthPackage();
+        ShowMonthPackageToday();
+    }
+
     public void Invoke_CloseMonthPackageToday()
     {
         // Closing the tip is what grants today's month item (Item5). The claim flag is set to 1
@@ -376,11 +390,11 @@ public class PopPackageLogic : MonoBehaviour
         SoundController.m_pIns.PlaySoundByName("Button", false);
         // The counter was just incremented, so it passes oneMonthDays only after the seventh
         // claim. Starting from the default of 1, the seventh claim takes it to 8, and 8 > 7 clears
-        // the purchase flag and the claim flag and restarts the counter at 1. Only the stored
-        // values are reset here; the fields loaded in Start keep their current values until they
-        // are read again.
+        // the purchase flag and the claim flag and restarts the counter at 1.
         if (GetMonthPackageallDays > oneMonthDays)
         {
+            haveBuyMonthPackage = 0;
+            GetMonthPackageallDays = 1;
             LocalInfoLogic.m_pIns.SetInt("HaveBuyMonthPackage", 0);
             GamePlayerPrefsData.Instance.SethaveGetTodayMonthPackageValue(0);
             LocalInfoLogic.m_pIns.SetInt("GetMonthPackageallDay", 1);
@@ -1492,6 +1506,8 @@ public class PopPackageLogic : MonoBehaviour
     private void onDateChangeGetDailyAwardEventHandler(DateTime _newDate)
     {
         acceptVipAward();
+        haveGetTodayMonthPackage = 0;
+        ShowMonthPackageToday();
     }
     /// <summary>
     /// Level 0 gets nothing. At level 1 the Panada fourth suit is unlocked once, guarded by

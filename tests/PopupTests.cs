@@ -73,22 +73,37 @@ public class PopupTests : IDisposable
     }
 
     [Fact]
-    public void MonthPackageGrantsTheDayOnceADayCountsAndRestartsAfterTheSeventh()
+    public void MonthPackageIsKeptWhenPaidAndItsBuyerClaimsADayAtATimeForSevenDays()
     {
         Hosts();
         Boot.Start();
-        int gold = Cur(CURRENCY_TYPE.GOLD);
+        int gold = Cur(CURRENCY_TYPE.GOLD), gem = Cur(CURRENCY_TYPE.GEM);
+        Boot.Click("PopPackageLogic", "Invoke_BuyMonthPackageBtn");
+        Player.Frame();
+        Boot.Click("PopPackageLogic", "ShowMonthPackageToday");
+        Assert.DoesNotContain("MonthPackageTodayTip", Screen());
+        PaidClick("PopPackageLogic", "Invoke_BuyMonthPackageBtn");
         for (int day = 1; day <= 8; day++)
         {
-            game.ClockOffset = TimeSpan.FromDays(day - 1);
-            Boot.Restart();
-            Boot.Click("PopPackageLogic", "ShowMonthPackageToday");
-            Assert.Contains("MonthPackageTodayTip(Clone)/ContentLabel: 第" + ((day - 1) % 7 + 1) + "天", Screen());
+            if (day > 1)
+            {
+                game.ClockOffset = TimeSpan.FromDays(day - 1);
+                Boot.Restart();
+            }
+            Assert.Equal(day <= 7, Screen().Contains("MonthPackageTodayTip(Clone)/ContentLabel: 第" + day + "天"));
+            if (day > 7) break;
             Boot.Click("MonthPackageTodayTip(Clone)", "Invoke_Close");
             Boot.Click("PopPackageLogic", "ShowMonthPackageToday");
             Assert.DoesNotContain("MonthPackageTodayTip", Screen());
+            if (day == 1)
+            {
+                Assert.Equal((gold + 30000, gem + 100), (Cur(CURRENCY_TYPE.GOLD), Cur(CURRENCY_TYPE.GEM)));
+                PaidClick("PopPackageLogic", "Invoke_BuyMonthPackageBtn");
+                Assert.Equal(gem + 100, Cur(CURRENCY_TYPE.GEM));
+                Assert.DoesNotContain("MonthPackageTodayTip", Screen());
+            }
         }
-        Assert.Equal(gold + 8 * 30000, Cur(CURRENCY_TYPE.GOLD));
+        Assert.Equal(gold + 7 * 30000, Cur(CURRENCY_TYPE.GOLD));
     }
 
     [Fact]
