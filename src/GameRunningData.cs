@@ -171,7 +171,8 @@ public class GameRunningData
     }
 
     /// <summary>
-    /// The hero becomes owned and is the one the player runs with.
+    /// The hero becomes owned and is the one the player runs with: his model, in his saved suit,
+    /// is the running one.
     /// </summary>
     public void ActiveHero(int _heroType)
     {
@@ -181,6 +182,10 @@ public class GameRunningData
             info.ChangeState(HERO_STATE.ACTIVE);
         }
         CurHeroType = _heroType;
+        ModelLogic model = RoleRunLogic.m_pIns.ModelLogicObj;
+        model.InitRoleModel(_heroType.ToString());
+        model.CurrentModel.GetComponent<HeroSuitManager>().ChangeSuit(Singleton<SuitManager>.Instance.GetHeroSuitInfo(_heroType).DressedSuit);
+        model.SetHeroRender();
     }
 
     public void UnlockAllHero()

@@ -66,11 +66,24 @@ public class SuitCharacterPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Buys the suit of the pop-up when the currency is enough, unlocking and wearing it; else
-    /// offers the currency, and the purchase waits for it (BuySuitIAP).
+    /// The pop-up's close button.
+    /// </summary>
+    public void Invoke_CloseBuySuitPop()
+    {
+        BuySuitPop.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// The pop-up's buy button, there only while the pop-up is shown: buys the suit when the
+    /// currency is enough, unlocking and wearing it, and closes the pop-up; else offers the
+    /// currency, and the purchase waits for it (BuySuitIAP).
     /// </summary>
     public void Invoke_BuyNewSuitBtn()
     {
+        if (!BuySuitPop.gameObject.activeSelf)
+        {
+            return;
+        }
         CurrencyTypeValuePair price = suitPrice;
         if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnough(price))
         {

@@ -102,10 +102,11 @@ public class SuitPreviewLogic : MonoBehaviour
 		CLOTH_INDEX_TYPE equipType = (CLOTH_INDEX_TYPE)((int)CLOTH_INDEX_TYPE.FIRST << (ExMethod.GetSuitIndex(_index) - 1));
 		Singleton<SuitManager>.Instance.GetHeroSuitInfo(_hero).DressOneSuit(_index);
 		CharacterManager.m_pIns.ChangeThisSuit(_hero, equipType);
-		// The running model changes only for an unlocked suit on an owned hero. Otherwise the suit
-		// is only previewed.
+		// The running model changes only for an unlocked suit on an owned hero that is the running
+		// one. Otherwise the suit is only previewed.
 		if(Singleton<SuitManager>.Instance.SuitIsUnlock(_hero,_index) 
-			&& GameRunningData.m_pIns.LoadedHeroInfoMap[_hero].RoleRunningInfoObj.HeroState != RoleState.NotOwn)
+			&& GameRunningData.m_pIns.LoadedHeroInfoMap[_hero].RoleRunningInfoObj.HeroState != RoleState.NotOwn
+			&& _hero == GameRunningData.m_pIns.CurHeroType)
 		{
 			RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel.GetComponent<HeroSuitManager>().ChangeSuit(_index);
 			RoleRunLogic.m_pIns.ModelLogicObj.SetHeroRender(); //刷新角色渲染队列
@@ -234,6 +235,7 @@ public class SuitPreviewLogic : MonoBehaviour
 			GameRunningData.m_pIns.AcceptReward(ChipType.IronFaceManCloth_SS);	// 铁家，领取
 			AdvUnlockObj.SetActive(false);
 		}
+		UpdateSuitButton();
 	}
 
 

@@ -61,6 +61,28 @@ public class SuitPreviewTests : IDisposable
     }
 
     [Fact]
+    public void ABoughtHeroRunsAndHisSuitsBuyPopUpSellsOnceAndDressesHimAlone()
+    {
+        Boot.Start();
+        GameRunningData.m_pIns.UpdateGold(59000);
+        GameRunningData.m_pIns.UpdateGem(290);
+        Preview(2, 4);
+        Boot.Click("SuitCharacterPanel", "Invoke_BuyNewRoleEnough");
+        GameObject father = RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel;
+        Assert.Equal("2(Clone)", father.name);
+        GoToGet();
+        Boot.Click("SuitCharacterPanel", "Invoke_BuyNewSuitBtn");
+        Assert.True(!Shows("BuySuitPop") && Tex(father) == "BHFather_Suit4");
+        GoToGet();
+        Boot.Click("SuitCharacterPanel", "Invoke_CloseBuySuitPop");
+        Boot.Click("SuitCharacterPanel", "Invoke_BuyNewSuitBtn");
+        Assert.False(Shows("BuySuitPop"));
+        Assert.Equal(150, GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GEM].CurrencyValue);
+        Boot.Click("SuitCharacterPanel", "SwitchRole", 1);
+        Assert.Equal("BHFather_Suit4", Tex(father));
+    }
+
+    [Fact]
     public void VideoUnlockCountsWatchedVideosAndUnlocksAtTheMaximum()
     {
         Boot.Start();
@@ -77,7 +99,7 @@ public class SuitPreviewTests : IDisposable
         Assert.NotNull(GameObject.Find("AdvUnlockAchieveBtn"));
         Boot.Click("SuitPreviewLogic", "Invoke_AdvUnlockAchieve");
         Assert.True(Singleton<SuitManager>.Instance.SuitIsUnlock(2, CLOTH_INDEX_TYPE.FOURTH));
-        Assert.False(Shows("AdvTimesAndMax"));
+        Assert.False(Shows("AdvTimesAndMax") || Shows("SuitButton4/LockSpr"));
         // With video ads off the suit shows how it is got instead.
         AndroidDevice.VideoRevive = false;
         Preview(3, 4);
