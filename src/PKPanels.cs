@@ -130,25 +130,33 @@ public class PKLotteryPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Spins the wheel of the ticket shown: a ticket and one of today's spins go, and the spin is
-    /// recorded; without a ticket, or with today's spins used, the panel says so.
+    /// Spins the wheel of the ticket shown: the server draws the prize, which is granted and shown,
+    /// then a ticket and one of today's spins go, and the spin is recorded; without a ticket, or
+    /// with today's spins used, the panel says so. A failed request spends nothing.
     /// </summary>
     public void Invoke_Lottery()
     {
         int answer = Singleton<PKLotteryManager>.Instance.CanPKLotteryOnce(curType);
-        if (answer == 1)
+        if (answer != 1)
         {
-            Singleton<PKLotteryManager>.Instance.PKLotteryOnce(curType);
-            Singleton<CollectManager>.Instance.CollectInfo(curType);
-            PlayLotterySound();
+            StateLab.SetText(answer == -1 ? "没有奖券" : "今日次数已用完");
+            return;
         }
-        StateLab.SetText(answer == 1 ? string.Empty : answer == -1 ? "没有奖券" : "今日次数已用完");
-        switchLottery(curType);
+        TICKET_TYPE type = curType;
+        Singleton<ServerLogic>.Instance.PKSlot(type, (_reply) =>
+        {
+            PopPackageLogic.m_pIns.AcceptAndPopGiftAward(LitJson.JsonMapper.ToObject(_reply.Split('|')[1])["award"].ToString());
+            Singleton<PKLotteryManager>.Instance.PKLotteryOnce(type);
+            Singleton<CollectManager>.Instance.CollectInfo(type);
+            PlayLotterySound();
+            switchLottery(curType);
+        }, (_err) => PopPackageLogic.m_pIns.ShowRequestFail("网络请求失败，请稍后重试！"));
     }
 
     private void switchLottery(TICKET_TYPE _type)
     {
         curType = _type;
+        StateLab.SetText(string.Empty);
         TicketTypeLab.SetText(_type);
         TicketNumLab.SetText(Singleton<PKLotteryManager>.Instance.GetPKLotteryNumber(_type));
         RemainLab.SetText(Singleton<PKLotteryManager>.Instance.GetPKLotteryRemainNumber(_type));

@@ -976,6 +976,15 @@ public class PopPackageLogic : MonoBehaviour
     }
 
     /// <summary>
+    /// Grants an award of "type:count;" and shows it in the award tip.
+    /// </summary>
+    public void AcceptAndPopGiftAward(string _msg)
+    {
+        SetAndPopGiftAwardTip(PKLogic.m_pIns.CorrectAward(getAwardMap(_msg)), false);
+        AnalyseGift(_msg);
+    }
+
+    /// <summary>
     /// The expected format is "type:count;type:count;", the type by number or name. Empty segments,
     /// such as the one after a trailing ';', are skipped. Segments without exactly one ':' are
     /// ignored. An unknown type or a non-numeric count throws. A type listed twice makes

@@ -47,6 +47,14 @@ public partial class ServerLogic : Singleton<ServerLogic>
     }
 
     /// <summary>
+    /// A spin of the ticket type's wheel: the server draws its prize (award, "type:count;").
+    /// </summary>
+    public void PKSlot(TICKET_TYPE _type, Action<string> _success, Action<string> _fail)
+    {
+        send(PKPath, OPC.PK_SLOT, UserAccount.Instance.UID, new Dictionary<string, string> { { "ticket_type", _type.ToString() } }, _success, _fail);
+    }
+
+    /// <summary>
     /// The activity list (activity_list) and the lantern activity's page (lantern_url).
     /// </summary>
     public void GetActivityCenterInfo(Action<string> _success, Action<string> _fail)

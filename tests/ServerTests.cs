@@ -72,12 +72,43 @@ public class ServerTests : IDisposable
         Boot.Click("PKLOTTERY_PANEL", "Invoke_Lottery");
         Assert.Equal(-1, pk.CanPKLotteryOnce(TICKET_TYPE.Ag));
         Assert.Contains(Player.Render(), l => l.EndsWith("StateLab: 没有奖券"));
+        Boot.Click("PKLOTTERY_PANEL", "Invoke_SwitchCuLottery");
+        Assert.DoesNotContain(Player.Render(), l => l.EndsWith("StateLab: 没有奖券"));
         pk.GetAndSave("Ag", 2);
         Boot.Restart();
         pk = Singleton<PKLotteryManager>.Instance;
         Assert.Equal(2, pk.GetPKLotteryNumber(TICKET_TYPE.Ag));
         Assert.Equal(1, pk.CanPKLotteryOnce(TICKET_TYPE.Ag));
         Assert.Equal(-2, pk.CanPKLotteryOnce(TICKET_TYPE.Au));
+    }
+
+    static int Worth()
+    {
+        var held = GameRunningData.m_pIns.CurrencyInfoMap;
+        return held[CURRENCY_TYPE.GOLD].CurrencyValue + held[CURRENCY_TYPE.GEM].CurrencyValue + ItemClassManager.m_pIns.GetItemSurplusNumber(GameLogicNew.ItemLogic.ItemType.IPDash)
+            + (Singleton<SuitManager>.Instance.SuitIsUnlock(1, CLOTH_INDEX_TYPE.FOURTH) ? 1 : 0);
+    }
+
+    [Fact]
+    public void PKSpinGrantsAndShowsWhatTheServerDrewAndSpendsNothingWhenTheRequestFails()
+    {
+        Boot.Start();
+        PKLotteryManager pk = Singleton<PKLotteryManager>.Instance;
+        pk.GetAndSave(TICKET_TYPE.Cu);
+        Boot.Click("UI Root", "BringIn", "PKLOTTERY_PANEL");
+        int left = pk.GetPKLotteryRemainNumber(TICKET_TYPE.Cu), worth = Worth();
+        Boot.Click("PKLOTTERY_PANEL", "Invoke_Lottery");
+        Assert.Equal((2, left, worth), (pk.GetPKLotteryNumber(TICKET_TYPE.Cu), pk.GetPKLotteryRemainNumber(TICKET_TYPE.Cu), Worth()));
+        Assert.Contains(Player.Render(), l => l.EndsWith("ContentLabel: 网络请求失败，请稍后重试！"));
+        Hosts();
+        for (int spin = 1; spin <= 2; spin++)
+        {
+            worth = Worth();
+            Boot.Click("PKLOTTERY_PANEL", "Invoke_Lottery");
+            Assert.True(Worth() > worth);
+            Assert.Equal((2 - spin, left - spin), (pk.GetPKLotteryNumber(TICKET_TYPE.Cu), pk.GetPKLotteryRemainNumber(TICKET_TYPE.Cu)));
+            Assert.Contains(Player.Render(), l => l.EndsWith("TitleLabel: 恭喜获得"));
+        }
     }
 
     [Fact]

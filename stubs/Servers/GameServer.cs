@@ -1,6 +1,7 @@
-// Stand-in for the game server: answers the game's account, mail, PK, rank, activity-centre,
-// entity and server-time requests in the "opcode|json" shape the game's callers parse, built from
-// the request's opcode and values. Devices and players are kept in memory while it runs.
+// Stand-in for the game server: answers the game's account, mail, PK wheel and spin, rank,
+// activity-centre, entity and server-time requests in the "opcode|json" shape the game's callers
+// parse, built from the request's opcode and values. Devices and players are kept in memory while
+// it runs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +17,13 @@ namespace Servers
         readonly Dictionary<string, string> names = new Dictionary<string, string>();
         readonly Dictionary<string, List<string>> mails = new Dictionary<string, List<string>>();
         static readonly (int id, string name, int lantern)[] entities = { (1, "Panda doll", 200), (2, "Lantern lamp", 600) };
+        // Each ticket wheel's prizes, in the game's award form: coins, gems, an item and the cloth it gives.
+        static readonly Dictionary<string, string[]> wheelPrizes = new Dictionary<string, string[]>
+        {
+            { "Cu", new[] { "Coin:500;", "Gem:5;", "IPDash:1;", "SonCloth_S:1;" } },
+            { "Ag", new[] { "Coin:2000;", "Gem:10;", "IPShield:1;", "BHFatherCloth_B:1;" } },
+            { "Au", new[] { "Coin:5000;", "Gem:30;", "IPHealHP:1;", "IronFaceManCloth_A:1;" } }
+        };
         int lastUid = 10000;
 
         /// <summary>Added to this machine's clock to give the server's time.</summary>
@@ -53,6 +61,10 @@ namespace Servers
                         break;
                     case 200: // GET_MAIL: a welcome mail for a known player, then the things sent to them
                         reply = new { mail_list = names.ContainsKey(uid) ? new[] { "Welcome, " + names[uid] }.Concat(mails.GetValueOrDefault(uid) ?? new List<string>()).Select((t, i) => (object)new { id = i + 1, title = t }).ToArray() : new object[0] };
+                        break;
+                    case 300: // PK_SLOT: a prize of the ticket type's wheel, drawn at random
+                        string[] prizes = wheelPrizes[data["ticket_type"]];
+                        reply = new { award = prizes[Random.Shared.Next(prizes.Length)] };
                         break;
                     case 301: // GET_PKINFO: the three ticket wheels and the PK season
                         reply = new { pk_award = new[] { Wheel("Cu", 3), Wheel("Ag", 2), Wheel("Au", 1) }, pk_season = Season(1) };
