@@ -183,7 +183,8 @@ public class InitPanelLogic : MonoBehaviour
 
     /// <summary>
     /// The slot machine (three reels, a reward row per item, the result and count labels) and the
-    /// parent–child reward wheel, registered with the UI root over the run's main panel.
+    /// parent–child reward wheel, registered with the UI root over the run's main panel (the slot
+    /// machine not before a run ends: waking it starts its spins).
     /// </summary>
     private void buildLottery()
     {
@@ -225,7 +226,6 @@ public class InitPanelLogic : MonoBehaviour
             wheel.rewardListLab[i] = newChild(wheel.RewardListTween.transform, "Reward" + i, true).AddComponent<UILabel>();
         }
         UILogic.m_pIns.RegistPanel(PANEL_NAME.MAIN_PANEL);
-        UILogic.m_pIns.RegistPanel(PANEL_NAME.LOTTERY_PANEL);
         UILogic.m_pIns.RegistPanel(PANEL_NAME.QINZI_PANEL);
     }
 

@@ -145,11 +145,12 @@ public class LotteryView : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs on every enable, so per-visit flags and audio are reset here; the first spin starts 2 s
-	/// later.
+	/// Runs on every enable, so per-visit flags and audio are reset here, and the calls an earlier
+	/// visit left pending are dropped; the first spin starts 2 s later.
 	/// </summary>
 	public void Init()
 	{
+		base.CancelInvoke();
 		UILogic.m_pIns.HideItemProgress();
 		this.AutoFlag = false;
 		this.showHand = true;

@@ -175,10 +175,13 @@ public class MainPanelLogic : MonoBehaviour
         ProgressManager.m_pIns.AttachChild(ItemType.IPShield);
     }
 
+    /// <summary>
+    /// The run ends in the slot lottery, over this panel; it goes back (Return) when the spins are done.
+    /// </summary>
     public void Invoke_ResurrectNoReturn()
     {
         ResurrectTip.gameObject.SetActive(false);
         VipReliveBtn.gameObject.SetActive(false);
-        Return();
+        UILogic.m_pIns.RegistPanel(PANEL_NAME.LOTTERY_PANEL);
     }
 }

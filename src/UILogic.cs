@@ -61,12 +61,14 @@ public class UILogic : MonoBehaviour
     }
 
     /// <summary>
-    /// Finds or makes the panel and wakes it, so its logic is there to be called.
+    /// Finds or makes the panel and wakes it, so its logic is there to be called; a panel woken
+    /// again comes back over the one on screen (the slot machine at a run's end).
     /// </summary>
     public void RegistPanel(PANEL_NAME _name)
     {
         if (panelMap.ContainsKey(_name))
         {
+            panelMap[_name].SetActive(true);
             return;
         }
         Transform panelTrans = transform.Find(_name.ToString());
@@ -82,13 +84,12 @@ public class UILogic : MonoBehaviour
     /// </summary>
     public void BringIn(PANEL_NAME _name)
     {
-        RegistPanel(_name);
         if (CurPanelName != _name && panelMap.ContainsKey(CurPanelName))
         {
             panelMap[CurPanelName].SetActive(false);
         }
         CurPanelName = _name;
-        panelMap[_name].SetActive(true);
+        RegistPanel(_name);
     }
 
     /// <summary>

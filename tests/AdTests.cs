@@ -100,10 +100,10 @@ public class AdTests : IDisposable
         Boot.Click("PGIAPManager", "SMSInVideoAdvResult", "StartVideoAdv");
         Assert.Equal(0, ItemClassManager.m_pIns.GetItemSurplusNumber(ItemType.IBPlane));
         Assert.Equal(PANEL_NAME.MAIN_PANEL, UILogic.m_pIns.CurPanelName);
-        // Id 9 leaves the run as soon as its video starts.
+        // Id 9 leaves the run, for the lottery, as soon as its video starts.
         Boot.Click("PGIAPManager", "DistributeIncentiveVideoAdv", 9);
         Boot.Click("PGIAPManager", "SMSInVideoAdvResult", "StartVideoAdv");
-        Assert.Equal(PANEL_NAME.ITEMBEGIN_PANEL, UILogic.m_pIns.CurPanelName);
+        Assert.NotNull(GameObject.Find("LOTTERY_PANEL"));
         Assert.Equal(0, PGIAPManager.sharedInstance.AllVideoAdvSuccessTime);
         Assert.Empty(Player.Exceptions);
     }

@@ -6,42 +6,44 @@ public class LotteryTests
 {
     static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
 
+    static void LeaveARun()
+    {
+        Boot.Click("UI Root", "BringIn", "ITEMBEGIN_PANEL");
+        Boot.Click("ITEMBEGIN_PANEL", "Invoke_StartGame");
+        Boot.Click("MAIN_PANEL", "Invoke_Return");
+        Assert.Equal(PANEL_NAME.MAIN_PANEL, UILogic.m_pIns.CurPanelName);
+        Assert.NotNull(GameObject.Find("LOTTERY_PANEL"));
+    }
+
     [Fact]
-    public void SpinStopsOnTheDrawnItemAndPaysItThenRefusesWithNoSpinsLeft()
+    public void ALeftRunEndsInTheLotteryWhichSpendsEachSpinOnTheDrawnItemPaysItThenGoesBack()
     {
         Boot.Start();
-        Boot.Click("UI Root", "BringIn", "LOTTERY_PANEL");
+        Player.Run(3f);
+        Assert.Equal(3, LotteryManager.m_pIns.LRunningData.LotteryCount);
+        LeaveARun();
         LotteryView view = LotteryView.m_pIns;
-        Random.InitState(0); // draws 72: Gold
-        Boot.Click("LotteryView", "Invoke_Start_Lottery_Anim");
-        Assert.Equal(SLOT_STATE.FAST, view.m_SlotArray[0].m_State);
-        Assert.Equal("X2", view.LotteryCountLeft.text);
+        Player.Run(2.1f);
+        Assert.Equal((SLOT_STATE.FAST, "X2"), (view.m_SlotArray[0].m_State, view.LotteryCountLeft.text));
+        Random.InitState(0); // draws 72, 81, 76: Gold each
         Boot.Click("LotteryView", "Invoke_End_Lottery_Anim");
-        Assert.Equal(SLOT_STATE.SLOW, view.m_SlotArray[0].m_State);
         Player.Run(0.6f);
         float goldY = LotteryViewData.ITEM_POS_RATE[(int)LotteryItemType.Gold - 1] * LotteryViewData.HEIGHT_ONE + LotteryViewData.OFFSET;
         Assert.All(view.m_SlotArray, reel => Assert.Equal((SLOT_STATE.STAY, goldY), (reel.m_State, reel.transform.localPosition.y)));
         Assert.Equal("恭喜获得50金币！", view.LotteryResultDesc.text);
-        Assert.Equal(1050, GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue);
-        Assert.Equal(2, LotteryManager.m_pIns.LRunningData.LotteryCount);
-
-        Boot.Restart();
-        Boot.Click("UI Root", "BringIn", "LOTTERY_PANEL");
-        Assert.True(LotteryManager.m_pIns.LRunningData.Use(2));
-        Assert.False(LotteryManager.m_pIns.LRunningData.Use(1));
-        Boot.Click("LotteryView", "Invoke_Start_Lottery_Anim");
-        Assert.Equal(SLOT_STATE.STAY, LotteryView.m_pIns.m_SlotArray[0].m_State);
-        Assert.Equal("乐跑结束", LotteryView.m_pIns.LotteryResultDesc.text);
-        Player.Run(2.1f);
+        var texts = Enumerable.Range(0, 40).Select(i => { Player.Run(0.5f); return view.LotteryResultDesc.text; }).ToList();
+        Assert.Contains("乐跑结束", texts);
+        Assert.Equal(1150, GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue);
+        Assert.Equal((0, PANEL_NAME.ITEMBEGIN_PANEL), (LotteryManager.m_pIns.LRunningData.LotteryCount, UILogic.m_pIns.CurPanelName));
         Assert.Null(GameObject.Find("LOTTERY_PANEL"));
         Assert.Empty(Player.Exceptions);
     }
 
     [Fact]
-    public void SettleAllSpendsEverySpinShowsTheCountsAndClosing()
+    public void SettleAllShowsTheCountsAndClosesBackAndAReviveGoesOnWithTheRun()
     {
         Boot.Start();
-        Boot.Click("UI Root", "BringIn", "LOTTERY_PANEL");
+        LeaveARun();
         Random.InitState(2); // draws 77 Gold, 40 CoinAdd, 16 None
         Boot.Click("LotteryView", "Invoke_SlotAll");
         Assert.Equal(0, LotteryManager.m_pIns.LRunningData.LotteryCount);
@@ -54,7 +56,17 @@ public class LotteryTests
         Assert.NotNull(GameObject.Find("LotteryView/confirmBtn"));
         Boot.Click("LotteryView", "Invoke_CloseLotteryAllPanel");
         Assert.Null(GameObject.Find("LOTTERY_PANEL"));
-        Assert.False(GameObject.Find("UI Root").transform.Find("LOTTERY_PANEL").Find("LotteryView").Find("ExistRewardDialog").gameObject.activeSelf);
+        Assert.Equal(PANEL_NAME.ITEMBEGIN_PANEL, UILogic.m_pIns.CurPanelName);
+
+        LotteryManager.m_pIns.LRunningData.LotteryCount = 3;
+        LeaveARun();
+        Player.Run(2.1f);
+        Random.InitState(13); // draws 51: Revive
+        Boot.Click("LotteryView", "Invoke_End_Lottery_Anim");
+        Player.Run(5f);
+        Assert.Null(GameObject.Find("LOTTERY_PANEL"));
+        Assert.NotNull(GameObject.Find("MAIN_PANEL"));
+        Assert.Equal((2, PANEL_NAME.MAIN_PANEL), (LotteryManager.m_pIns.LRunningData.LotteryCount, UILogic.m_pIns.CurPanelName));
         Assert.Empty(Player.Exceptions);
     }
 

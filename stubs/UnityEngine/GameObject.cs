@@ -193,7 +193,8 @@ namespace UnityEngine
         /// <summary>Calls the named method of this script once the delay has passed.</summary>
         public void Invoke(string methodName, float time) { Player.AddInvoke(this, methodName, time); }
 
-        public void CancelInvoke(string methodName) { Player.CancelInvoke(this, methodName); }
+        /// <summary>Drops the named call of this script still pending, or with no name all of them.</summary>
+        public void CancelInvoke(string methodName = null) { Player.CancelInvoke(this, methodName); }
 
         /// <summary>Runs the routine up to its first yield now, then on from the frame loop.</summary>
         public Coroutine StartCoroutine(System.Collections.IEnumerator routine) { return Player.StartCoroutine(this, routine); }
