@@ -956,6 +956,18 @@ public class PopPackageLogic : MonoBehaviour
         // The input is cleared each time the panel opens, so an earlier code is not shown again.
         redeemGiftTipObj.CDK.value = string.Empty;
     }
+    /// <summary>
+    /// The redeem tip's confirm: the code typed goes to the server, one request at a time.
+    /// </summary>
+    public void Invoke_RedeemGift()
+    {
+        if (bInGiftRedeem)
+            return;
+        bInGiftRedeem = true;
+        cdKey = redeemGiftTipObj.CDK.value;
+        SoundController.m_pIns.PlaySoundByName("Button", false);
+        Singleton<ServerLogic>.Instance.RedeemGift(cdKey, OnRedeemGiftSuccess, OnRedeemGiftFailed);
+    }
     public void Invoke_CloseRedeemPanel()
     {
         redeemGiftTipObj.Show(false);

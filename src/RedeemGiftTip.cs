@@ -1,5 +1,5 @@
 /// <summary>
-/// The input for a gift code (CDK).
+/// The input for a gift code (CDK), with its confirm and close buttons.
 /// </summary>
 public class RedeemGiftTip : TipBase
 {
@@ -8,6 +8,11 @@ public class RedeemGiftTip : TipBase
     protected override string Text
     {
         get { return "请输入兑换码"; }
+    }
+
+    public void Invoke_Confirm()
+    {
+        Pop.Invoke_RedeemGift();
     }
 
     public override void Invoke_Close()

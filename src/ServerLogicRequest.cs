@@ -62,6 +62,20 @@ public partial class ServerLogic : Singleton<ServerLogic>
         send(ActivityPath, OPC.GET_ACTIVITYCONFIG, UserAccount.Instance.UID, null, _success, _fail);
     }
 
+    /// <summary>
+    /// Redeems a gift code: its award ("type:count;") goes to the success callback; the server's
+    /// refusal ("Error...") or the request's error to the failure one.
+    /// </summary>
+    public void RedeemGift(string _code, Action<string> _success, Action<string> _fail)
+    {
+        send(ActivityPath, OPC.REDEEM_GIFT, UserAccount.Instance.UID, new Dictionary<string, string> { { "code", _code } }, (_reply) =>
+        {
+            JsonData jd = JsonMapper.ToObject(_reply.Split('|')[1]);
+            if (jd.ContainsKey("error")) _fail(jd["error"].ToString());
+            else _success(jd["award"].ToString());
+        }, _fail);
+    }
+
     public void GetEntityInfo(Action<string> _success, Action<string> _fail)
     {
         send(EntityCollectPath, OPC.ENTITY_LST, UserAccount.Instance.UID, null, _success, _fail);

@@ -191,19 +191,33 @@ public class PopupTests : IDisposable
     }
 
     [Fact]
-    public void RedeemTipsOpenCloseAndTellARefusedCodeFromANetFailure()
+    public void RedeemCodeTypedInTheTipIsGrantedOnceAndARefusedCodeOrANetFailureSaySo()
     {
+        Hosts();
         Boot.Start();
-        Boot.Click("PopPackageLogic", "Invoke_OpenRedeemPanel");
-        Assert.Contains("RedeemGiftTip(Clone)/ContentLabel: 请输入兑换码", Screen());
-        Boot.Click("RedeemGiftTip(Clone)", "Invoke_Close");
-        Boot.Click("PopPackageLogic", "OnRedeemGiftFailed", "Error: used");
-        Assert.Contains("RedeemGiftFailedTip(Clone)/ContentLabel", Screen());
-        Boot.Click("RedeemGiftFailedTip(Clone)", "Invoke_Close");
-        Boot.Click("PopPackageLogic", "OnRedeemGiftFailed", "timeout");
+        void Redeem(string _code)
+        {
+            Boot.Click("PopPackageLogic", "Invoke_OpenRedeemPanel");
+            Boot.Click("CDK", "Insert", _code);
+            Boot.Click("RedeemGiftTip(Clone)", "Invoke_Confirm");
+        }
+        int gold = Cur(CURRENCY_TYPE.GOLD), gems = Cur(CURRENCY_TYPE.GEM);
+        Redeem("RUNNER2026");
+        Assert.Contains("RedeemGiftSuccessTip(Clone)/AwardLabel: Coin x1000  Gem x20", Screen());
+        Assert.Equal((gold + 1000, gems + 20), (Cur(CURRENCY_TYPE.GOLD), Cur(CURRENCY_TYPE.GEM)));
+        Boot.Click("RedeemGiftSuccessTip(Clone)", "Invoke_Close");
+        foreach (string code in new[] { "RUNNER2026", "NOPE" })
+        {
+            Redeem(code);
+            Assert.Contains("RedeemGiftFailedTip(Clone)/ContentLabel", Screen());
+            Boot.Click("RedeemGiftFailedTip(Clone)", "Invoke_Close");
+        }
+        Environment.SetEnvironmentVariable("GAME_HOSTS", null);
+        Redeem("LANTERN");
         Assert.Contains("RedeemGiftNetFailedTip(Clone)/ContentLabel", Screen());
         Boot.Click("RedeemGiftNetFailedTip(Clone)", "Invoke_Close");
         Assert.DoesNotContain("Redeem", Screen());
+        Assert.Equal(gold + 1000, Cur(CURRENCY_TYPE.GOLD));
     }
 
     [Fact]

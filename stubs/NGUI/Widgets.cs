@@ -93,6 +93,9 @@ public class UIScrollView : MonoBehaviour
 public class UIInput : MonoBehaviour
 {
     public string value = "";
+
+    /// <summary>Text typed in, as from a keyboard.</summary>
+    public void Insert(string text) { value += text; }
 }
 
 public class EventDelegate

@@ -1,7 +1,7 @@
 // Stand-in for the game server: answers the game's account, mail, PK wheel and spin, rank,
-// activity-centre, entity and server-time requests in the "opcode|json" shape the game's callers
-// parse, built from the request's opcode and values. Devices and players are kept in memory while
-// it runs.
+// activity-centre, gift code, entity and server-time requests in the "opcode|json" shape the
+// game's callers parse, built from the request's opcode and values. Devices, players and the codes
+// they redeemed are kept in memory while it runs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,6 +24,9 @@ namespace Servers
             { "Ag", new[] { "Coin:2000;", "Gem:10;", "IPShield:1;", "BHFatherCloth_B:1;" } },
             { "Au", new[] { "Coin:5000;", "Gem:30;", "IPHealHP:1;", "IronFaceManCloth_A:1;" } }
         };
+        // The gift codes with their awards, each given once per player.
+        static readonly Dictionary<string, string> giftCodes = new Dictionary<string, string> { { "RUNNER2026", "Coin:1000;Gem:20;" }, { "LANTERN", "Lantern:100;" } };
+        readonly HashSet<string> redeemed = new HashSet<string>();
         int lastUid = 10000;
 
         /// <summary>Added to this machine's clock to give the server's time.</summary>
@@ -73,6 +76,12 @@ namespace Servers
                     case 602: reply = Season(3); break; // GET_FUNNY_RANKINFO
                     case 500: // GET_ACTIVITYCONFIG
                         reply = new { activity_list = new[] { Season(4) }, lantern_url = "http://game-api.example/lantern.html" };
+                        break;
+                    case 501: // REDEEM_GIFT: a known code's award, once per player
+                        string code = data["code"];
+                        if (!giftCodes.ContainsKey(code)) reply = new { error = "Error: unknown code " + code };
+                        else if (!redeemed.Add(uid + " " + code)) reply = new { error = "Error: code already used" };
+                        else reply = new { award = giftCodes[code] };
                         break;
                     case 700: // ENTITY_LST: the entity exchange's switch, week and things
                         reply = new { enable = true, season = Season(5), entity_list = entities.Select(e => new { e.id, e.name, e.lantern }) };
