@@ -299,8 +299,9 @@ public class InitPanelLogic : MonoBehaviour
     /// <summary>
     /// The pay, pop-up and suit-preview cycle: the pay manager and PGIAPManager with its pay
     /// channel, the pop-ups' PopPackageLogic, the character panel's suit preview, preview models and
-    /// stage, the hero unlock window, the run's UI controller and guide, the limited-time view, the
-    /// PK rival, the level-begin items, and the panels the cycle reaches, each registered.
+    /// stage, the hero unlock window, the run's UI controller with its pause panel and guide, the
+    /// limited-time view, the PK rival, the level-begin items, and the panels the cycle reaches, each
+    /// registered.
     /// </summary>
     private void buildPayCycle()
     {
@@ -361,6 +362,7 @@ public class InitPanelLogic : MonoBehaviour
         built.Add(newChild(uiRoot, PANEL_NAME.RANKDETAIL_PANEL.ToString(), true).AddComponent<RankDetailPanel>());
         built.Add(newChild(uiRoot, PANEL_NAME.FUNNYRANKDETAIL_PANEL.ToString(), true).AddComponent<FunnyRankDetailPanel>());
         built.Add(newChild(uiRoot, PANEL_NAME.LEVELINFO_PANEL.ToString(), true).transform);
+        built.Add(newChild(uiRoot, PANEL_NAME.PAUSE_PANEL.ToString(), true).AddComponent<UISprite>().gameObject.AddComponent<PausePanelLogic>());
         Transform itemBegin = newChild(uiRoot, PANEL_NAME.ITEMBEGIN_PANEL.ToString(), true).transform;
         foreach (LEVEL_IB_ITEM type in Enum.GetValues(typeof(LEVEL_IB_ITEM)))
         {

@@ -44,14 +44,6 @@ public class MainPanelLogic : MonoBehaviour
         surplusNumberInit();
     }
 
-    void Update()
-    {
-        foreach (ItemInMainPanelShop item in new[] { IPDashInShop, IPShieldInShop, IPHealHPInShop })
-        {
-            item.CallUpdate();
-        }
-    }
-
     /// <summary>
     /// The run's panel as a run starts: the items' counts, and their buttons ready, no effect on.
     /// </summary>

@@ -119,3 +119,25 @@ public class FunnyRankDetailPanel : MonoBehaviour
         RankDetailPanel.showSeason(Singleton<FunnyRankLogic>.Instance.CurSeasonInfo, EnterBtn, NotOpenTip);
     }
 }
+
+/// <summary>
+/// The run's pause panel: its continue is GameUIController._invoke_ResumeGame; its return leaves the run.
+/// </summary>
+public class PausePanelLogic : MonoBehaviour
+{
+    public static PausePanelLogic m_pIns;
+
+    void Awake()
+    {
+        m_pIns = this;
+    }
+
+    /// <summary>
+    /// The run goes off pause and is left as the run's panel leaves it.
+    /// </summary>
+    public void Invoke_Return()
+    {
+        GameUIController.m_pIns._invoke_ResumeGame();
+        MainPanelLogic.m_pIns.Invoke_Return();
+    }
+}

@@ -139,27 +139,41 @@ public class GameUIController : MonoBehaviour
     }
 
     /// <summary>
-    /// The pause button: the run holds still, every third pause shows an interstitial, and the side
-    /// banner shows by chance.
+    /// The pause button: the run holds still under the pause panel, every third pause shows an
+    /// interstitial, and the side banner shows by chance.
     /// </summary>
     public void _invoke_PauseGame()
     {
         m_PauseGame = true;
+        UILogic.m_pIns.BringIn(PANEL_NAME.PAUSE_PANEL);
         Singleton<ADStrategy>.Instance.Invoke_ShowChapingPuaseByTimes();
         Singleton<ADStrategy>.Instance.Invoke_ShowHengpingAd(HengpingAdPro);
     }
 
     /// <summary>
-    /// The pause panel's continue: the run goes on and the side banner goes away.
+    /// The pause panel's continue: the run goes on, on its panel, and the side banner goes away.
     /// </summary>
     public void _invoke_ResumeGame()
     {
         m_PauseGame = false;
+        UILogic.m_pIns.BringIn(PANEL_NAME.MAIN_PANEL);
         Singleton<ADStrategy>.Instance.Invoke_DisHengpingAd();
     }
 
     void Awake()
     {
         m_pIns = this;
+    }
+
+    /// <summary>
+    /// The run's item buttons count each frame, whichever panel shows; a pause holds them.
+    /// </summary>
+    void Update()
+    {
+        MainPanelLogic main = MainPanelLogic.m_pIns;
+        foreach (ItemInMainPanelShop item in new[] { main.IPDashInShop, main.IPShieldInShop, main.IPHealHPInShop })
+        {
+            item.CallUpdate();
+        }
     }
 }

@@ -34,6 +34,23 @@ public class ItemShopTests
     }
 
     [Fact]
+    public void PauseShowsItsPanelWhichPanelsEnteredInTheRunComeBackToAndItsReturnLeavesTheRun()
+    {
+        Boot.Start();
+        Boot.Click("UI Root", "BringIn", "ITEMBEGIN_PANEL");
+        Boot.Click("ITEMBEGIN_PANEL", "Invoke_StartGame");
+        Boot.Click("GameUIController", "_invoke_PauseGame");
+        Assert.Equal(PANEL_NAME.PAUSE_PANEL, UILogic.m_pIns.CurPanelName);
+        Boot.Click("GameUIController", "_invoke_ResumeGame");
+        Assert.Equal(PANEL_NAME.MAIN_PANEL, UILogic.m_pIns.CurPanelName);
+        Boot.Click("GameUIController", "_invoke_PauseGame");
+        Boot.Click("UI Root", "BringIn", "LANTERNSHOPPANEL");
+        Boot.Click("LANTERNSHOPPANEL", "Invoke_Return");
+        Boot.Click("PAUSE_PANEL", "Invoke_Return");
+        Assert.Equal((PANEL_NAME.ITEMBEGIN_PANEL, false), (UILogic.m_pIns.CurPanelName, GameUIController.m_pIns.m_PauseGame));
+    }
+
+    [Fact]
     public void InRunItemIsUsedCoolsDownWhileTheGameRunsAndIsReadyAgain()
     {
         Boot.Start();
