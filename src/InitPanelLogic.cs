@@ -548,7 +548,9 @@ public class InitPanelLogic : MonoBehaviour
         setSerialized(shop, "EntityInLanternShopArr", entities);
         UILogic.m_pIns.RegistPanel(PANEL_NAME.LANTERNSHOPPANEL);
 
-        newChild(UILogic.m_pIns.transform, PANEL_NAME.MAIL_PANEL.ToString(), true).AddComponent<UISprite>().spriteName = PANEL_NAME.MAIL_PANEL.ToString();
+        GameObject mail = newChild(UILogic.m_pIns.transform, PANEL_NAME.MAIL_PANEL.ToString(), true);
+        mail.AddComponent<UISprite>().spriteName = PANEL_NAME.MAIL_PANEL.ToString();
+        mail.AddComponent<MailPanelLogic>();
         UILogic.m_pIns.RegistPanel(PANEL_NAME.MAIL_PANEL);
     }
 

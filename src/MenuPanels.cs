@@ -141,3 +141,31 @@ public class PausePanelLogic : MonoBehaviour
         MainPanelLogic.m_pIns.Invoke_Return();
     }
 }
+
+/// <summary>
+/// The mail panel: how many mails wait, as the last refresh fetched them, and the way back.
+/// </summary>
+public class MailPanelLogic : MonoBehaviour
+{
+    public static MailPanelLogic m_pIns;
+
+    public UILabel MailCountLab;
+
+    void Awake()
+    {
+        m_pIns = this;
+    }
+
+    public void ShowMailCount(int _count)
+    {
+        MailCountLab.SetText("邮件: " + _count);
+    }
+
+    /// <summary>
+    /// Back to the panel the mails were entered from.
+    /// </summary>
+    public void Invoke_Return()
+    {
+        UILogic.m_pIns.BringLastPanelIn();
+    }
+}

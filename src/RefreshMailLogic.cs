@@ -10,7 +10,7 @@ public interface IMailRefresh
 }
 
 /// <summary>
-/// Asks the mail server for the player's mails and keeps how many wait. With _isShowTip a failed
+/// Asks the mail server for the player's mails and shows how many wait on the mail panel. With _isShowTip a failed
 /// refresh is told to the player.
 /// </summary>
 public class RefreshMailLogic : IMailRefresh
@@ -22,7 +22,7 @@ public class RefreshMailLogic : IMailRefresh
         Singleton<ServerLogic>.Instance.GetMail(UserAccount.Instance.UID, (_reply) =>
         {
             MailCount = JsonMapper.ToObject(_reply.Split('|')[1])["mail_list"].Count;
-            Debug.Log("Mails: " + MailCount);
+            MailPanelLogic.m_pIns.ShowMailCount(MailCount);
         }, (_err) =>
         {
             if (_isShowTip) Debug.LogError("RefreshMail failed: " + _err);

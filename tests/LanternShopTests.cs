@@ -83,7 +83,7 @@ public class LanternShopTests : IDisposable
     }
 
     [Fact]
-    public void TheRulePanelOpensAndReturnsAndTheMailClickEntersTheMailPanel()
+    public void TheRulePanelAndTheMailPanelWithItsCountOpenAndReturn()
     {
         Open();
         Boot.Click("LANTERNSHOPPANEL", "Invoke_OpenRule");
@@ -91,8 +91,8 @@ public class LanternShopTests : IDisposable
         Boot.Click("LANTERNSHOPRULE_PANEL", "Invoke_Return");
         Assert.Equal(PANEL_NAME.LANTERNSHOPPANEL, UILogic.m_pIns.CurPanelName);
         Boot.Click("LANTERNSHOPPANEL", "Invoke_GotoMail");
-        Assert.Equal(PANEL_NAME.MAIL_PANEL, UILogic.m_pIns.CurPanelName);
-        Boot.Click("UI Root", "BringLastPanelIn");
+        Assert.True(Sees("MAIL_PANEL/MailCountLab: 邮件: 1"));
+        Boot.Click("MAIL_PANEL", "Invoke_Return");
         Assert.Equal(PANEL_NAME.LANTERNSHOPPANEL, UILogic.m_pIns.CurPanelName);
     }
 
