@@ -354,6 +354,7 @@ public class InitPanelLogic : MonoBehaviour
         PKLogic.m_pIns.Npc = newChild(newChild(uiRoot, PANEL_NAME.PKENTERANCEPANEL.ToString(), true).transform, "PKNpc", true);
         PKLogic.m_pIns.Npc.AddComponent<UISprite>();
         built.Add(PKLogic.m_pIns.Npc.transform.parent.gameObject.AddComponent<PKEntrancePanelLogic>());
+        PKEntrancePanelLogic.m_pIns.PKSeasonLab.transform.parent = PKEntrancePanelLogic.m_pIns.PKProgress.transform;
         built.Add(newChild(uiRoot, PANEL_NAME.POWERUPS_PANEL.ToString(), true).AddComponent<PowerupsPanelLogic>());
         built.Add(newChild(uiRoot, PANEL_NAME.CHOICELEVEL_PANEL.ToString(), true).AddComponent<LevelChoicePanelLogic>());
         built.Add(newChild(uiRoot, PANEL_NAME.PKLOTTERY_PANEL.ToString(), true).AddComponent<PKLotteryPanel>());

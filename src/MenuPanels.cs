@@ -82,6 +82,13 @@ public class RankDetailPanel : MonoBehaviour
     void Awake()
     {
         m_pIns = this;
+    }
+
+    /// <summary>
+    /// Shown, the panel reads the season afresh: the rank reply and the server time may have come since.
+    /// </summary>
+    void OnEnable()
+    {
         RefreshBtnShow();
     }
 
@@ -111,6 +118,10 @@ public class FunnyRankDetailPanel : MonoBehaviour
     void Awake()
     {
         m_pIns = this;
+    }
+
+    void OnEnable()
+    {
         RefreshBtnShow();
     }
 

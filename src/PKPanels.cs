@@ -14,8 +14,20 @@ public class PKEntrancePanelLogic : MonoBehaviour
     void Awake()
     {
         m_pIns = this;
-        PKProgress.gameObject.SetActive(false);
         VipUpgradeRefreshFreeTimes();
+    }
+
+    /// <summary>
+    /// Shown, the panel shows the season's progress; under a pop-up whose close shows it (the iron
+    /// face package, a hero unlocked), that close does.
+    /// </summary>
+    void OnEnable()
+    {
+        PopPackageLogic pop = PopPackageLogic.m_pIns;
+        PKProgress.gameObject.SetActive(false);
+        pop.IsShowPKIF = pop.AllPackageParObjLst.Exists(_tip => _tip.activeSelf && (_tip.GetComponent<IronFacePackageTip>() != null || _tip.GetComponent<UnlockSuccessTip>() != null));
+        if (!pop.IsShowPKIF)
+            ShowPKProgress();
     }
 
     /// <summary>

@@ -53,6 +53,24 @@ public class ServerTests : IDisposable
     }
 
     [Fact]
+    public void RankAndPKEntrancePanelsShowTheSeasonAsTheyComeInOrAsAPopUpOverThemCloses()
+    {
+        Hosts();
+        Boot.Start();
+        SeasonInfo pk = Singleton<PKActivityManager>.Instance.CurSeasonInfo;
+        string dates = "PKSeasonLab: " + pk.BeginTime.ToString("MM-dd") + " ~ " + pk.EndTime.ToString("MM-dd");
+        Boot.Click("UI Root", "BringIn", "PKENTERANCEPANEL");
+        Assert.Contains(Player.Render(), l => l.EndsWith(dates));
+        Boot.Click("UI Root", "BringIn", "RANKDETAIL_PANEL");
+        Assert.True(GameObject.Find("EnterBtn") != null && GameObject.Find("NotOpenTip") == null);
+        Boot.Click("PopPackageLogic", "ShowIconFacePackage");
+        Boot.Click("UI Root", "BringIn", "PKENTERANCEPANEL");
+        Assert.Null(GameObject.Find("PKSeasonLab"));
+        Boot.Click("IronFacePackageTip(Clone)", "Invoke_Close");
+        Assert.Contains(Player.Render(), l => l.EndsWith(dates));
+    }
+
+    [Fact]
     public void TicketsAreGainedAndSpentAndSurviveARestart()
     {
         Hosts();
