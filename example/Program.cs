@@ -41,7 +41,9 @@ static class Program
                 if (target == null) Console.WriteLine("No active object named " + parts[0]);
                 else
                 {
-                    target.SendMessage(parts[1], parts.Length > 2 ? parts[2] : null);
+                    // A mistyped argument (no such enum name, not a number) is told, and the next line read.
+                    try { target.SendMessage(parts[1], parts.Length > 2 ? parts[2] : null); }
+                    catch (Exception e) when (e is ArgumentException || e is FormatException) { Console.WriteLine("The argument " + parts[2] + " doesn't fit " + parts[1]); }
                     Player.Frame();
                 }
             }
