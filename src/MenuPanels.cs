@@ -82,6 +82,13 @@ public class RankDetailPanel : MonoBehaviour
     void Awake()
     {
         m_pIns = this;
+    }
+
+    /// <summary>
+    /// Shown, the panel reads the season afresh: the rank reply and the server time may have come since.
+    /// </summary>
+    void OnEnable()
+    {
         RefreshBtnShow();
     }
 
@@ -111,11 +118,65 @@ public class FunnyRankDetailPanel : MonoBehaviour
     void Awake()
     {
         m_pIns = this;
+    }
+
+    void OnEnable()
+    {
         RefreshBtnShow();
     }
 
     public void RefreshBtnShow()
     {
         RankDetailPanel.showSeason(Singleton<FunnyRankLogic>.Instance.CurSeasonInfo, EnterBtn, NotOpenTip);
+    }
+}
+
+/// <summary>
+/// The run's pause panel: its continue is GameUIController._invoke_ResumeGame; its return leaves the run.
+/// </summary>
+public class PausePanelLogic : MonoBehaviour
+{
+    public static PausePanelLogic m_pIns;
+
+    void Awake()
+    {
+        m_pIns = this;
+    }
+
+    /// <summary>
+    /// The run goes off pause and is left as the run's panel leaves it.
+    /// </summary>
+    public void Invoke_Return()
+    {
+        GameUIController.m_pIns._invoke_ResumeGame();
+        MainPanelLogic.m_pIns.Invoke_Return();
+    }
+}
+
+/// <summary>
+/// The mail panel: how many mails wait, as the last refresh fetched them, and the way back.
+/// </summary>
+public class MailPanelLogic : MonoBehaviour
+{
+    public static MailPanelLogic m_pIns;
+
+    public UILabel MailCountLab;
+
+    void Awake()
+    {
+        m_pIns = this;
+    }
+
+    public void ShowMailCount(int _count)
+    {
+        MailCountLab.SetText("邮件: " + _count);
+    }
+
+    /// <summary>
+    /// Back to the panel the mails were entered from.
+    /// </summary>
+    public void Invoke_Return()
+    {
+        UILogic.m_pIns.BringLastPanelIn();
     }
 }
