@@ -10,8 +10,8 @@ public interface IMailRefresh
 }
 
 /// <summary>
-/// Asks the mail server for the player's mails and shows how many wait on the mail panel. With _isShowTip a failed
-/// refresh is told to the player.
+/// Asks the mail server for the player's mails and shows how many wait on the mail panel. With
+/// _isShowTip a failed refresh is told to the player.
 /// </summary>
 public class RefreshMailLogic : IMailRefresh
 {

@@ -47,7 +47,8 @@ public class ItemShopTests
         Boot.Click("UI Root", "BringIn", "LANTERNSHOPPANEL");
         Boot.Click("LANTERNSHOPPANEL", "Invoke_Return");
         Boot.Click("PAUSE_PANEL", "Invoke_Return");
-        Assert.Equal((PANEL_NAME.ITEMBEGIN_PANEL, false), (UILogic.m_pIns.CurPanelName, GameUIController.m_pIns.m_PauseGame));
+        Assert.Equal((PANEL_NAME.MAIN_PANEL, false), (UILogic.m_pIns.CurPanelName, GameUIController.m_pIns.m_PauseGame));
+        Assert.NotNull(GameObject.Find("LOTTERY_PANEL"));
     }
 
     [Fact]
