@@ -122,11 +122,16 @@ public class SuitCharacterPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Buys the previewed hero when the currency is enough; else offers the currency, and the
-    /// purchase waits for it (Buy2ExchangeRole).
+    /// The unlock panel's buy button, there only while the previewed hero is not owned: buys him
+    /// when the currency is enough; else offers the currency, and the purchase waits for it
+    /// (Buy2ExchangeRole).
     /// </summary>
     public void Invoke_BuyNewRoleEnough()
     {
+        if (!CharacterPanelLogic.m_pIns.UnlockPanel.gameObject.activeSelf)
+        {
+            return;
+        }
         int hero = CharacterPanelLogic.m_pIns.PreSeeRoleType;
         CurrencyTypeValuePair price = RolePropertyManager.m_pIns.GetRolePrice(hero);
         if (!GameRunningData.m_pIns.CurrencyInfoMap.IsCurrencyEnough(price))

@@ -64,12 +64,13 @@ public class SuitPreviewTests : IDisposable
     public void ABoughtHeroRunsAndHisSuitsBuyPopUpSellsOnceAndDressesHimAlone()
     {
         Boot.Start();
-        GameRunningData.m_pIns.UpdateGold(59000);
+        GameRunningData.m_pIns.UpdateGold(119000);
         GameRunningData.m_pIns.UpdateGem(290);
         Preview(2, 4);
         Boot.Click("SuitCharacterPanel", "Invoke_BuyNewRoleEnough");
+        Boot.Click("SuitCharacterPanel", "Invoke_BuyNewRoleEnough");
         GameObject father = RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel;
-        Assert.Equal("2(Clone)", father.name);
+        Assert.Equal(("2(Clone)", 60000), (father.name, GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue));
         GoToGet();
         Boot.Click("SuitCharacterPanel", "Invoke_BuyNewSuitBtn");
         Assert.True(!Shows("BuySuitPop") && Tex(father) == "BHFather_Suit4");
