@@ -85,7 +85,8 @@ public class RankDetailPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Shown, the panel reads the season afresh: the rank reply and the server time may have come since.
+    /// Shown, the panel reads the season afresh: the rank reply and the server time may have come
+    /// since.
     /// </summary>
     void OnEnable()
     {
