@@ -1528,6 +1528,7 @@ public class PopPackageLogic : MonoBehaviour
     {
         acceptVipAward();
         haveGetTodayMonthPackage = 0;
+        ConfigCurMonthPackage();
         ShowMonthPackageToday();
     }
     /// <summary>

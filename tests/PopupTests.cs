@@ -88,7 +88,9 @@ public class PopupTests : IDisposable
             if (day > 1)
             {
                 game.ClockOffset = TimeSpan.FromDays(day - 1);
-                Boot.Restart();
+                // On day 2 the game stays open over midnight: the claim comes with the date change.
+                if (day == 2) ServerTime.RequestServerTime();
+                else Boot.Restart();
             }
             Assert.Equal(day <= 7, Screen().Contains("MonthPackageTodayTip(Clone)/ContentLabel: 第" + day + "天"));
             if (day > 7) break;
