@@ -59,11 +59,13 @@ public class MainPanelLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaves the run for the item-begin panel, where the next run starts.
+    /// Leaves the run for the item-begin panel, where the next run starts; the pause panel is no
+    /// longer the way back.
     /// </summary>
     public void Return()
     {
         UILogic.m_pIns.BringIn(PANEL_NAME.ITEMBEGIN_PANEL);
+        UILogic.m_pIns.DropPanel(PANEL_NAME.PAUSE_PANEL);
     }
 
     /// <summary>

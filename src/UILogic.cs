@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -100,11 +101,23 @@ public class UILogic : MonoBehaviour
         lastPanelStack.Push(_name);
     }
 
+    /// <summary>
+    /// Goes back to the last panel recorded; the pause panel stays the way back until the run is
+    /// left (DropPanel).
+    /// </summary>
     public void BringLastPanelIn()
     {
         if (lastPanelStack.Count > 0)
         {
-            BringIn(lastPanelStack.Pop());
+            BringIn(lastPanelStack.Peek() == PANEL_NAME.PAUSE_PANEL ? lastPanelStack.Peek() : lastPanelStack.Pop());
         }
+    }
+
+    /// <summary>
+    /// Takes a panel off the way back wherever it is recorded.
+    /// </summary>
+    public void DropPanel(PANEL_NAME _name)
+    {
+        lastPanelStack = new Stack<PANEL_NAME>(lastPanelStack.Where(name => name != _name).Reverse());
     }
 }

@@ -34,7 +34,7 @@ public class ItemShopTests
     }
 
     [Fact]
-    public void PauseShowsItsPanelWhichPanelsEnteredInTheRunComeBackToAndItsReturnLeavesTheRun()
+    public void PauseShowsItsPanelWhichPanelsEnteredInTheRunComeBackToUntilItsReturnLeavesTheRun()
     {
         Boot.Start();
         Boot.Click("UI Root", "BringIn", "ITEMBEGIN_PANEL");
@@ -44,11 +44,20 @@ public class ItemShopTests
         Boot.Click("GameUIController", "_invoke_ResumeGame");
         Assert.Equal(PANEL_NAME.MAIN_PANEL, UILogic.m_pIns.CurPanelName);
         Boot.Click("GameUIController", "_invoke_PauseGame");
-        Boot.Click("UI Root", "BringIn", "LANTERNSHOPPANEL");
-        Boot.Click("LANTERNSHOPPANEL", "Invoke_Return");
+        for (int i = 0; i < 2; i++)
+        {
+            Boot.Click("UI Root", "BringIn", "LANTERNSHOPPANEL");
+            Boot.Click("LANTERNSHOPPANEL", "Invoke_Return");
+            Assert.Equal(PANEL_NAME.PAUSE_PANEL, UILogic.m_pIns.CurPanelName);
+        }
         Boot.Click("PAUSE_PANEL", "Invoke_Return");
         Assert.Equal((PANEL_NAME.MAIN_PANEL, false), (UILogic.m_pIns.CurPanelName, GameUIController.m_pIns.m_PauseGame));
         Assert.NotNull(GameObject.Find("LOTTERY_PANEL"));
+        Random.InitState(2); // no Revive: the lottery ends the run
+        Boot.Click("LotteryView", "Invoke_SlotAll");
+        Boot.Click("LotteryView", "Invoke_CloseLotteryAllPanel");
+        Boot.Click("ITEMBEGIN_PANEL", "Invoke_BringLastPanelIn");
+        Assert.Equal(PANEL_NAME.ITEMBEGIN_PANEL, UILogic.m_pIns.CurPanelName);
     }
 
     [Fact]
