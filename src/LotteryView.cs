@@ -444,6 +444,12 @@ public class LotteryView : MonoBehaviour
 		{
 			this.Invoke_End_Lottery_Anim();
 		}
+		// A reel stopped but not settled has its result counted, and EndSpin will not pay it; a
+		// Revive is granted by the summary.
+		if (this.m_State == MACHINE_STATE.SLOT_SLOW && this.m_SpinResult != LotteryItemType.None && this.m_SpinResult != LotteryItemType.Revive)
+		{
+			LotteryManager.m_pIns.AcceptSlotReward(this.m_SpinResult);
+		}
 		LotteryManager.m_pIns.LotteryItemAll(this.resultCountMap);
 		SoundController.m_pIns.PlaySoundByName("Pumping", false);
 		GameObject gameObject = EffectFactory.m_pInstance.CreateEffect(EFFECT_TYPE.EFFECT_LOTTORY, false);

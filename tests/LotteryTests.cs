@@ -71,6 +71,22 @@ public class LotteryTests
     }
 
     [Fact]
+    public void SettleAllWhileAReelSpinsGrantsEachWinOfItsSummaryOnce()
+    {
+        Boot.Start();
+        LeaveARun();
+        Player.Run(2.1f);
+        Random.InitState(0); // draws 72, 81, 76: Gold each
+        Boot.Click("LotteryView", "Invoke_End_Lottery_Anim");
+        Player.Run(3.4f);
+        Assert.Equal((MACHINE_STATE.SLOT_SPIN, 1050), (LotteryView.m_pIns.m_State, GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue));
+        Boot.Click("LotteryView", "Invoke_SlotAll");
+        Player.Run(1f);
+        Assert.Equal("150", Text("RewardGold/CountDescTxt"));
+        Assert.Equal(1150, GameRunningData.m_pIns.CurrencyInfoMap[CURRENCY_TYPE.GOLD].CurrencyValue);
+    }
+
+    [Fact]
     public void WheelScrollsToARewardOfTheWinnersListAndHandsItToThePanel()
     {
         Boot.Start();
