@@ -248,6 +248,11 @@ public class GameRunningData
         else if (cloth != null)
         {
             Singleton<SuitManager>.Instance.UnlockOneSuit(cloth.Hero, cloth.Suit);
+            // The running hero's model wears his suit at once, as a bought one.
+            if (cloth.Hero == CurHeroType)
+            {
+                ActiveHero(cloth.Hero);
+            }
         }
         else
         {

@@ -246,11 +246,11 @@ public class InitPanelLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// The suit panel, whose hero names the collection events read.
+    /// The suit panel, whose hero names the collection events read, part of the character panel.
     /// </summary>
     private void buildSuitCharacterPanel()
     {
-        new GameObject("SuitCharacterPanel").AddComponent<SuitCharacterPanel>();
+        newChild(UILogic.m_pIns.transform.Find(PANEL_NAME.CHARACTER_PANEL.ToString()), "SuitCharacterPanel", true).AddComponent<SuitCharacterPanel>();
     }
 
     /// <summary>

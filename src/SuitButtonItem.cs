@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A suit button of the suit preview, for one suit of the hero the character panel previews: it
-/// shows the lock while the suit is locked and the mark while the suit is previewed.
+/// shows the lock while the suit is locked and the mark while the suit is previewed, as saved
+/// each time it comes in.
 /// </summary>
 public class SuitButtonItem : MonoBehaviour
 {
@@ -11,6 +12,11 @@ public class SuitButtonItem : MonoBehaviour
     public UISprite LockSpr;
 
     public UISprite SelectSpr;
+
+    void OnEnable()
+    {
+        Init();
+    }
 
     public void Init()
     {

@@ -84,6 +84,24 @@ public class SuitPreviewTests : IDisposable
     }
 
     [Fact]
+    public void SuitPopUpGoesWithTheCharacterPanelWhoseButtonsAndRunningHeroShowASuitWonElsewhere()
+    {
+        Boot.Start();
+        GameRunningData.m_pIns.UpdateGold(79000);
+        GameRunningData.m_pIns.AcceptReward(ChipType.Lantern, 300);
+        Preview(3, 4);
+        Boot.Click("SuitCharacterPanel", "Invoke_BuyNewRoleEnough");
+        GoToGet();
+        Assert.True(Shows("BuySuitPop") && Shows("RoleNameLab: Mother") && Shows("SuitButton3/LockSpr"));
+        Boot.Click("UI Root", "BringIn", "LANTERNSHOPPANEL");
+        Assert.True(!Shows("BuySuitPop") && !Shows("RoleNameLab") && GameObject.Find("SuitCharacterPanel") == null);
+        Boot.Click("ClothItem0", "Invoke_Exchange");
+        Assert.Equal("BHMother_Suit3", Tex(RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel));
+        Boot.Click("UI Root", "BringIn", "CHARACTER_PANEL");
+        Assert.False(Shows("SuitButton3/LockSpr"));
+    }
+
+    [Fact]
     public void VideoUnlockCountsWatchedVideosAndUnlocksAtTheMaximum()
     {
         Boot.Start();
