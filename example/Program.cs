@@ -31,10 +31,9 @@ static class Program
             // An object name may hold one space ("UI Root"): then its first two words name it.
             if (parts.Length == 3 && GameObject.Find(parts[0]) == null && GameObject.Find(parts[0] + " " + parts[1]) != null)
                 parts = new[] { parts[0] + " " + parts[1] }.Concat(parts[2].Split(new[] { ' ' }, 2)).ToArray();
-            float seconds;
             if (parts[0] == "wait" && parts.Length > 1)
             {
-                if (float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) Player.Run(seconds);
+                if (float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Player.Run(seconds);
                 else Console.WriteLine("The argument " + parts[1] + " doesn't fit wait");
             }
             else if (parts.Length < 2)
