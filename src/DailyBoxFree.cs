@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class DailyBoxFree:DailyBoxBase
 {
@@ -16,11 +17,11 @@ public class DailyBoxFree:DailyBoxBase
         {
             // First run seeds the last claim one interval in the past, so the box is ready at
             // once.
-            LocalInfoLogic.m_pIns.SetString("FreeBox_LastTime", _curTime.AddMinutes(-this.MinutesInterval).ToString());
+            LocalInfoLogic.m_pIns.SetString("FreeBox_LastTime", _curTime.AddMinutes(-this.MinutesInterval).ToString(CultureInfo.InvariantCulture));
         }       
-        // The stored string is parsed back with the device culture's format, matching how ToString
-        // wrote it.
-        this.LastClickTime = DateTime.Parse(LocalInfoLogic.m_pIns.GetString("FreeBox_LastTime", DateTime.Now.ToString()));
+        // The stored string is written and parsed back in the invariant culture, so a change of the
+        // device's region between sessions reads it the same.
+        this.LastClickTime = DateTime.Parse(LocalInfoLogic.m_pIns.GetString("FreeBox_LastTime", DateTime.Now.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
         // Example: interval 60, CacheNum 3, last claim 12:00 gives EndTime 15:00.
         this.EndTime = LastClickTime.AddMinutes(this.MinutesInterval * this.CacheNum);
 
@@ -34,7 +35,7 @@ public class DailyBoxFree:DailyBoxBase
         base.AcceptOnce(_curTime);
 
         //记录上次领取时间
-        LocalInfoLogic.m_pIns.SetString("FreeBox_LastTime", this.LastClickTime.ToString());
+        LocalInfoLogic.m_pIns.SetString("FreeBox_LastTime", this.LastClickTime.ToString(CultureInfo.InvariantCulture));
         this.EndTime = LastClickTime.AddMinutes(this.MinutesInterval * this.CacheNum);
 
     }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class DailyBoxStar : DailyBoxBase
 {
@@ -15,9 +16,9 @@ public class DailyBoxStar : DailyBoxBase
         if (!LocalInfoLogic.m_pIns.HasKey("StarBox_LastTime"))
         {
             // Seeding one interval back makes a star claimable on first launch.
-            LocalInfoLogic.m_pIns.SetString("StarBox_LastTime", _curTime.AddMinutes(-this.MinutesInterval).ToString());
+            LocalInfoLogic.m_pIns.SetString("StarBox_LastTime", _curTime.AddMinutes(-this.MinutesInterval).ToString(CultureInfo.InvariantCulture));
         }
-        this.LastClickTime = DateTime.Parse(LocalInfoLogic.m_pIns.GetString("StarBox_LastTime", DateTime.Now.ToString()));
+        this.LastClickTime = DateTime.Parse(LocalInfoLogic.m_pIns.GetString("StarBox_LastTime", DateTime.Now.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
         this.EndTime = LastClickTime.AddMinutes(this.MinutesInterval * this.CacheNum);
 
         //重置定时器
@@ -31,7 +32,7 @@ public class DailyBoxStar : DailyBoxBase
         base.AcceptOnce(_curTime);
 
         //记录上次领取时间
-        LocalInfoLogic.m_pIns.SetString("StarBox_LastTime", this.LastClickTime.ToString());
+        LocalInfoLogic.m_pIns.SetString("StarBox_LastTime", this.LastClickTime.ToString(CultureInfo.InvariantCulture));
         this.EndTime = LastClickTime.AddMinutes(this.MinutesInterval * this.CacheNum);
     }
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using GameLogicNew;
 using GameLogicNew.ItemLogic;
 using System;
+using System.Globalization;
 using System.Reflection;
 using System.Collections;
 using UnityEngine;
@@ -68,7 +69,7 @@ public class InitPanelLogic : MonoBehaviour
         if (!_counting)
             return false;
         DateTime end;
-        TimeSpan left = DateTime.TryParse(LocalInfoLogic.m_pIns.GetString(_endKey, string.Empty), out end) ? end - DateTime.Now : TimeSpan.Zero;
+        TimeSpan left = DateTime.TryParse(LocalInfoLogic.m_pIns.GetString(_endKey, string.Empty), CultureInfo.InvariantCulture, DateTimeStyles.None, out end) ? end - DateTime.Now : TimeSpan.Zero;
         _lab.text = left > TimeSpan.Zero ? left.ToString(@"mm\:ss") : string.Empty;
         return left > TimeSpan.Zero;
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -36,7 +37,7 @@ public class MagicBoxConfig
 				xmlElement2 = (XmlElement)xmlNodeList2[j];
 				// Missing LV or EV leaves int.Parse or float.Parse an empty string, which throws.
 				// Missing PP or SP uses the default price string.
-				CurrencyNeedAdvance currencyNeedAdvance = new CurrencyNeedAdvance(int.Parse(xmlElement2.GetAttributeValue("LV", string.Empty)), xmlElement2.GetAttributeValue("UC", string.Empty).Conver2CurrencyTypeValuePairArr(), xmlElement2.GetAttributeValue("PP", "GOLD:1000;GEM:20;").Conver2CurrencyTypeValuePairArr(), xmlElement2.GetAttributeValue("SP", "GOLD:1000;GEM:20;").Conver2CurrencyTypeValuePairArr(), float.Parse(xmlElement2.GetAttributeValue("EV", string.Empty)));
+				CurrencyNeedAdvance currencyNeedAdvance = new CurrencyNeedAdvance(int.Parse(xmlElement2.GetAttributeValue("LV", string.Empty)), xmlElement2.GetAttributeValue("UC", string.Empty).Conver2CurrencyTypeValuePairArr(), xmlElement2.GetAttributeValue("PP", "GOLD:1000;GEM:20;").Conver2CurrencyTypeValuePairArr(), xmlElement2.GetAttributeValue("SP", "GOLD:1000;GEM:20;").Conver2CurrencyTypeValuePairArr(), float.Parse(xmlElement2.GetAttributeValue("EV", string.Empty), CultureInfo.InvariantCulture));
 				// A repeated LV in one box, or a repeated IT across boxes, makes Dictionary.Add
 				// throw.
 				dictionary2.Add(currencyNeedAdvance.Level, currencyNeedAdvance);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 public class PGIAPManager : PGIAPManagerBase
 {
 	public static PGIAPManager sharedInstance;
@@ -415,9 +416,10 @@ public class PGIAPManager : PGIAPManagerBase
 	public bool IsNewDay()// 是否是新的一天
 	{
 		int loginDay = LocalInfoLogic.m_pIns.GetInt("advloginDays", -1);
-		if(loginDay != thisLoginDate.Day)
+		int thisLoginDay = thisLoginDate.Year * 10000 + thisLoginDate.Month * 100 + thisLoginDate.Day;
+		if(loginDay != thisLoginDay)
 		{
-			LocalInfoLogic.m_pIns.SetInt("advloginDays",thisLoginDate.Day);
+			LocalInfoLogic.m_pIns.SetInt("advloginDays",thisLoginDay);
 			return true;
 		}
 		return false;
@@ -592,7 +594,7 @@ public class PGIAPManager : PGIAPManagerBase
 		{
 			DateTime nowtime = System.DateTime.Now;
 			DateTime endtime = nowtime.AddMinutes(2);//CD
-			LocalInfoLogic.m_pIns.SetString("Gold1000_CD_EndTime",endtime.ToString());
+			LocalInfoLogic.m_pIns.SetString("Gold1000_CD_EndTime",endtime.ToString(CultureInfo.InvariantCulture));
 		}
 		else
 		{
@@ -614,7 +616,7 @@ public class PGIAPManager : PGIAPManagerBase
 		{
 			DateTime nowtime = System.DateTime.Now;
 			DateTime endtime = nowtime.AddMinutes(2);//CD
-			LocalInfoLogic.m_pIns.SetString("Gem5_CD_EndTime",endtime.ToString());
+			LocalInfoLogic.m_pIns.SetString("Gem5_CD_EndTime",endtime.ToString(CultureInfo.InvariantCulture));
 		}
 		else
 		{

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using GameLogicNew.ItemLogic;
 using UnityEngine;
@@ -48,8 +49,13 @@ public class BarsBoxesRuleTests
         Assert.Contains("UI Root/DailyBoxes/DailyBoxStar/TimeLabel: Ready", Player.Render());
         Boot.Click("DailyBoxFree", "Invoke_Open");
         Assert.Contains(Player.Render(), l => l.StartsWith("UI Root/DailyBoxes/DailyBoxFree/TimeLabel: 03:59:"));
-        LocalInfoLogic.m_pIns.SetString("StarBox_LastTime", DateTime.Now.AddHours(-5).ToString());
-        Boot.Restart();
+        LocalInfoLogic.m_pIns.SetString("StarBox_LastTime", DateTime.Now.AddHours(-5).ToString(CultureInfo.InvariantCulture));
+        // The device's region changes between the sessions.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+        try { Boot.Restart(); }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.Empty(Player.Exceptions);
         Assert.Contains(Player.Render(), l => l.StartsWith("UI Root/DailyBoxes/DailyBoxFree/TimeLabel: 03:59:"));
         DailyBoxBase star = GameObject.Find("DailyBoxStar").GetComponent<TreatureBox>().Box;
         for (int i = 0; i < 3; i++)

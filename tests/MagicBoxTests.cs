@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +13,15 @@ public class MagicBoxTests
         Assert.Equal(0.25f, coinBox.Map[1].EV);
         Assert.Equal(CURRENCY_TYPE.GOLD, coinBox.Map[1].PPArr[0].CurrencyType);
         Assert.Equal(20, coinBox.Map[1].PPArr[1].CurrencyValue);
+        // A device whose region writes decimals with a comma reads the table the same.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Boot.Restart();
+            Assert.Equal(0.25f, MagicBoxManager.m_pIns.MBConfig.MBConfigInfo.MBConfigMap[MagicBoxType.MBCoin].Map[1].EV);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     [Fact]
