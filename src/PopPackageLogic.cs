@@ -1508,7 +1508,7 @@ public class PopPackageLogic : MonoBehaviour
     #region DailyGetAward
     /// <summary>
     /// This flag lives only in memory, so each new session starts with it false.
-    /// ShowVipUpgradeSuccess also resets it.
+    /// ShowVipUpgradeSuccess and a date change also reset it.
     /// </summary>
     private bool hasAcceptThisDayVipAward = false;
     /// <summary>
@@ -1526,6 +1526,7 @@ public class PopPackageLogic : MonoBehaviour
     }
     private void onDateChangeGetDailyAwardEventHandler(DateTime _newDate)
     {
+        hasAcceptThisDayVipAward = false;
         acceptVipAward();
         haveGetTodayMonthPackage = 0;
         ConfigCurMonthPackage();
@@ -1548,7 +1549,7 @@ public class PopPackageLogic : MonoBehaviour
             if (UILogic.m_pIns.CurPanelName != PANEL_NAME.MAIN_PANEL
                && GameRunningData.m_pIns.CurHeroType == HeroType.Panada)
             {
-                RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel.GetComponent<HeroSuitManager>().ChangeSuit(CLOTH_INDEX_TYPE.SECOND);
+                RoleRunLogic.m_pIns.ModelLogicObj.CurrentModel.GetComponent<HeroSuitManager>().ChangeSuit(CLOTH_INDEX_TYPE.FOURTH);
                 RoleRunLogic.m_pIns.ModelLogicObj.SetHeroRender();
             }
         }

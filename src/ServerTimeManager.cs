@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 public class ServerTimeManager
@@ -44,9 +45,9 @@ public class ServerTimeManager
         {
             OnDateChange4RefreshEvent(curTime);
         }
-        // Saved only after the new-date check, so that check compares against the previous sync's
-        // date.
-        LocalInfoLogic.m_pIns.SetString("LastServerTime", newTime.ToString());
+        // Saved only after the new-date check, so that check compares against the date saved
+        // before (the previous sync's, or a date change's).
+        LocalInfoLogic.m_pIns.SetString("LastServerTime", newTime.ToString(CultureInfo.InvariantCulture));
     }
 
     private void OnGetServerTimeFailedHandler(string[] _strs)
@@ -78,7 +79,7 @@ public class ServerTimeManager
             if (stime.Equals(string.Empty))
                 return null;
             else
-                return DateTime.Parse(stime);
+                return DateTime.Parse(stime, CultureInfo.InvariantCulture);
         }
     }
 
@@ -101,14 +102,16 @@ public class ServerTimeManager
             }
             else if (curTime.Date != value.Date)
             {
+                // Recorded as the last server date, so a sync later on the same day is not a new
+                // date again.
+                LocalInfoLogic.m_pIns.SetString("LastServerTime", value.ToString(CultureInfo.InvariantCulture));
                 if (OnDateChangeEvent != null)
                 {
                     OnDateChangeEvent(value);
                 }
                 if (OnDateChange4RefreshEvent != null)
                 {
-                    // curTime is assigned after this, so CurTime here is still the previous value.
-                    OnDateChange4RefreshEvent(CurTime);
+                    OnDateChange4RefreshEvent(value);
                 }
             }
 

@@ -238,8 +238,9 @@ public class PopupTests : IDisposable
     }
 
     [Fact]
-    public void VipTipUpgradeAndTheDailyAwardGrantedOnce()
+    public void VipTipUpgradeAndTheDailyAwardGrantedOnceADay()
     {
+        Hosts();
         Boot.Start();
         Boot.Click("PopPackageLogic", "ShowCurVipTipInfo", 0);
         Assert.Contains("VipTip(Clone)/ContentLabel: VIP0", Screen());
@@ -253,6 +254,11 @@ public class PopupTests : IDisposable
         Boot.Click("PopPackageLogic", "ShowDailyGetAwardPanel");
         Assert.Equal(gems + 10, Cur(CURRENCY_TYPE.GEM));
         Assert.DoesNotContain("VipDailyGetAwardTip", Screen());
+        // The next day comes while the game runs: that day's award is granted.
+        game.ClockOffset = TimeSpan.FromDays(1);
+        ServerTime.RequestServerTime();
+        Assert.Contains("VipDailyGetAwardTip(Clone)/ContentLabel: Gem x10  Coin x2000", Screen());
+        Assert.Equal(gems + 20, Cur(CURRENCY_TYPE.GEM));
     }
 
     [Fact]

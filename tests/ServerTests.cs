@@ -50,6 +50,17 @@ public class ServerTests : IDisposable
         game.ClockOffset = TimeSpan.FromDays(1);
         Boot.Restart();
         Assert.Equal(3, Singleton<PKLotteryManager>.Instance.GetPKLotteryRemainNumber(TICKET_TYPE.Cu));
+        // The game stays open over the server's midnight: the new day's spins come once, not again
+        // with a sync later that day.
+        game.ClockOffset = DateTime.Today.AddDays(2).AddSeconds(-1) - DateTime.Now;
+        Boot.Restart();
+        Singleton<PKLotteryManager>.Instance.PKLotteryOnce(TICKET_TYPE.Cu);
+        System.Threading.Thread.Sleep(2000);
+        Player.Run(1f);
+        Assert.Equal(3, Singleton<PKLotteryManager>.Instance.GetPKLotteryRemainNumber(TICKET_TYPE.Cu));
+        Singleton<PKLotteryManager>.Instance.PKLotteryOnce(TICKET_TYPE.Cu);
+        ServerTime.RequestServerTime();
+        Assert.Equal(2, Singleton<PKLotteryManager>.Instance.GetPKLotteryRemainNumber(TICKET_TYPE.Cu));
     }
 
     [Fact]
