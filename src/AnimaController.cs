@@ -94,7 +94,7 @@ public class AnimaController : MonoBehaviour
 	public void ChangeState(AnimaStateType stateType)
 	{
 		// Lets ChangeState run before Init has been called by building the state dictionary here.
-		if (_character == null)
+		if (_allAnimaStates == null)
 		{
 			Init(null);
 		}

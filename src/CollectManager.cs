@@ -408,7 +408,7 @@ public class CollectManager : Singleton<CollectManager>
             {
                 Singleton<CollectManager>.Instance.OnSelfItem("43", extra);
 
-                CollectInfoManager.ChampionshipRunDistance("Championship4001-5000", extra);
+                CollectInfoManager.ChampionshipRunDistance("Championship4001-6000", extra);
             }
             else if (curRunDistance >= 6000 && curRunDistance < 10000)
             {

@@ -23,8 +23,9 @@ public class ProjectConfigInfo : IProjectConfigInfo
         for(int i = 0; i < infos.Length; i++)
         {
             // Text after the last ';' is dropped, so a trailing '\r' goes too: "EnableSSL:true;\r"
-            // gives "EnableSSL" and "true". A line with no ';' makes Substring throw.
-            string[] items = infos[i].Substring(0, infos[i].LastIndexOf(';')).Split(':');
+            // gives "EnableSSL" and "true". A line with no ';', such as a blank last line, is
+            // skipped.
+            string[] items = infos[i].Substring(0, System.Math.Max(0, infos[i].LastIndexOf(';'))).Split(':');
             if(items.Length != 2)
                 continue;
             if(items[0].Equals(@"Is360"))

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using GameLogicNew.ItemLogic;
 using Xunit;
 
@@ -34,10 +36,17 @@ public class PropAndRoadTests
     }
 
     [Fact]
-    public void BoxFeverGrantsABeginItem()
+    public void BoxFeverGrantsOneOrTwoOfABeginItemChosenAtRandom()
     {
         Boot.Start();
-        new ICPBoxFever(1f).BeginItem();
-        Assert.InRange(ItemClassManager.m_pIns.GetItemSurplusNumber(ItemType.IBPlane), 1, 2);
+        int[] types = { ItemType.IBDash, ItemType.IBMoreHP, ItemType.IBPlane };
+        Func<int> total = () => types.Sum(ItemClassManager.m_pIns.GetItemSurplusNumber);
+        for (int i = 0; i < 60 && types.Any(t => ItemClassManager.m_pIns.GetItemSurplusNumber(t) == 0); i++)
+        {
+            int before = total();
+            new ICPBoxFever(1f).BeginItem();
+            Assert.InRange(total() - before, 1, 2);
+        }
+        Assert.All(types, t => Assert.NotEqual(0, ItemClassManager.m_pIns.GetItemSurplusNumber(t)));
     }
 }

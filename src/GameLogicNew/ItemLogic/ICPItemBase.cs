@@ -14,7 +14,6 @@ namespace GameLogicNew.ItemLogic
         public override void BeginItem()
         {
             int tRand = UnityEngine.Random.Range(100, 103);
-            tRand = 102;
             // Unity's integer Random.Range excludes its upper bound, so the granted amount is
             // always 1 or 2.
             ItemClassManager.m_pIns.GetItem(tRand, UnityEngine.Random.Range(1, 3), true);
