@@ -191,6 +191,9 @@ public class BeginItemInShop:ItemInShopBase
 
     public virtual void Invoke_BuyBeginItem()
     {
+        // A full stock is not charged for an item it can't take.
+        if (ItemClassManager.m_pIns.GetItemSurplusNumber(CurItemType) >= ItemClassManager.MaxItemNum)
+            return;
         if (couldBuyIPItem(CurItemType))
         {
             if (!ItemClassManager.m_pIns.GetItem(CurItemType, 1, false))

@@ -400,7 +400,7 @@ public class PGIAPManager : PGIAPManagerBase
 	{
 		currentDayStr = strs[0];
 		thisLoginDate = new DateTime();
-		DateTime.TryParse(strs[0],out thisLoginDate);
+		DateTime.TryParse(strs[0], CultureInfo.InvariantCulture, DateTimeStyles.None, out thisLoginDate);
 		MyDebug.LogError("HandleOnGetServerTimeSuccess:"+currentDayStr);
 		if(IsNewDay())
 		{

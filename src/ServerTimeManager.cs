@@ -32,7 +32,7 @@ public class ServerTimeManager
     private void OnGetServerTimeSuccessHandler(string[] _strs)
     {
         DateTime newTime = new DateTime();
-        newTime = DateTime.Parse(_strs[0]);
+        newTime = DateTime.Parse(_strs[0], CultureInfo.InvariantCulture);
         CurTime = newTime;
         serverTimeWhenStart = newTime;
         curLocalTimeWhenSuccess = DateTime.Now;

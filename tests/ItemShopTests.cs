@@ -30,6 +30,11 @@ public class ItemShopTests
         Boot.Click("MAIN_PANEL", "Return");
         Boot.Click("ITEMBEGIN_PANEL", "Invoke_StartGame");
         Assert.Equal(1, Stock(ItemType.IBPlane));
+        // A full stock is not charged for a buy it can't take.
+        ItemClassManager.m_pIns.GetItem(ItemType.IBPlane, ItemClassManager.MaxItemNum - 1, false);
+        Boot.Click("MAIN_PANEL", "Return");
+        Boot.Click("IBPlane", "Invoke_BuyBeginItem");
+        Assert.Equal((5, ItemClassManager.MaxItemNum), (Gems, Stock(ItemType.IBPlane)));
         Assert.Empty(Player.Exceptions);
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Servers;
 using TalkingData;
@@ -35,6 +36,12 @@ public class ServerTests : IDisposable
         Assert.True(Singleton<PKActivityManager>.Instance.IsActive());
         Assert.Equal(4, Singleton<ActivityItemManager>.Instance.ActivityLst.Single().ID);
         Assert.Equal("http://game-api.example/lantern.html", Singleton<LanternLogic>.Instance.LanternActivityUrl);
+        // A device whose region counts years in another calendar reads the server's date the same.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+        try { Boot.Restart(); }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.True(Singleton<PKActivityManager>.Instance.IsActive());
     }
 
     [Fact]
