@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using LitJson;
 using UnityEngine;
 
@@ -65,7 +66,7 @@ public class PGCollectClient : Singleton<PGCollectClient>, IPGCollect
             { "opc", _opc.ToString() }, { "uid", uid }, { "device", CollectInfoManager.deviceId },
             { "channel", Singleton<ProjectDataManager>.Instance.ChannelID },
             { "version", Singleton<ProjectConfigInfoControl>.Instance.CollectVersion },
-            { "time", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") }
+            { "time", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) }
         };
         for (int i = 0; i + 1 < _keyValues.Length; i += 2)
         {

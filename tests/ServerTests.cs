@@ -36,12 +36,18 @@ public class ServerTests : IDisposable
         Assert.True(Singleton<PKActivityManager>.Instance.IsActive());
         Assert.Equal(4, Singleton<ActivityItemManager>.Instance.ActivityLst.Single().ID);
         Assert.Equal("http://game-api.example/lantern.html", Singleton<LanternLogic>.Instance.LanternActivityUrl);
-        // A device whose region counts years in another calendar reads the server's date the same.
+        // A device whose region counts years in another calendar reads the server's date the same,
+        // and dates its records in the common one.
         CultureInfo culture = CultureInfo.CurrentCulture;
         CultureInfo.CurrentCulture = new CultureInfo("th-TH");
-        try { Boot.Restart(); }
+        try
+        {
+            Boot.Restart();
+            Singleton<CollectManager>.Instance.OnSelfItem("48", "th-TH");
+        }
         finally { CultureInfo.CurrentCulture = culture; }
         Assert.True(Singleton<PKActivityManager>.Instance.IsActive());
+        Assert.StartsWith(DateTime.Now.Year + "-", collect.Records.Last()["time"]);
     }
 
     [Fact]
