@@ -51,10 +51,7 @@ public class BarsBoxesRuleTests
         Assert.Contains(Player.Render(), l => l.StartsWith("UI Root/DailyBoxes/DailyBoxFree/TimeLabel: 03:59:"));
         LocalInfoLogic.m_pIns.SetString("StarBox_LastTime", DateTime.Now.AddHours(-5).ToString(CultureInfo.InvariantCulture));
         // The device's region changes between the sessions.
-        CultureInfo culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo("en-GB");
-        try { Boot.Restart(); }
-        finally { CultureInfo.CurrentCulture = culture; }
+        Boot.RestartIn("en-GB");
         Assert.Empty(Player.Exceptions);
         Assert.Contains(Player.Render(), l => l.StartsWith("UI Root/DailyBoxes/DailyBoxFree/TimeLabel: 03:59:"));
         DailyBoxBase star = GameObject.Find("DailyBoxStar").GetComponent<TreatureBox>().Box;

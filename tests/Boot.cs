@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -28,6 +29,22 @@ public static class Boot
         Application.LoadLevel("menu");
         Player.Frame();
         Player.Frame();
+    }
+
+    /// <summary>
+    /// A restart on a device whose region is the named culture, with what else runs in that region;
+    /// the test's own culture comes back after.
+    /// </summary>
+    public static void RestartIn(string culture, Action inRegion = null)
+    {
+        CultureInfo before = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo(culture);
+        try
+        {
+            Restart();
+            if (inRegion != null) inRegion();
+        }
+        finally { CultureInfo.CurrentCulture = before; }
     }
 
     /// <summary>A click from the host: the message to the named object, then one frame.</summary>

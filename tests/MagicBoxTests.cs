@@ -1,4 +1,3 @@
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -14,14 +13,8 @@ public class MagicBoxTests
         Assert.Equal(CURRENCY_TYPE.GOLD, coinBox.Map[1].PPArr[0].CurrencyType);
         Assert.Equal(20, coinBox.Map[1].PPArr[1].CurrencyValue);
         // A device whose region writes decimals with a comma reads the table the same.
-        CultureInfo culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-        try
-        {
-            Boot.Restart();
-            Assert.Equal(0.25f, MagicBoxManager.m_pIns.MBConfig.MBConfigInfo.MBConfigMap[MagicBoxType.MBCoin].Map[1].EV);
-        }
-        finally { CultureInfo.CurrentCulture = culture; }
+        Boot.RestartIn("de-DE");
+        Assert.Equal(0.25f, MagicBoxManager.m_pIns.MBConfig.MBConfigInfo.MBConfigMap[MagicBoxType.MBCoin].Map[1].EV);
     }
 
     [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using Servers;
 using TalkingData;
@@ -38,14 +37,7 @@ public class ServerTests : IDisposable
         Assert.Equal("http://game-api.example/lantern.html", Singleton<LanternLogic>.Instance.LanternActivityUrl);
         // A device whose region counts years in another calendar reads the server's date the same,
         // and dates its records in the common one.
-        CultureInfo culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo("th-TH");
-        try
-        {
-            Boot.Restart();
-            Singleton<CollectManager>.Instance.OnSelfItem("48", "th-TH");
-        }
-        finally { CultureInfo.CurrentCulture = culture; }
+        Boot.RestartIn("th-TH", () => Singleton<CollectManager>.Instance.OnSelfItem("48", "th-TH"));
         Assert.True(Singleton<PKActivityManager>.Instance.IsActive());
         Assert.StartsWith(DateTime.Now.Year + "-", collect.Records.Last()["time"]);
     }
